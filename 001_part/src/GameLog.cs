@@ -1,0 +1,109 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class GameLog : MonoBehaviour
+{
+    public enum GameLogType
+    {
+        System, //系统类(例如更新流程/连接Server/配置读取信息等)
+        Lua, //Lua相关功能
+        HttpProtocol, //HTTP协议消息
+        Data, //数据
+        Login, //登录
+        Lobby,
+        Battle,
+        XuelCustom,
+        Guild,
+        
+        /// <summary>
+        /// Max must stay last, since LogTypeLen counts the categories before it.
+        /// </summary>
+        Max,
+    }
+
+    public enum LogType
+    {
+        Log,
+        Error,
+        Warning,
+    }
+
+    public int TypeMask;
+    public GameLogType Type;
+
+    const int LogTypeLen = (int)GameLogType.Max;
+
+    public static GameLog Instance;
+
+    public bool IsShowLog = true;
+
+    public static void Log(GameLogType type, string str)
+    {
+        // While Instance is unset, messages are dropped without error.
+        if (null == Instance)
+        {
+            return;
+        }
+        Instance.ShowLog(LogType.Log, type, str);
+    }
+
+    public static void LogError(GameLogType type, string str)
+    {
+        if (null == Instance)
+        {
+            return;
+        }
+        Instance.ShowLog(LogType.Error, type,str);
+    }
+
+    public static void LogWarning(GameLogType type, string str)
+    {
+        if (null == Instance)
+        {
+            return;
+        }
+        Instance.ShowLog(LogType.Warning, type, str);
+    }
+
+    public void ShowLog(LogType lType, GameLogType type, string str)
+    {
+        // A message passes only if logging is on and bit (int)type is set in the value of Type
+        // read as an int. For example, Login is 4, so its bit is 1 << 4 = 16.
+        if (IsShowLog && (((int)(1 << (int)type)) & ((int)Type)) != 0)
+        {
+            // The category name is prefixed so entries can be told apart in the console.
+            string text = "GameLogType=" + type + " " + str;
+            switch (lType)
+            {
+                case LogType.Error:
+                    {
+                        Debug.LogError(text);
+                    }
+                    break;
+                case LogType.Log:
+                    {
+                        Debug.Log(text);
+                    }
+                    break;
+                case LogType.Warning:
+                    {
+                        Debug.LogWarning(text);
+                    }
+                    break;
+                default:
+                    {
+                        Debug.Log(text);
+                    }
+                    break;
+            }
+        }
+    }
+    /// <summary>
+    /// This bypasses both the on/off switch and the category filter.
+    /// </summary>
+    public static void LogDebug(string str)
+    {
+        Debug.Log(str);
+    }
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Arena tower attack speed line, taken from the first skill's cooldown.
+/// </summary>
+public class ArenaTowerInfo_AttackSpeed : ICardInfo
+{
+    public ArenaTowerInfo_AttackSpeed()
+    {
+    }
+
+    #region ICardInfo implementation
+
+    public CardInfoType Type
+    {
+        get;
+        private set;
+    }
+
+    public string Icon
+    {
+        get;
+        private set;
+    }
+
+    public string Info
+    {
+        get;
+        private set;
+    }
+
+    public string Value
+    {
+        get;
+        private set;
+    }
+
+    public string AddValue
+    {
+        get;
+        private set;
+    }
+    #endregion
+
+    public static ArenaTowerInfo_AttackSpeed GetData(int playerLevel, int heroID)
+    {
+        // A player level with no row logs and returns null.
+        TD_LevelData lData = TD_LevelDataManage.Instance.GetTD_LevelData(playerLevel);
+        if (lData == null)
+        {
+            Debug.LogError(@"[Error]KingTowerInfo_HP::GetData. lData is not exist!");
+            return null;
+        }
+        
+        var heroTowers = lData.GetHeroTowersID(heroID);
+        // Index 1 is the arena tower unit; a list shorter than two throws.
+        TD_UnitData heroUData = TD_UnitDataManage.Instance.GetTD_UnitData(heroTowers[1]);
+        if (heroUData == null)
+        {
+            Debug.LogError(@"[Error]KingTowerInfo_HP::GetData. heroUData is not exist!");
+            return null;
+        }
+
+        var hpInfo = new ArenaTowerInfo_AttackSpeed();
+        hpInfo.Type = CardInfoType.AttackSpeed;
+        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AttackSpeed);
+        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AttackSpeed);
+        // SkillCd1 is in milliseconds and shown in seconds with one decimal; 800 gives "0.8".
+        hpInfo.Value = (heroUData.SkillCd1 / 1000f).ToString("0.0");
+        return hpInfo;
+    }
+}

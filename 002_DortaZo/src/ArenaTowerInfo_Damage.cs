@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Arena tower damage line, read from the unit at index 1.
+/// </summary>
+public class ArenaTowerInfo_Damage : ICardInfo
+{
+    public ArenaTowerInfo_Damage()
+    {
+    }
+
+    #region ICardInfo implementation
+
+    public CardInfoType Type
+    {
+        get;
+        private set;
+    }
+
+    public string Icon
+    {
+        get;
+        private set;
+    }
+
+    public string Info
+    {
+        get;
+        private set;
+    }
+
+    public string Value
+    {
+        get;
+        private set;
+    }
+
+    public string AddValue
+    {
+        get;
+        private set;
+    }
+    #endregion
+
+    public static ArenaTowerInfo_Damage GetData(int playerLevel, int heroID)
+    {
+        // A player level with no row logs and returns null.
+        TD_LevelData lData = TD_LevelDataManage.Instance.GetTD_LevelData(playerLevel);
+        if (lData == null)
+        {
+            Debug.LogError(@"[Error]KingTowerInfo_HP::GetData. lData is not exist!");
+            return null;
+        }
+        
+        var heroTowers = lData.GetHeroTowersID(heroID);
+        // Index 1 is the arena tower; a list shorter than two throws.
+        TD_UnitData heroUData = TD_UnitDataManage.Instance.GetTD_UnitData(heroTowers[1]);
+        if (heroUData == null)
+        {
+            Debug.LogError(@"[Error]KingTowerInfo_HP::GetData. heroUData is not exist!");
+            return null;
+        }
+
+        var hpInfo = new ArenaTowerInfo_Damage();
+        hpInfo.Type = CardInfoType.Harm;
+        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Harm);
+        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Harm);
+        // Damage is shown raw, without the thousandths scaling used for range.
+        hpInfo.Value = heroUData.Damage.ToString();
+        return hpInfo;
+    }
+}

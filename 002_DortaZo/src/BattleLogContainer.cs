@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour with no behaviour of its own.
+/// </summary>
+public class BattleLogContainer : MonoBehaviour {
+
+    void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class BattlePlaySound : MonoBehaviour {
+
+    public void PlaySound(string sID)
+    {
+        // Sounds requested during the ready phase are dropped, not queued.
+        if (BattleManager.Instance.State != EState.BS_Ready)
+        {
+            GameTools.PlaySound(sID, 1f, 1f);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Explicit values keep stored numbers stable if members are reordered.
+/// </summary>
+public enum BattleType
+{
+    PVE = 0,
+    PVP = 1,
+    REC = 2,
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+/// <summary>
+/// King tower area damage line; it reads the same Damage field as the single-target line.
+/// </summary>
+public class KingTowerInfo_AreaDamage : ICardInfo
+{
+    public KingTowerInfo_AreaDamage()
+    {
+    }
+    #region ICardInfo implementation
+
+    public CardInfoType Type
+    {
+        get;
+        private set;
+    }
+
+    public string Icon
+    {
+        get;
+        private set;
+    }
+
+    public string Info
+    {
+        get;
+        private set;
+    }
+
+    public string Value
+    {
+        get;
+        private set;
+    }
+
+    public string AddValue
+    {
+        get;
+        private set;
+    }
+    #endregion
+
+    public static KingTowerInfo_AreaDamage GetData(int playerLevel, int heroID)
+    {
+        // A player level with no row logs and returns null.
+        TD_LevelData lData = TD_LevelDataManage.Instance.GetTD_LevelData(playerLevel);
+        if (lData == null)
+        {
+            Debug.LogError(@"[Error]KingTowerInfo_HP::GetData. lData is not exist!");
+            return null;
+        }
+        
+        var heroTowers = lData.GetHeroTowersID(heroID);
+        // Index 0 is the king tower unit; a short list throws.
+        TD_UnitData heroUData = TD_UnitDataManage.Instance.GetTD_UnitData(heroTowers[0]);
+        if (heroUData == null)
+        {
+            Debug.LogError(@"[Error]KingTowerInfo_HP::GetData. heroUData is not exist!");
+            return null;
+        }
+
+        var hpInfo = new KingTowerInfo_AreaDamage();
+        hpInfo.Type = CardInfoType.AreaHarm;
+        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AreaHarm);
+        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AreaHarm);
+        // Same number as the damage line, listed under the area-damage icon and label.
+        hpInfo.Value = heroUData.Damage.ToString();
+        return hpInfo;
+    }
+}

@@ -1,0 +1,16 @@
+namespace LitJson
+{
+    /// <summary>
+    /// Values start at 1, so a zero tag byte is not a valid tag.
+    /// </summary>
+    public enum JSONBinaryTag
+    {
+        Array = 1,
+        Class = 2,
+        Value = 3,
+        IntValue = 4,
+        DoubleValue = 5,
+        BoolValue = 6,
+        FloatValue = 7,
+    }
+}

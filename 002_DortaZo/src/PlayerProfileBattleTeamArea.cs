@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+
+/// <summary>
+/// Class: PlayerProfileBattleTeamArea
+/// 
+/// Created: 2016/11/3 11:34
+/// 
+/// Description:玩家信息界面战斗卡牌区域
+/// </summary>
+public class PlayerProfileBattleTeamArea : MonoBehaviour
+{
+    [SerializeField] private SlotBase[] _battleTeamCards;
+
+    [SerializeField] private UILabel    _averageCostLabel;
+
+    /// <summary>
+    /// Expects battleTeam to hold at least one entry per slot, because each slot is filled by its
+    /// position in the list.
+    /// </summary>
+    public void SetInfo(List<ObjectData> battleTeam)
+    {
+        for (int i = 0, count = _battleTeamCards.Length; i < count; i++)
+        {
+            // The loop index is copied so that each click handler opens the card of its own slot
+            // rather than the last index.
+            int index = i;
+            _battleTeamCards[i].SetInfo(battleTeam[i]);
+            UIEventListener.Get(_battleTeamCards[i].gameObject).onClick = (go) => {
+                CardInfoBoard.Show(battleTeam[index].QueryInt(GameTools.ToName(DisplayType.TID)));
+            };
+        }
+        float averageCost = LobbyCardBoardManager.Instance.CurrentTeamCost();
+        string cost = averageCost.ToString("0.0");
+        this._averageCostLabel.text = cost;
+    }
+}

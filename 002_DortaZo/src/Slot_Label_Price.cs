@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// 文本 法符价格 (单个价格)
+/// </summary>
+public class Slot_Label_Price : Slot_Label
+{
+    /// <summary>
+    /// Unit price, drawn in red when the player cannot afford it.
+    /// </summary>
+    public override void SetInfo(ObjectData data)
+    {
+        // Balances are read at fill time; the slot does not refresh when gold or gems change.
+        int playerGold = SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.Gold_I);
+        int playerGems = SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.Gems_I);
+
+        int cost = data.QueryInt(DisplayType.Price_I.ToName());
+        ItemDropType type = (ItemDropType)data.QueryInt(DisplayType.Type_I.ToName());
+
+        Color color = GetColor(type, playerGold, playerGems, cost);
+        Value = NGUIText.EncodeColor(cost.ToString(), color);
+    }
+
+    /// <summary>
+    /// Only gold and gems are checked; other currencies stay white. Gold 50 against a price of 80
+    /// turns red.
+    /// </summary>
+    private Color GetColor(ItemDropType type, int playerGold, int playerGems, int price)
+    {
+        Color color = Color.white;
+
+        switch (type)
+        {
+            case ItemDropType.Gold:
+                color = playerGold < price ? Color.red : Color.white;
+                break;
+            case ItemDropType.Gems:
+                color = playerGems < price ? Color.red : Color.white;
+                break;
+            default:
+                break;
+        }
+
+        return color;
+    }
+}

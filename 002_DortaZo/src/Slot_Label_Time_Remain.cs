@@ -1,0 +1,11 @@
+/// <summary>
+/// 剩余的时间
+/// </summary>
+public class Slot_Label_Time_Remain : Slot_Label
+{
+    public override void SetInfo(ObjectData data)
+    {
+        // Reads the key from ToString() and shows the raw value.
+        Value = data.QueryString(DisplayType.DuraTime.ToString());
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// 页签按钮
+/// </summary>
+public class UITabBtn : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject _select;
+    [SerializeField]
+    private GameObject _normal;
+
+    private bool _value;
+    public bool Value
+    {
+        get { return _value; }
+        set { _value = value; _select.SetActive(_value); _normal.SetActive(!_value); }
+    }
+
+    public void SetBtnName(string btnName)
+    {
+        // Inactive children are skipped, so a label under whichever of _select and _normal is
+        // hidden keeps its old text.
+        UILabel[] labels = gameObject.GetComponentsInChildren<UILabel>();
+        for (int i = 0; i < labels.Length; i++)
+        {
+            labels[i].text = btnName;
+        }
+    }
+}
