@@ -1,4 +1,3 @@
-using ProtoCommon;
 using UnityEngine;
 /// <summary>
 /// One battle record row showing both players, both teams, the trophy change, how long ago it was

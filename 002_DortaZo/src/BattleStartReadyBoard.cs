@@ -1,5 +1,4 @@
 using CUIFrame;
-using SPacket;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DortaZo;
-using GameStruct;
 
 /// <summary>
 /// Holds one child row, swapped to the template that matches each message's ChatType.

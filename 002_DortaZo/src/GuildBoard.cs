@@ -1,6 +1,5 @@
 using UnityEngine;
 using CUIFrame;
-using CProtocol;
 
 
 public class GuildBoard : UIBase { 

@@ -2,8 +2,6 @@ using UnityEngine;
 using Summoner;
 using System;
 using System.Collections.Generic;
-using Protocol;
-using GameDefine;
 using NewTimer;
 using DortaZo;
 

@@ -1,4 +1,3 @@
-using Protocol;
 
 /// <summary>
 /// Converts between guild tab types and their localised display names.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameStruct;
 
 /// <summary>
 /// Singleton-style board: the static Open/Close pair keeps at most one component instance on the

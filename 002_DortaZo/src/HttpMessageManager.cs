@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using GameUI;
 using Summoner;
 
 public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>

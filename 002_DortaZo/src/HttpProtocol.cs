@@ -5,8 +5,6 @@ using System.Text;
 using UnityEngine;
 using DortaZo;
 using System.Net;
-using GameUI;
-using AppUF;
 using Summoner;
 
 /// <summary>

@@ -4,7 +4,6 @@ using CUIFrame;
 using DortaZo;
 using UnityEngine;
 using System;
-using Google2u;
 
 /// <summary>
 /// Shopping board.

@@ -1,5 +1,4 @@
 using EZData;
-using TableConfig;
 
 public class NoviceGuideBattleBtnContext: Context
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI.Root;
 using CUIFrame;
 
 /// <summary>

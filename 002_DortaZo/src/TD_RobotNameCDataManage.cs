@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Business;
 
 /// <summary>
 /// Singleton loaded from a prefab on first access; lookups by id go through a static dictionary

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Business;
 
 /// <summary>
 /// One skill row as serialized in the data prefab; field meanings follow the inline comments.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Business;
 
 /// <summary>
 /// One sound row; unlike the other tables its ID is a string.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Business;
 
 /// <summary>
 /// One task row.

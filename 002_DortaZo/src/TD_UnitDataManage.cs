@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Business;
 
 /// <summary>
 /// One unit row; Id is the lookup key, and SkillId1, SkillId2 and DieSkillId hold values that other

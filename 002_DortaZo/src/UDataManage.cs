@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Log;
 
 /// <summary>
 /// 作战逻辑对象管理

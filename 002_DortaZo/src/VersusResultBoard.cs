@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataSource;
 using System.Collections.Generic;
 using SDK;
 using DortaZo;

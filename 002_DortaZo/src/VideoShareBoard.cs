@@ -1,4 +1,3 @@
-using DataSource;
 using UnityEngine;
 using DortaZo;
 using System;
