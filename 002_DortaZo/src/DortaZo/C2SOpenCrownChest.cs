@@ -1,0 +1,26 @@
+using System;
+using ProtoBuf;
+
+namespace DortaZo
+{
+	/// <summary>
+	/// Token-only request to open the crown chest.
+	/// </summary>
+	[Serializable]
+	[ProtoContract(Name = @"C2SOpenCrownChest")]
+	public class C2SOpenCrownChest : IExtensible
+	{
+		private string _token;
+		[ProtoMember(1, IsRequired = true, Name = @"token", DataFormat = DataFormat.Default)]
+		public string token
+		{
+			get { return _token; }
+			set { _token = value; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace DortaZo
+{
+	/// <summary>
+	/// Reply to opening a battle chest for gems; same layout as S2COpenBattleChest.
+	/// </summary>
+	[Serializable]
+	[ProtoContract(Name = @"S2COpenBattleChestGems")]
+	public class S2COpenBattleChestGems : IExtensible
+	{
+		private readonly List<BattleChest> _battleChest = new List<BattleChest>();
+		[ProtoMember(1, Name = @"battleChest", DataFormat = DataFormat.Default)]
+		public List<BattleChest> battleChest
+		{
+			get { return _battleChest; }
+		}
+		private readonly List<ChangeItem> _changeItem = new List<ChangeItem>();
+		[ProtoMember(2, Name = @"changeItem", DataFormat = DataFormat.Default)]
+		public List<ChangeItem> changeItem
+		{
+			get { return _changeItem; }
+		}
+		private int _battleChest_openCurr;
+		[ProtoMember(3, IsRequired = true, Name = @"battleChest_openCurr", DataFormat = DataFormat.TwosComplement)]
+		public int battleChest_openCurr
+		{
+			get { return _battleChest_openCurr; }
+			set { _battleChest_openCurr = value; }
+		}
+		private bool _battleChest_openFlag;
+		[ProtoMember(4, IsRequired = true, Name = @"battleChest_openFlag", DataFormat = DataFormat.Default)]
+		public bool battleChest_openFlag
+		{
+			get { return _battleChest_openFlag; }
+			set { _battleChest_openFlag = value; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace DortaZo
+{
+	/// <summary>
+	/// Contents of the crown chest.
+	/// </summary>
+	[Serializable]
+	[ProtoContract(Name = @"S2COpenCrownChest")]
+	public class S2COpenCrownChest : IExtensible
+	{
+		private readonly List<ChangeItem> _changeItem = new List<ChangeItem>();
+		[ProtoMember(1, Name = @"changeItem", DataFormat = DataFormat.Default)]
+		public List<ChangeItem> changeItem
+		{
+			get { return _changeItem; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace DortaZo
+{
+	/// <summary>
+	/// Reply to a mail answer, with the rewards taken.
+	/// </summary>
+	[Serializable]
+	[ProtoContract(Name = @"S2COperMail")]
+	public class S2COperMail : IExtensible
+	{
+		private int _mailId;
+		[ProtoMember(1, IsRequired = true, Name = @"mailId", DataFormat = DataFormat.TwosComplement)]
+		public int mailId
+		{
+			get { return _mailId; }
+			set { _mailId = value; }
+		}
+		private int _isOk;
+		[ProtoMember(2, IsRequired = true, Name = @"isOk", DataFormat = DataFormat.TwosComplement)]
+		public int isOk
+		{
+			get { return _isOk; }
+			set { _isOk = value; }
+		}
+		private readonly List<ChangeItem> _changeItemList = new List<ChangeItem>();
+		[ProtoMember(3, Name = @"changeItemList", DataFormat = DataFormat.Default)]
+		public List<ChangeItem> changeItemList
+		{
+			get { return _changeItemList; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}
