@@ -1,40 +1,57 @@
-// Stand-in for the Unity engine: GameObject, Component, Behaviour and MonoBehaviour.
+// Stand-in for the Unity engine: Component and Behaviour, the parts a GameObject holds.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class GameObject : Object
-    {
-        private readonly List<Component> _components = new List<Component>();
-
-        public GameObject() : this("New Game Object") { }
-
-        public GameObject(string name)
-        {
-            this.name = name;
-        }
-
-        public T AddComponent<T>() where T : Component, new()
-        {
-            T component = new T();
-            component.gameObject = this;
-            _components.Add(component);
-            return component;
-        }
-    }
-
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+
+        public Transform transform { get { return gameObject.transform; } }
+
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentInChildren(type, includeInactive); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentsInChildren(type, includeInactive); }
+
+        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            gameObject.SendMessage(methodName, value, options);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            gameObject.BroadcastMessage(methodName, parameter, options);
+        }
     }
 
+    /// <summary>A component that can be switched off; a MonoBehaviour gets OnEnable/OnDisable when it is.</summary>
     public class Behaviour : Component
     {
-        public bool enabled { get; set; } = true;
-    }
+        internal bool enabledFlag = true;
 
-    public class MonoBehaviour : Behaviour
-    {
+        public bool enabled
+        {
+            get { return enabledFlag; }
+            set
+            {
+                if (value == enabledFlag) return;
+                enabledFlag = value;
+                if (this is MonoBehaviour) Lifecycle.Refresh((MonoBehaviour)this);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
     }
 }
