@@ -1,4 +1,3 @@
-using SDK.Lib;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

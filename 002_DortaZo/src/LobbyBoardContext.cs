@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using EZData;
-using EZData.Formula;
 
 public class LobbyBoardContext : EZData.Context
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using EZData;
-using EZData.Formula;
 
 public class LobbyOtherContext : EZData.Context
 {

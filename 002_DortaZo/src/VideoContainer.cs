@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SDK.Lib;
 using DortaZo;
 using UnityEngine;
 

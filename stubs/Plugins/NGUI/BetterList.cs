@@ -1,0 +1,17 @@
+// Stand-in for NGUI: BetterList, NGUI's growable list.
+using System.Collections.Generic;
+
+public class BetterList<T>
+{
+    private readonly List<T> mItems = new List<T>();
+
+    public void Add(T item)
+    {
+        mItems.Add(item);
+    }
+
+    public List<T>.Enumerator GetEnumerator()
+    {
+        return mItems.GetEnumerator();
+    }
+}

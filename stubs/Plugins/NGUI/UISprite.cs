@@ -1,0 +1,6 @@
+// Stand-in for NGUI: UISprite, a sprite named in an atlas.
+public class UISprite : UIBasicSprite
+{
+    public UIAtlas atlas;
+    public string spriteName;
+}
