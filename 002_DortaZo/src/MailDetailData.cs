@@ -15,7 +15,7 @@ public class MailDetailData : IWithID
         private set;
     }
 
-    public Summoner.Utils.ObjectData MailInfoData
+    public ObjectData MailInfoData
     {
         get;
         private set;
