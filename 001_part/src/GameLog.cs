@@ -10,11 +10,46 @@ public class GameLog : MonoBehaviour
         Lua, //Lua相关功能
         HttpProtocol, //HTTP协议消息
         Data, //数据
+        DataManage = Data, //数据表管理
+        Table = Data, //配置表
+        Getting = Data, //界面数据获取
         Login, //登录
         Lobby,
         Battle,
         XuelCustom,
         Guild,
+        NewTypeGuild = Guild, //公会(新)
+        Init, //初始化与登录后的数据
+        EGameStart, //进入战斗前的准备
+        GAME, //游戏数据管理
+        Normal, //一般信息
+        General = Normal,
+        Log = Normal,
+        MyLog = Normal,
+        DEFAULT = Normal,
+        ALWAYS = Normal,
+        TBD = Normal,
+        StackTrace = Normal,
+        Error, //错误
+        ERROR = Error,
+        error = Error,
+        MyError = Error,
+        Exception = Error,
+        UI, //界面
+        SelectRewardBoard = UI,
+        ShoppingBoxBoard = UI,
+        Story = UI,
+        Art, //美术资源(模型/特效)
+        Action, //界面动作与表现
+        AI, //战斗AI与特效缓存
+        Net, //网络
+        Protocol, //战斗协议
+        Observer, //Socket消息
+        Thunder, //Socket连接与声音
+        Mt, //单位音效
+        Town, //塔
+        Notice, //公告
+        TD, //TalkingData统计
         
         /// <summary>
         /// Max must stay last, since LogTypeLen counts the categories before it.

@@ -1,5 +1,4 @@
 using ProtoBuf;
-using Summoner.Utils;
 using System;
 using UnityEngine;
 

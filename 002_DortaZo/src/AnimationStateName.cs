@@ -3,6 +3,7 @@
 /// </summary>
 public enum AnimationStateName
 {
+    None = -1,
     Idle = 0,
     Run = 1,
     Attack = 2,

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameLog;
 using UnityEngine;
 using CUIFrame;
 

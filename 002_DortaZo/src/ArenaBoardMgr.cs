@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameLog;
 
 /// <summary>
 /// 錦標賽Mgr

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using CUIFrame;
-using GameLog;
 
 /// <summary>
 /// 錦標賽的箱子監看界面

@@ -1,4 +1,4 @@
-using GameLog;
+using static GameLog;
 using DortaZo;
 using Summoner;
 using System;

@@ -292,7 +292,7 @@ public class BattleEndBoard : CUIFrame.UIBase
                 // A card id missing from the table logs and returns before the count label is set.
                 if (tcData == null)
                 {
-                    GameLog.LogError(string.Format("[Error]{0}::{1}.tcData is not exist! id = {2}", GetType().Name, "SetHeroLvUpChangeItem", changeItem.id));
+                    GameLog.LogError(GameLog.GameLogType.Battle, string.Format("[Error]{0}::{1}.tcData is not exist! id = {2}", GetType().Name, "SetHeroLvUpChangeItem", changeItem.id));
                     return;
                 }
                 _heroLvUpItemIcon.spriteName = tcData.Icon;

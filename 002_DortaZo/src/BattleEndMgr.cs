@@ -110,7 +110,7 @@ public class BattleEndMgr : Singleton<BattleEndMgr>
                 UIMgr.Open(UIBoardType.BattleEndRecBoard);
                 break;
             default:
-                GameLog.LogError("[Error]BattleEndMgr::Open.BattleManager.BType is none!");
+                GameLog.LogError(GameLog.GameLogType.Battle, "[Error]BattleEndMgr::Open.BattleManager.BType is none!");
                 break;
         }
     }
@@ -142,7 +142,7 @@ public class BattleEndMgr : Singleton<BattleEndMgr>
                 UIMgr.Close(UIBoardType.BattleEndRecBoard);
                 break;
             default:
-                GameLog.LogError("[Error]BattleEndMgr::Close.BattleManager.BType is none!");
+                GameLog.LogError(GameLog.GameLogType.Battle, "[Error]BattleEndMgr::Close.BattleManager.BType is none!");
                 break;
         }
     }

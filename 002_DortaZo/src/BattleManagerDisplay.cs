@@ -39,7 +39,7 @@ public class BattleManagerDisplay : Display {
     public void CreateUnit(UBaseData uData, System.Type ty) {
         if (uData != null) {
             string playerJobName = string.Empty;
-            if (uData.Player != RelativeDir.None) {
+            if (uData.Player != PlayerTypeName.None) {
                 playerJobName = Singleton<BattlePlayerManage>.Instance.GetMyPlayerData().GetUnitTypeName(uData.Player);
             }
 
@@ -50,7 +50,7 @@ public class BattleManagerDisplay : Display {
             // expected to fail.
             if (uData.TDUnitData.Type != 3) {
                 if (uData.MData != null) {
-                    unitTypeName = System.Enum.GetName(typeof(SaveData.UnitTypeName), uData.MData.UnitType);
+                    unitTypeName = System.Enum.GetName(typeof(UnitTypeName), uData.MData.UnitType);
                     prefabName = string.IsNullOrEmpty(playerJobName) ? uData.MData.PrefabName : playerJobName + "_" + uData.MData.PrefabName;
                     // Summoned units are not put into the map limit, only units created directly
                     // are.

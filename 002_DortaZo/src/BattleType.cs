@@ -6,4 +6,7 @@ public enum BattleType
     PVE = 0,
     PVP = 1,
     REC = 2,
+    SINGLE = PVE,
+    Pk = PVE,
+    BeiKaoShang = PVE,
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using CUIFrame;
+using Rarity = RarityType;
 
 public static class CardInfoFactory
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using DortaZo;
-using GameLog;
 
 /// <summary>
 /// 格式化工厂，可以将多种数据类型转换为统一格式
@@ -37,7 +36,7 @@ public static class Formatfactory
         {
             databaseInfo = TD_CardsDataManage.Instance.GetTD_CardsData(tdCardID);
         }
-        else { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, tdCardID + "  error TID"); return null; }
+        else { GameLog.LogError(GameLog.GameLogType.Normal, tdCardID + "  error TID"); return null; }
         
         // ID is the card group, not the TID, so different TIDs of one group share an ID.
         data.ID = databaseInfo.CardGroupID;
@@ -63,7 +62,7 @@ public static class Formatfactory
         TD_RarityData rarityData = TD_RarityDataManage.Instance.GetTD_RarityDataByTD_CardsData(databaseInfo);
         // Returns null when the rarity row is missing, though the card fields above have already
         // been written into data.
-        if (rarityData == null) { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardData.TdRarityData is not exist!"); return null; }
+        if (rarityData == null) { GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardData.TdRarityData is not exist!"); return null; }
         data[GameTools.ToName(DisplayType.MaxLevel_I)] = rarityData.MaxLv;//最大等级
         data[GameTools.ToName(DisplayType.MaxCount_I)] = rarityData.UpgradeCardsCount;//下一等级需要的数量
         data[GameTools.ToName(DisplayType.UpgradCostMoney_I)] = rarityData.UpgradeCost;//下一等级需要的金币消耗
@@ -90,7 +89,7 @@ public static class Formatfactory
         objData[GameTools.ToName(DisplayType.GuildType)] = (int)data.type;
         objData[GameTools.ToName(DisplayType.ObjectData_List)] = list;
         objData[GameTools.ToName(DisplayType.Index)] = data.index;
-        objData[GameTools.ToName(DisplayType.FriendlyBattleState)] = (int)GuildState.result;
+        objData[GameTools.ToName(DisplayType.FriendlyBattleState)] = (int)FriendlyBattleState.Ending;
         return objData;
 
     }
@@ -106,7 +105,7 @@ public static class Formatfactory
         objData[GameTools.ToName(DisplayType.Index)] = data.index;
         objData[GameTools.ToName(DisplayType.PID)] = data.pId;
         objData[GameTools.ToName(DisplayType.GuildType)] = (int)data.type;
-        objData[GameTools.ToName(DisplayType.FriendlyBattleState)] = (int)GuildState.request;
+        objData[GameTools.ToName(DisplayType.FriendlyBattleState)] = (int)FriendlyBattleState.Waiting;
         return objData;
     }
 
@@ -129,7 +128,7 @@ public static class Formatfactory
         objData[GameTools.ToName(DisplayType.ObjectData_List)] = list;
         objData[GameTools.ToName(DisplayType.Index)] = data.index;
         objData[GameTools.ToName(DisplayType.InstanceID_I)] = changeIndex;
-        objData[GameTools.ToName(DisplayType.FriendlyBattleState)] = (int)GuildState.fight;
+        objData[GameTools.ToName(DisplayType.FriendlyBattleState)] = (int)FriendlyBattleState.Fighting;
         return objData;
     }
 
@@ -393,13 +392,13 @@ public static class Formatfactory
                 TD_CardsData tdData = TD_CardsDataManage.Instance.GetTD_CardsData(mailRewardData.id);
                 if (tdData == null)
                 {
-                    GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshMailRewarddata.tdCardData is not exist id = " + mailRewardData.id);
+                    GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshMailRewarddata.tdCardData is not exist id = " + mailRewardData.id);
                 }
                 else
                 {
                     // If the card lookup fails, TID stays the reward id and no Icon_S is set.
                     CardData cardData = GameMgr.Instance.GetCardData(tdData.CardGroupID, mailRewardData.id);
-                    if (cardData == null) { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshMailRewarddata.cardData is not exist"); }
+                    if (cardData == null) { GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshMailRewarddata.cardData is not exist"); }
                     else
                     {
                         data[GameTools.ToName(DisplayType.TID)] = cardData.TID;//id
@@ -453,7 +452,7 @@ public static class Formatfactory
     public static ObjectData RefreshMallChestData(this ObjectData data, MallChestShow mChestData)
     {
         TD_ItemData iData = TD_ItemDataManage.Instance.GetTD_ItemData(mChestData.chestId);
-        if (iData == null) { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshMallChestData. iData is not exist! itemID = " + mChestData.chestId); return null; }
+        if (iData == null) { GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshMallChestData. iData is not exist! itemID = " + mChestData.chestId); return null; }
         data.ID = mChestData.chestId;//id
         data[GameTools.ToName(DisplayType.InstanceID_I)] = mChestData.chestId;//id
         data[GameTools.ToName(DisplayType.Name_S)] = iData.Name.ToLanguage();//箱子类型名称    
@@ -472,7 +471,7 @@ public static class Formatfactory
     {
         ObjectData data = new ObjectData();
         TD_ItemData iData = TD_ItemDataManage.Instance.GetTD_ItemData(id);
-        if (iData == null) { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::GetChestInfoObjectData. iData is not exist! itemID = " + id); return null; }
+        if (iData == null) { GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::GetChestInfoObjectData. iData is not exist! itemID = " + id); return null; }
         data.ID = id;
         data[GameTools.ToName(DisplayType.InstanceID_I)] = id;
         data[GameTools.ToName(DisplayType.Name_S)] = iData.Name.ToLanguage();
@@ -545,12 +544,12 @@ public static class Formatfactory
 
         TD_ItemData iData = TD_ItemDataManage.Instance.GetTD_ItemData(id);
 
-        if (iData == null) { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.tdItemData is not exist! id = " + id); return null; }
+        if (iData == null) { GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.tdItemData is not exist! id = " + id); return null; }
         data[GameTools.ToName(DisplayType.Icon_S)] = iData.Icon;//图标
         string selectionDrop = iData.SelectDrop;
         if (string.IsNullOrEmpty(selectionDrop))
         {
-            GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.selectionDrop is null or empty!");
+            GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.selectionDrop is null or empty!");
             return null;
         }
         List<ObjectData> list = new List<ObjectData>();
@@ -565,7 +564,7 @@ public static class Formatfactory
             int count;
             if (str2.Length < 3 || !int.TryParse(str2[0], out type1) || !int.TryParse(str2[1], out tID) || !int.TryParse(str2[2], out count))
             {
-                GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.str2 can not parse!");
+                GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.str2 can not parse!");
                 return null;
             }
             // Each drop is treated as a card whatever its type, because the card table lookup and
@@ -574,7 +573,7 @@ public static class Formatfactory
             if (drop != null)
             {
                 TD_CardsData tdCardData = TD_CardsDataManage.Instance.GetTD_CardsData(tID);
-                if (tdCardData == null) { GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.tdCardData is not exist! id = " + tID); return null; }
+                if (tdCardData == null) { GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::RefreshCardPackageData.tdCardData is not exist! id = " + tID); return null; }
                 // Count_I is overwritten with the number the player currently owns. The amount the
                 // package grants is kept separately under "GetCount".
                 CardData card = GameMgr.Instance.GetCardData(tdCardData.CardGroupID, tdCardData.CardID);//检查用户拥有的真实数量
@@ -872,7 +871,7 @@ public static class Formatfactory
             case CHANGETYPE.CARD_PACKAGE:
                 return RefreshCardPackageData(oData, id);
             default:
-                GameLog.GameLog.LogError(GameLog.GameLog.GameLogType.Normal, "[Error]Formatfactory::Get. Untreated DortaZo.CHANGETYPE. type = " + type);
+                GameLog.LogError(GameLog.GameLogType.Normal, "[Error]Formatfactory::Get. Untreated DortaZo.CHANGETYPE. type = " + type);
                 // Unhandled types are logged and give a fresh empty object, so the caller's oData
                 // is left with only Type_I set.
                 return new ObjectData();

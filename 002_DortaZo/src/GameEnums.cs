@@ -261,6 +261,7 @@ public enum LanguageTypeName
 
 public enum LevelBarIDName
 {
+    Default = 0,
     COMMONSOLDIER = 1,
     KINGSTOWER = 2,
     CAIHONGNIAO = 3,
@@ -284,6 +285,8 @@ public enum MapSideType
 {
     Left = 1,
     Right = 2,
+    MyTreasureBox = Left,
+    EnemyTreasureBox = Right,
 }
 
 /// <summary>
@@ -525,6 +528,7 @@ public enum RarityType
 {
     None,
     Normal,
+    Common = Normal,
     Rare,
     Epic,
     Legendary,
@@ -859,6 +863,7 @@ public enum UnitState
     None = 0,
     Idle = 1,
     Run = 2,
+    Runing = Run,
     CoolDown = 3,
     Attack = 4,
     Die = 5,
@@ -875,6 +880,7 @@ public enum UnitState
 
 public enum UnitTypeName
 {
+    Default = 0,
     KINGSTOWER = 1,
     ARENATOWER = 2,
     GROUND = 3,

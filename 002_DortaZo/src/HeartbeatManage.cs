@@ -1,7 +1,5 @@
 using UnityEngine;
 using Summoner;
-using Summoner.Utils;
-using Summoner.Guide;
 
 /// <summary>
 /// Sends a heartbeat every 60 seconds and, after 1200 seconds without SetNewRefreshTime, shows a

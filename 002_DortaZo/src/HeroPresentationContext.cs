@@ -1,5 +1,4 @@
 using EZData;
-using GameLog;
 using UnityEngine;
 
 /// <summary>
@@ -44,7 +43,7 @@ public class HeroPresentationContext : Context
         TD_HeroData heroData = TD_HeroDataManage.Instance.GetTD_HeroData(heroID);
         if (heroData == null)
         {
-            GameLog.GameLog.LogError(GameLog.GameLogType.Story, "[Error]HeroPresentationContext::Open. heroData is not exist!");
+            GameLog.LogError(GameLog.GameLogType.Story, "[Error]HeroPresentationContext::Open. heroData is not exist!");
             return;
         }
         int lv = SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.Level_I);

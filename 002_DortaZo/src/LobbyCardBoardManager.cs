@@ -324,7 +324,7 @@ public class LobbyCardBoardManager : Singleton<LobbyCardBoardManager>
 
             // Cards are split this way because HP cards have no cost of their own; each HP card is
             // priced at the average of the other cards plus 1.
-            if ((TdCardType)cardData.TdCardData.CardType == TdCardType.HP)
+            if ((CardType)cardData.TdCardData.CardType == CardType.Mirroring)
                 hpList.Add(cardData);
             else
                 otherList.Add(cardData);

@@ -1,4 +1,3 @@
-using GameLog;
 using DortaZo;
 using System.Collections.Generic;
 /// <summary>

@@ -2,7 +2,6 @@ using Summoner;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Summoner.Utils;
 using System;
 using ProtoBuf;
 

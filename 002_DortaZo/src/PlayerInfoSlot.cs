@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameLog;
 using DortaZo;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using Summoner;
 using UnityEngine;
-using Summoner.Utils;
 using ProtoBuf;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameLog;
+using static GameLog;
 [Serializable]
 public class TD_AchievementsData
 {
@@ -88,7 +88,7 @@ public class TD_AchievementsDataManage : DataManageBase
 		else
 		{
 			// Missing IDs are logged and return null, so callers must check the result.
-			GameLog.GameLog.Log(GameLogType.DataManage, "TD_AchievementsDataManage::GetTD_AchievementsData() data not exist id=" + id);
+			GameLog.Log(GameLogType.DataManage, "TD_AchievementsDataManage::GetTD_AchievementsData() data not exist id=" + id);
 			return null;
 		} 
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameLog;
+using static GameLog;
 [Serializable]
 public class TD_BuffData
 {
@@ -93,7 +93,7 @@ public class TD_BuffDataManage : DataManageBase
 		else
 		{
 			// Missing IDs return null after logging, so callers must null-check.
-			GameLog.GameLog.Log(GameLogType.DataManage, "TD_BuffDataManage::GetTD_BuffData() data not exist id=" + id);
+			GameLog.Log(GameLogType.DataManage, "TD_BuffDataManage::GetTD_BuffData() data not exist id=" + id);
 			return null;
 		} 
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameLog;
+using static GameLog;
 [Serializable]
 public class TD_CardDetailsData
 {
@@ -67,7 +67,7 @@ public class TD_CardDetailsDataManage : DataManageBase
 		{
 			// Unlike the other tables, a miss here is logged as an error, but it still returns
 			// null.
-			GameLog.GameLog.LogError(GameLogType.DataManage, "TD_CardDetailsDataManage::GetTD_CardDetailsData() data not exist id=" + id);
+			GameLog.LogError(GameLogType.DataManage, "TD_CardDetailsDataManage::GetTD_CardDetailsData() data not exist id=" + id);
 			return null;
 		} 
 	}

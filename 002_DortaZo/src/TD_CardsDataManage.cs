@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameLog;
+using static GameLog;
 [Serializable]
 public class TD_CardsData
 {
@@ -95,7 +95,7 @@ public class TD_CardsData
                         TD_CardDetailsData detailsData = TD_CardDetailsDataManage.Instance.GetTD_CardDetailsData(id);
                         if (detailsData == null)
                         {
-                            GameLog.GameLog.LogError(GameLogType.DataManage, "[Error]TD_CardsData::CardPropIconList.detailsData is null id = " + id);
+                            GameLog.LogError(GameLogType.DataManage, "[Error]TD_CardsData::CardPropIconList.detailsData is null id = " + id);
                             // Unknown detail IDs are skipped, so the list can be shorter than the
                             // ID list.
                             continue;
@@ -105,7 +105,7 @@ public class TD_CardsData
                 }
                 catch (Exception e)
                 {
-                    GameLog.GameLog.LogError(GameLogType.DataManage, "[Error]TD_CardsData::CardPropIconList " + e);
+                    GameLog.LogError(GameLogType.DataManage, "[Error]TD_CardsData::CardPropIconList " + e);
                     throw;
                 }
                
@@ -187,7 +187,7 @@ public class TD_CardsDataManage : DataManageBase
 		}
 		else
 		{
-			GameLog.GameLog.Log(GameLogType.DataManage, "TD_CardsDataManage::GetTD_CardsData() data not exist id=" + id);
+			GameLog.Log(GameLogType.DataManage, "TD_CardsDataManage::GetTD_CardsData() data not exist id=" + id);
 			return null;
 		} 
 	}

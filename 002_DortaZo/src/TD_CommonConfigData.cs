@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GameLog;
 [Serializable]
 public class TD_CommonConfigData
 {

@@ -1,6 +1,5 @@
 using Summoner;
 using UnityEngine;
-using Summoner.Utils;
 
 /// <summary>
 /// Countdown that lowers Value by one on each timer tick and fires the finish action once it

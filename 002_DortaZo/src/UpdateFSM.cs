@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System;
 
 using FSM;
-using GameLog;
 
 /// <summary>
 /// 自动更新系统的状态机。
