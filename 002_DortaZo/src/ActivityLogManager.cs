@@ -206,7 +206,7 @@ public class ActivityLogManager : Singleton<ActivityLogManager>
 				for (int i = 0; i < dataList.Count; i++)
 				{
 					DonateCardLogData donateCardLogData = dataList[i];
-					if (donateCardLogData.LogType == CardLogType.Request)
+					if (donateCardLogData.LogType == CardLogType.Require)
 					{
 						if (!_requireCardLogDataMap.ContainsKey(donateCardLogData.DateTime.Day))
 						{

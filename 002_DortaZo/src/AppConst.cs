@@ -82,4 +82,25 @@ public static class AppConst {
     /// </summary>
     [Tooltip("各平台下载目录")]
     public static readonly string platformDirectory = "/android/";
+
+    /// <summary>
+    /// 距离数值比例（表中距离以千分之一存储）
+    /// </summary>
+    [Tooltip("距离数值比例")]
+    public const float RangeValue = 1000f;
+
+    /// <summary>
+    /// 卡牌信息半径格式
+    /// </summary>
+    [Tooltip("卡牌信息半径格式")]
+    public static readonly string StarkInfoRadius = "{0}";
+
+    /// <summary>
+    /// 镜像卡牌额外信息格式（普通、稀有、史诗、传奇）
+    /// </summary>
+    [Tooltip("镜像卡牌额外信息格式")]
+    public static readonly string MIRRORED_COMMON_INFO = "{0}";
+    public static readonly string MIRRORED_RARE_INFO = "{0}";
+    public static readonly string MIRRORED_EPIC_INFO = "{0}";
+    public static readonly string MIRRORED_LEGENDARY_INFO = "{0}";
 }

@@ -205,6 +205,6 @@ public class BattleChestData : IWithID
         Singleton<LobbyManager>.Instance.TimerFinish(ID, ChestType);
 
         // 【新手引导】
-        Summoner.Messenger<TriggerType, string>.Broadcast(GameTools.ToName(MsgName.NoviceGuide_Trigger), TriggerType.BattleChestFinishedOpen, ID.ToString());
+        Summoner.Messenger<TriggerType, string>.Broadcast(GameTools.ToName(MsgName.NoviceGuide_Trigger), TriggerType.BattleChestTimerEnd, ID.ToString());
     }
 }

@@ -430,7 +430,7 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
     /// <param name="rotion"></param>
     /// <param name="scale"></param>
     /// <param name="layer"></param>
-    public void PlayEffect(string effectName, Vector3 pos, Quaternion rotion, Vector3 scale, int layer, string sound, Transform parentTransform,Transform targetTransform)
+    public void PlayEffect(string effectName, Vector3 pos, Quaternion rotion, Vector3 scale, int layer, string sound = "", Transform parentTransform = null,Transform targetTransform = null)
     {
         ReflectManager.Invoke<BattleManagerDisplayAPI>(BattleManagerDisplayFunName.PlayEffect, effectName, pos, rotion, scale, layer, sound, parentTransform, targetTransform);
     }

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public enum AIFightTimeName
 {
+    Default = -1,
     Normal,
     LostOneTower,
 }

@@ -280,9 +280,9 @@ public class CardInfoBoard : UIBase
     {
         switch (uData.Type)
         {
-            case (int)CardType.Building: _typeLabel.text = LocalizationManager.Cards_Building; break;
-            case (int)CardType.Animal: _typeLabel.text = LocalizationManager.Cards_Animal; break;
-            case (int)CardType.Natural: _typeLabel.text = LocalizationManager.Cards_Natural; break;
+            case (int)TD_UnitDataType.TD_BUILDING_TYPE: _typeLabel.text = LocalizationManager.Cards_Building; break;
+            case (int)TD_UnitDataType.TD_SOLDIER_TYPE: _typeLabel.text = LocalizationManager.Cards_Animal; break;
+            case (int)TD_UnitDataType.TD_FOOTSTOOL_TYPE: _typeLabel.text = LocalizationManager.Cards_Natural; break;
         }
     }
 

@@ -18,7 +18,7 @@ public class EffectManage
 
     private Dictionary<int, EffectData> EffectDataDictionary = new Dictionary<int, EffectData>();
 
-    public EffectData ShowEffect(string name, Vector3 pos, Quaternion rotion, Vector3 scale, int layer, string sound, Transform parent, Transform target)
+    public EffectData ShowEffect(string name, Vector3 pos, Quaternion rotion, Vector3 scale, int layer, string sound, Transform parent, Transform target = null)
     {
         EffectData eData = new EffectData();
         eData.ID = EffectID++;

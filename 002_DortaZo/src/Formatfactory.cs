@@ -74,7 +74,7 @@ public static class Formatfactory
     public static ObjectData GetFriendlyBattleResult(DortaZo.GuildFightInfo data)//获取行会战结算
     {
         ObjectData objData = new ObjectData();
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatFight;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.Video;
         objData[GameTools.ToName(DisplayType.StartTime)] = data.time;
 
         List<ObjectData> list = new List<ObjectData>();
@@ -97,7 +97,7 @@ public static class Formatfactory
     public static ObjectData GetFriendlyBattleData(DortaZo.GuildFightReqInfo data)//获取行会战请求
     {
         ObjectData objData = new ObjectData();
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatFight;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.Video;
         objData[GameTools.ToName(DisplayType.Name_S)] = data.name;
         objData[GameTools.ToName(DisplayType.StartTime)] = data.time;
         objData[GameTools.ToName(DisplayType.Desc_S)] = data.content;
@@ -112,7 +112,7 @@ public static class Formatfactory
     public static ObjectData GetFriendlyFight(DortaZo.GuildFightInfo data, int changeIndex)//获取行会战战报
     {
         ObjectData objData = new ObjectData();
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatFight;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.Video;
         objData[GameTools.ToName(DisplayType.StartTime)] = data.time;
 
         List<ObjectData> list = new List<ObjectData>();
@@ -189,7 +189,7 @@ public static class Formatfactory
     {
         ObjectData objData = new ObjectData();
         objData[GameTools.ToName(DisplayType.GuildType)] = (int)data.type;
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatPersonnel;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.System;
         objData[GameTools.ToName(DisplayType.Name_S)] = data.name;
         objData[GameTools.ToName(DisplayType.TargetName_S)] = data.targetName;
         objData[GameTools.ToName(DisplayType.PID)] = data.pId;           
@@ -436,7 +436,7 @@ public static class Formatfactory
         data[GameTools.ToName(DisplayType.Price_I)] = mCardData.price;//价格
         data[GameTools.ToName(DisplayType.BeLeftNum)] = mCardData.beLeftNum;//可购买次数
         data[GameTools.ToName(DisplayType.BeLeftNumMax)] = mCardData.beLeftNumMax;
-        data[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.Card;
+        data[GameTools.ToName(DisplayType.Type_I)] = (int)ItemDropType.Card;
 
         data[GameTools.ToName(DisplayType.IsCanBuy_B)] = isCanBuy;//是否能购买
         data[GameTools.ToName(DisplayType.PriceAll_I)] = mCardData.priceAll;
@@ -459,7 +459,7 @@ public static class Formatfactory
         data[GameTools.ToName(DisplayType.Icon_S)] = iData.Model;//模型
         data[GameTools.ToName(DisplayType.Arena_I)] = iData.CompetitiveLevel;//竞技场等级
         data[GameTools.ToName(DisplayType.Price_I)] = mChestData.price;//价格
-        data[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.Chest;
+        data[GameTools.ToName(DisplayType.Type_I)] = (int)ItemDropType.Chest;
         return data;
     }
     /// <summary>
@@ -681,7 +681,7 @@ public static class Formatfactory
         objData[GameTools.ToName(DisplayType.GuildType)] = (int)data.type;
         objData[GameTools.ToName(DisplayType.Index)] = data.index;
         objData[GameTools.ToName(DisplayType.PID)] = data.pId;
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatFight;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.Video;
         objData[GameTools.ToName(DisplayType.StartTime)] = data.time;
 
         List<ObjectData> list = new List<ObjectData>();
@@ -734,7 +734,7 @@ public static class Formatfactory
     public static ObjectData GetRequestCardInfo(DortaZo.GuildReqCard data, int PID = 0)//获取请求卡牌事件通知
     {
         ObjectData objData = new ObjectData();
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatrequset;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.Request;
         objData[GameTools.ToName(DisplayType.CardID)] = data.cardId;
         objData[GameTools.ToName(DisplayType.TID)] = data.cardTId;
         objData[GameTools.ToName(DisplayType.Name_S)] = data.name;
@@ -756,7 +756,7 @@ public static class Formatfactory
     public static ObjectData GetTalkInfo(DortaZo.GuildChat data)//获取军团聊天信息
     {
         ObjectData objData = new ObjectData();
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChattalk;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.Chat;
         objData[GameTools.ToName(DisplayType.Name_S)] = data.name;
         objData[GameTools.ToName(DisplayType.StartTime)] = data.time;
         objData[GameTools.ToName(DisplayType.Context_S)] = data.content;
@@ -882,7 +882,7 @@ public static class Formatfactory
     {
         ObjectData objData = new ObjectData();
         objData[GameTools.ToName(DisplayType.GuildType)] = (int)data.type;
-        objData[GameTools.ToName(DisplayType.Type_I)] = (int)DataType.GuildChatPersonnel;
+        objData[GameTools.ToName(DisplayType.Type_I)] = (int)ChatType.System;
         objData[GameTools.ToName(DisplayType.TargetName_S)] = data.targetName;
         objData[GameTools.ToName(DisplayType.PID)] = data.pId;
         objData[GameTools.ToName(DisplayType.Name_S)] = data.name;

@@ -464,6 +464,7 @@ public struct NoviceGuideBattleData
 
 public enum NoviceTriggerTypeName
 {
+    Default = -1,
     OpenBoard,
     CloseBoard,
     BattleChestTimerEnd,

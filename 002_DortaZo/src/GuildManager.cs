@@ -378,15 +378,15 @@ public class GuildManager : SingletonObserver<GuildManager>
                     Messenger<ObjectData, int>.Broadcast(MsgName.GuildMgr_RequestCard.ToName(), data, delIndex);
                     break;
                 case (int)TabType.Video://GuildType
-                    if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.PlayVideo)
+                    if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.VIDEO)
                     {
                         Messenger<ObjectData>.Broadcast(MsgName.GuildMgr_VideoShare.ToName(), data);
                     }
-                    else if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.FriendlyBattle)
+                    else if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.FIGHT_REQ)
                     {
                         Messenger<ObjectData>.Broadcast(MsgName.Guildmgr_FriendlyBattleApply.ToName(), data);
                     }
-                    else if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.FriBattleEnd)
+                    else if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.FIGHT_FINISH)
                     {
                         Messenger<ObjectData, int>.Broadcast(MsgName.Guildmgr_FriendlyBattleEnd.ToName(), data, delIndex);
                     }
@@ -440,7 +440,7 @@ public class GuildManager : SingletonObserver<GuildManager>
     {
         foreach (var data in _allDataMap.Values)
         {
-            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.FriendlyBattle && data.QueryInt(DisplayType.PID.ToName()) == SingletonMonoBehaviour<GameMgr>.Instance.PlayerID)
+            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.FIGHT_REQ && data.QueryInt(DisplayType.PID.ToName()) == SingletonMonoBehaviour<GameMgr>.Instance.PlayerID)
             {
                 return true;
             }
@@ -916,7 +916,7 @@ public class GuildManager : SingletonObserver<GuildManager>
     {
         // For RemovedMem, InstanceID_I holds the affected player's ID. Kicking yourself leaves the
         // guild; for others, their friendly battles and requests are cleaned up.
-        if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.RemovedMem)
+        if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.KICK)
         {
             if (data.QueryInt(DisplayType.InstanceID_I.ToName()) == SingletonMonoBehaviour<GameMgr>.Instance.PlayerID)
             {
@@ -991,7 +991,7 @@ public class GuildManager : SingletonObserver<GuildManager>
         Guild_InfoBoard.Close();
         // The kicked notice is shown only outside battle and only when the leave was not the
         // player's own choice.
-        if (BattleManager.Instance.State == BattleState.Off && GameTools.QueryInt(data, DisplayType.GuildType) != (int)DortaZo.GuildType.SelfQuit)
+        if (BattleManager.Instance.State == BattleState.None && GameTools.QueryInt(data, DisplayType.GuildType) != (int)DortaZo.GuildContentType.LEAVE)
         {
             MessageTips.Show(GameTools.ToLanguage("Guild_BeClicked_Tips"));
         }
@@ -1001,11 +1001,11 @@ public class GuildManager : SingletonObserver<GuildManager>
     {
         if (data.QueryInt(DisplayType.InstanceID_I.ToName()) == SingletonMonoBehaviour<GameMgr>.Instance.PlayerID)
         {
-            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.Ban)
+            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.PROMOTE)
             {
                 SingletonMonoBehaviour<GameMgr>.Instance.GameDataChange(DataType.GuildMemberLv, SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.GuildMemberLv) - 1);
             }
-            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.Granted)
+            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.DEMOTE)
             {
                 SingletonMonoBehaviour<GameMgr>.Instance.GameDataChange(DataType.GuildMemberLv, SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.GuildMemberLv) + 1);
             }
@@ -1017,7 +1017,7 @@ public class GuildManager : SingletonObserver<GuildManager>
         List<ObjectData> list = GetSubList(TabType.Video);
         foreach (ObjectData data in list)
         {
-            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildType.FriendlyBattle && data.QueryInt(DisplayType.PID.ToName()) == kickedID)
+            if (data.QueryInt(DisplayType.GuildType.ToName()) == (int)DortaZo.GuildContentType.FIGHT_REQ && data.QueryInt(DisplayType.PID.ToName()) == kickedID)
             {
                 FriendlyBattleCancel(data.QueryInt(DisplayType.Index.ToName()));
             }

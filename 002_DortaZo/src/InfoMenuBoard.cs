@@ -47,7 +47,7 @@ public class InfoMenuBoard : CUIFrame.UIBase
         }
     }
 
-    public static void Open(Vector3 wPos, string playerName, int playerID, int guildID,bool isRight)
+    public static void Open(Vector3 wPos, string playerName, int playerID, int guildID = 0,bool isRight = false)
     {
         if(null == _infoMenuBoard)
         {
@@ -115,7 +115,7 @@ public class InfoMenuBoard : CUIFrame.UIBase
             CloseEvent();
         };
     }
-    public static void Open(Vector3 wPos, ObjectData data, bool isRight,bool isNpc)
+    public static void Open(Vector3 wPos, ObjectData data, bool isRight = false,bool isNpc = false)
     {
         if(null == _infoMenuBoard)
         {

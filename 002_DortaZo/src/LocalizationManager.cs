@@ -482,6 +482,16 @@ public static class LocalizationManager
         }
     }
 
+    public static string INFO_BUILDINGORGROUND { get { return GameTools.ToLanguage("INFO_BUILDINGORGROUND"); } }
+    public static string INFO_SLOW { get { return GameTools.ToLanguage("INFO_SLOW"); } }
+    public static string INFO_MEDIUM { get { return GameTools.ToLanguage("INFO_MEDIUM"); } }
+    public static string INFO_FAST { get { return GameTools.ToLanguage("INFO_FAST"); } }
+    public static string INFO_VERYFAST { get { return GameTools.ToLanguage("INFO_VERYFAST"); } }
+    public static string MIRRORED_INICOMMON { get { return GameTools.ToLanguage("MIRRORED_INICOMMON"); } }
+    public static string MIRROEED_INIRARE { get { return GameTools.ToLanguage("MIRROEED_INIRARE"); } }
+    public static string MIRROEED_INIEPIC { get { return GameTools.ToLanguage("MIRROEED_INIEPIC"); } }
+    public static string MIRROEED_INILEGENDARY { get { return GameTools.ToLanguage("MIRROEED_INILEGENDARY"); } }
+
     public static string GENERAL_BATTLE_WARNNING_MIROR
     {
         get

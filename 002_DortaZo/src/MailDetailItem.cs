@@ -365,7 +365,7 @@ public class MailDetailItem : MonoBehaviour
                     if (!_mailDetailData.IsReceived)
                     {
                         _toggle.value = false;
-                        HttpProtocol.Send_C2SMailPveOperand(
+                        HttpProtocol.Send_C2S_MailPveOperand(
                                 _mailDetailData.MailInfoData.QueryInt(DisplayType.InstanceID_I.ToName()),
                                 true);
                     }

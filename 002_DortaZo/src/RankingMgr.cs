@@ -45,7 +45,7 @@ public class RankingMgr : SingletonObserver<RankingMgr>
             return;
         }
         // When the season countdown ends, all three leaderboards are requested again.
-        Timer.RefreshTimer("Timer::RaningTimer", timeLength, delegate(double timeRemaining)
+        NewTimer.Timer.RefreshTimer("Timer::RaningTimer", timeLength, delegate(double timeRemaining)
         {
             Messenger<float>.Broadcast(GameTools.ToName(MsgName.RankingBoard_SeasonTimer), (float)timeRemaining);
             }, RefreshData);

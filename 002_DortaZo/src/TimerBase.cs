@@ -41,7 +41,7 @@ public class TimerBase : MonoBehaviour
     /// <param name="beginCallBack">开始回调</param>
     /// <param name="executeCallBack">触发回调</param>
     /// <param name="endCallBack">结束时回调</param>
-    public void AddTimer(string id, float timeInterval, int count, Action beginCallBack, Action<float> executeCallBack, Action endCallBack)
+    public void AddTimer(string id, float timeInterval, int count, Action beginCallBack, Action<float> executeCallBack, Action endCallBack = null)
     {
         if (!string.IsNullOrEmpty(id))
         {

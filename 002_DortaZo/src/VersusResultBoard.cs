@@ -179,7 +179,7 @@ public class VersusResultBoard : CUIFrame.UIBase
         lb_time.text = GameTools.GetTimeBySec((int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime - data.QueryInt(GameTools.ToName(DisplayType.StartTime))) + GameTools.ToLanguage("GENERAL_TIME_AGO");
         // Only the arena share-history type gets the friendly title; every other type gets the
         // plain battle result title.
-        if(data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == (int)DortaZo.GuildContentType.GUIL_ARENA_SHAREHISTORY)
+        if(data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == (int)DortaZo.GuildContentType.FIGHT_FINISH)
             lb_title.text = GameTools.ToLanguage("FriendlyBattleResult");
         else
             lb_title.text = GameTools.ToLanguage("BattleResult");

@@ -69,7 +69,7 @@ public class VideoContainer : ChatContainer
         DebugXL.Log(data.QueryInt(GameTools.ToName(DisplayType.GuildType)) + "   GuildContentType");
         // Only rank arena entries use the video layout; the three guild arena types use the
         // friendly battle layout, and anything else is only logged.
-        if ((DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.PKARENA_RANK)
+        if ((DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.VIDEO)
         {
             VideoSet.SetActive(true);
             // Expects at least two entries, owner at index zero and guest at index one.
@@ -83,9 +83,9 @@ public class VideoContainer : ChatContainer
             // The shared background is switched to the video sprite only in this branch.
             bg = sp_bg;
         }
-        else if ((DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.GUIL_ARENA_CHALLANGEDONE
-             || (DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.GUIL_ARENA_CONTINUINGWIN
-             || (DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.GUIL_ARENA_SHAREHISTORY)
+        else if ((DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.FIGHT_REQ
+             || (DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.FIGHT
+             || (DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.FIGHT_FINISH)
         {
             FriendlySet.gameObject.SetActive(true);
             FriendlySet.SetInfo(data);

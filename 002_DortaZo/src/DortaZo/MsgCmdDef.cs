@@ -948,6 +948,7 @@ using ProtoBuf;
 				
 			[global::ProtoBuf.ProtoEnum(Name=@"HTTP_GM_SDKPAYORDER_SERACH", Value=30086)]
 			HTTP_GM_SDKPAYORDER_SERACH = 30086,
+			MSGID_MAX = 30087,
 				
 			/// <summary>
 			/// MSGID_C2S_HEART_TICK is the last member, so it carries no trailing comma. Anything

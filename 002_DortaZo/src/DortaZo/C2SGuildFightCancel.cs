@@ -1,0 +1,26 @@
+using System;
+using ProtoBuf;
+
+namespace DortaZo
+{
+	/// <summary>
+	/// Withdraws one's own friendly battle request at index.
+	/// </summary>
+	[Serializable]
+	[ProtoContract(Name = @"C2SGuildFightCancel")]
+	public class C2SGuildFightCancel : IExtensible
+	{
+		private int _index;
+		[ProtoMember(1, IsRequired = true, Name = @"index", DataFormat = DataFormat.TwosComplement)]
+		public int index
+		{
+			get { return _index; }
+			set { _index = value; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}
