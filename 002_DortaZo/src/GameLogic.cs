@@ -29,7 +29,7 @@ public class GameLogic : NguiDataContext
     }
 
     #region Init and Start
-    private void Awaek()
+    private void Awake()
     {
         _gameLogic = this;
     }

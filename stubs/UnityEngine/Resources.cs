@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -26,7 +27,7 @@ namespace UnityEngine
     /// type (recursively, a type once along a chain; a GameObject or Transform field gets the bare child, an
     /// abstract type nothing); its lists, arrays, strings and [Serializable] objects start empty. Where
     /// Resources/&lt;path&gt;.json exists under the program's folder (case ignored), it then fills that component,
-    /// or the ScriptableObject asked for. Any other asset type is a blank placeholder named N. Assets are not in
+    /// or the ScriptableObject asked for; its "$children" names objects the code finds by path. Any other asset type is a blank placeholder named N. Assets are not in
     /// the scene; the same path gives the same asset.
     /// </summary>
     public static class Resources
@@ -74,6 +75,7 @@ namespace UnityEngine
             }
             Type rootType = named ?? (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? type : null);
             GameObject prefab = new GameObject(n, false);
+            if (json != null) AddChildren(prefab, json);
             if (rootType != null)
             {
                 Component root = prefab.AddComponent(rootType);
@@ -104,6 +106,34 @@ namespace UnityEngine
                 Furnish(part, chain);
                 chain.RemoveAt(chain.Count - 1);
                 f.SetValue(component, part);
+            }
+        }
+
+        /// <summary>A prefab's JSON may name, under "$children", the objects that the code finds in it by path:
+        /// each "a/b" path gets its objects (bare where missing), the last carrying the component type named
+        /// by the value ("" for none).</summary>
+        private static void AddChildren(GameObject prefab, string json)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+            {
+                JsonElement children;
+                if (!doc.RootElement.TryGetProperty("$children", out children)) return;
+                foreach (JsonProperty child in children.EnumerateObject())
+                {
+                    Transform node = prefab.transform;
+                    foreach (string part in child.Name.Split('/'))
+                    {
+                        Transform next = node.Find(part);
+                        if (next == null)
+                        {
+                            next = new GameObject(part, false).transform;
+                            next.SetParent(node, false);
+                        }
+                        node = next;
+                    }
+                    string typeName = child.Value.GetString();
+                    if (typeName.Length > 0) node.gameObject.AddComponent(FindType(typeName));
+                }
             }
         }
 

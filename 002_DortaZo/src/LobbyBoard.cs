@@ -1,0 +1,42 @@
+using CUIFrame;
+using UnityEngine;
+
+/// <summary>
+/// 大厅战斗页：开始战斗、PVE、竞技场、活动、首充、公告和玩家信息的按钮，执行LobbyBoardContext的命令
+/// </summary>
+public class LobbyBoard : UIBase
+{
+    [SerializeField]
+    private GameObject _startBattleBtn;
+
+    [SerializeField]
+    private GameObject _pveBtn;
+
+    [SerializeField]
+    private GameObject _arenaBtn;
+
+    [SerializeField]
+    private GameObject _activityBtn;
+
+    [SerializeField]
+    private GameObject _firstRechargeBtn;
+
+    [SerializeField]
+    private GameObject _noticeBtn;
+
+    [SerializeField]
+    private GameObject _playerInfoBtn;
+
+    public override void StartOpenEvent()
+    {
+        base.StartOpenEvent();
+        LobbyBoardContext lobbyContext = GameManager.Instance.LobbyBoardContext;
+        UIEventListener.Get(_startBattleBtn).onClick = delegate { lobbyContext.OnStartBattle(); };
+        UIEventListener.Get(_pveBtn).onClick = delegate { lobbyContext.OnPlayPVEBattle(); };
+        UIEventListener.Get(_arenaBtn).onClick = delegate { lobbyContext.OnArean(); };
+        UIEventListener.Get(_activityBtn).onClick = delegate { lobbyContext.OpenActivity(); };
+        UIEventListener.Get(_firstRechargeBtn).onClick = delegate { lobbyContext.OpenActivityFirstRecharge(); };
+        UIEventListener.Get(_noticeBtn).onClick = delegate { lobbyContext.OpenNotice(); };
+        UIEventListener.Get(_playerInfoBtn).onClick = delegate { lobbyContext.OnOpenPlayerInfo(); };
+    }
+}

@@ -1,0 +1,99 @@
+// Stand-in for the game server: the replies to the client's requests, computed from the request
+// and the player's state.
+using System.Collections.Generic;
+using DortaZo;
+
+namespace GameServer
+{
+    public static class Handlers
+    {
+        public static void Register(Server server)
+        {
+            // The account check makes the token from the account; a new account is a new player.
+            server.On<C2SSDKCheck>(MsgCmdDef.HTTP_SDK_CHECK, (none, req) =>
+            {
+                Player player = server.GetPlayer("token-" + req.accessId);
+                bool isNew = player.Name.Length == 0;
+                player.Name = req.username;
+                return new S2CSDKCheck { token = player.Token, resFlag = isNew ? 1 : 0 };
+            });
+            server.On<C2SLogin>(MsgCmdDef.HTTP_LOGIN, (p, req) =>
+            {
+                S2CLogin reply = new S2CLogin
+                {
+                    pId = p.PId, name = p.Name, level = p.Level, exp = p.Exp, trophy = p.Trophy, gold = p.Gold,
+                    gews = p.Gems, arena = p.Arena, arenaMax = p.Arena, deck = p.Deck, icon = p.Icon, guildId = p.GuildId,
+                    timer = new DortaZo.Timer { cur = Player.Now, mall = Player.Now + 86400 },
+                    gateip = "127.0.0.1", gateport = server.GatePort, openChestType = CHANGETYPE.GEMS, firstLogin = p.FirstLogin,
+                };
+                p.FirstLogin = false;
+                return reply;
+            });
+            server.On<C2SPlayerProperty>(MsgCmdDef.HTTP_GET_PLAYER_PROPERTY, (p, req) =>
+            {
+                S2CPlayerProperty reply = new S2CPlayerProperty();
+                reply.changeItem.AddRange(p.Properties());
+                return reply;
+            });
+            server.On<C2SChangeKeyValueList>(MsgCmdDef.HTTP_KEY_VALUE_GET, (p, req) => KeyValues(p));
+            server.On<C2SChangeKeyValueList>(MsgCmdDef.HTTP_KEY_VALUE_SET, (p, req) =>
+            {
+                foreach (KeyValueStruct pair in req.list)
+                {
+                    p.KeyValues[pair.key] = pair.value;
+                }
+                return KeyValues(p);
+            });
+            server.On<C2SUnlocking>(MsgCmdDef.HTTP_UNLOCKING, (p, req) =>
+            {
+                // The tutorial is switched off; the other functions open by player level.
+                S2CUnlocking reply = new S2CUnlocking();
+                reply.unlocking.Add(new Unlocking { id = "Tutor_Switch", switchFlag = false, conditions = string.Empty, lockedTips = string.Empty });
+                return reply;
+            });
+            server.On<C2SSelAllChest>(MsgCmdDef.HTTP_SEL_ALL_CHEST, (p, req) =>
+            {
+                S2CSelAllChest reply = new S2CSelAllChest();
+                for (int i = 0; i < 4; i++)
+                {
+                    reply.battleChest.Add(new BattleChest());
+                }
+                return reply;
+            });
+            server.On<C2SAchievementList>(MsgCmdDef.HTTP_ACHIEVEMENT_OPEN, (p, req) => new S2CAchievementList());
+            server.On<C2SQuestList>(MsgCmdDef.HTTP_REQUEST_LIST, (p, req) => new S2CQuestList());
+            server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
+            server.On<C2STickInfo>(MsgCmdDef.HTTP_PLAY_TICK, (p, req) =>
+            {
+                S2CTickInfo reply = new S2CTickInfo();
+                foreach (TickType type in req.tickTypes)
+                {
+                    reply.tickObjects.Add(new TickObject { tickType = type, num = 0 });
+                }
+                return reply;
+            });
+            server.On<C2SISNEWICON>(MsgCmdDef.HTTP_PLAYERICON_ISNEW, (p, req) => new S2CISNEWICON { flag = false });
+            server.On<C2SOPENICONLIST>(MsgCmdDef.HTTP_VIEW_PERSONICONLIST, (p, req) =>
+            {
+                S2COPENICONLIST reply = new S2COPENICONLIST();
+                reply.iconInfos.Add(new PlayerIconInfo { id = p.Icon, isNew = false });
+                return reply;
+            });
+            server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
+            server.On<C2SMallCardRefresh>(MsgCmdDef.HTTP_MALL_CARD_SHOW, (p, req) => new S2CMallCardRefresh
+            {
+                time = new DortaZo.Timer { cur = Player.Now, mall = Player.Now + 86400 },
+                refreshParam = new MallRefresh(),
+            });
+            server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
+            server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
+        }
+
+        private static S2CChangeKeyValueList KeyValues(Player p)
+        {
+            S2CChangeKeyValueList reply = new S2CChangeKeyValueList { uid = p.PId, arena = p.Arena };
+            reply.list.AddRange(p.KeyValueList());
+            return reply;
+        }
+    }
+}
