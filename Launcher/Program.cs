@@ -10,7 +10,7 @@ using UnityEngine;
 /// The start: does Unity's part. It loads the scene, then runs the player loop at 30 frames a second
 /// until Application.Quit or the end of input. Between frames it reads commands from standard input,
 /// the stand-in's touch screen and display:
-/// click NAME | input NAME TEXT | drag NAME X Y | wait SECONDS | tree [NAME] | quit
+/// click NAME | input NAME TEXT (typed, then confirmed) | drag NAME X Y | wait SECONDS | tree [NAME] | quit
 /// </summary>
 public static class Program
 {
@@ -100,7 +100,10 @@ public static class Program
                 target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 break;
             case "input":
-                target.GetComponent<UIInput>().value = words.Length > 2 ? words[2] : string.Empty;
+                // Typed and confirmed, as with the Enter key.
+                UIInput field = target.GetComponent<UIInput>();
+                field.value = words.Length > 2 ? words[2] : string.Empty;
+                field.Submit();
                 break;
             case "drag":
                 string[] xy = words[2].Split(' ');

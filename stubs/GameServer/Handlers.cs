@@ -23,9 +23,19 @@ namespace GameServer
                 {
                     pId = p.PId, name = p.Name, level = p.Level, exp = p.Exp, trophy = p.Trophy, gold = p.Gold,
                     gews = p.Gems, arena = p.Arena, arenaMax = p.Arena, deck = p.Deck, icon = p.Icon, guildId = p.GuildId,
-                    timer = new DortaZo.Timer { cur = Player.Now, mall = Player.Now + 86400 },
+                    timer = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
                     gateip = "127.0.0.1", gateport = server.GatePort, openChestType = CHANGETYPE.GEMS, firstLogin = p.FirstLogin,
+                    hero1 = p.DeckHeroes[0], hero2 = p.DeckHeroes[1], hero3 = p.DeckHeroes[2],
                 };
+                reply.cards.AddRange(p.Cards);
+                reply.cardDeck1.AddRange(p.Decks[0]);
+                reply.cardDeck2.AddRange(p.Decks[1]);
+                reply.cardDeck3.AddRange(p.Decks[2]);
+                reply.heroList.AddRange(p.Heroes);
+                reply.mallCard.AddRange(p.MallCards());
+                reply.mallChest.AddRange(p.MallChests());
+                reply.mallGems.AddRange(Player.MallPacks(ItemDropType.Gems));
+                reply.mallGold.AddRange(Player.MallPacks(ItemDropType.Gold));
                 p.FirstLogin = false;
                 return reply;
             });
@@ -80,10 +90,15 @@ namespace GameServer
                 return reply;
             });
             server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
-            server.On<C2SMallCardRefresh>(MsgCmdDef.HTTP_MALL_CARD_SHOW, (p, req) => new S2CMallCardRefresh
+            server.On<C2SMallCardRefresh>(MsgCmdDef.HTTP_MALL_CARD_SHOW, (p, req) =>
             {
-                time = new DortaZo.Timer { cur = Player.Now, mall = Player.Now + 86400 },
-                refreshParam = new MallRefresh(),
+                S2CMallCardRefresh reply = new S2CMallCardRefresh
+                {
+                    time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
+                    refreshParam = new MallRefresh(),
+                };
+                reply.mallCard.AddRange(p.MallCards());
+                return reply;
             });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());

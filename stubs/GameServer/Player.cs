@@ -12,7 +12,13 @@ namespace GameServer
             PId = pId;
             Token = token;
             Server = server;
+            StartCollection();
         }
+
+        /// <summary>
+        /// The cards of a deck, as the client's deck board has slots.
+        /// </summary>
+        public const int DeckSize = 8;
 
         public readonly int PId;
         public readonly string Token;
@@ -29,10 +35,118 @@ namespace GameServer
         public int Deck = 1;
         public bool FirstLogin = true;
         public readonly Dictionary<int, int> KeyValues = new Dictionary<int, int>();
+        public readonly List<CardInfo> Cards = new List<CardInfo>();
+        /// <summary>Decks 1 to 3: card (group) ids, and the hero of each.</summary>
+        public readonly List<int>[] Decks = { new List<int>(), new List<int>(), new List<int>() };
+        public readonly int[] DeckHeroes = new int[3];
+        public readonly List<HeroInfo> Heroes = new List<HeroInfo>();
 
         public static int Now
         {
             get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+        }
+
+        /// <summary>
+        /// The start of the next day (UTC), when the shop's offers change.
+        /// </summary>
+        public static int MallRefreshTime
+        {
+            get { return (Now / 86400 + 1) * 86400; }
+        }
+
+        /// <summary>
+        /// A new player's collection: one copy of each card that the card table opens in the player's
+        /// arena, at level 1, up to a deck's worth (the card id is the group id, the table id that of
+        /// the group's row at the card's level); every deck holds those cards and the hero table's
+        /// first hero.
+        /// </summary>
+        private void StartCollection()
+        {
+            Tables tables = Tables.Instance;
+            foreach (TD_CardsData row in tables.TD_CardsDataList)
+            {
+                if (Cards.Count < DeckSize && row.IsUse && row.Level == 1 && row.AreaUnlock <= Arena)
+                {
+                    // levelNum: the copies the next level asks for.
+                    Cards.Add(new CardInfo { cardId = row.CardGroupID, cardLv = 1, cardNum = 1, cardTId = row.CardID, newCheck = false, levelNum = tables.Rarity(row.Rarity, 1).UpgradeCardsCount });
+                }
+            }
+            Heroes.Add(new HeroInfo { id = tables.TD_HeroDataList[0].id, lv = 1, exp = 0, newCheck = false });
+            for (int i = 0; i < Decks.Length; i++)
+            {
+                foreach (CardInfo card in Cards)
+                {
+                    Decks[i].Add(card.cardId);
+                }
+                DeckHeroes[i] = Heroes[0].id;
+            }
+        }
+
+        /// <summary>
+        /// Today's card offers: for each rarity among the player's cards, one of those cards, turning
+        /// daily; price (gold each) and stock from the rarity's level-1 row, nothing bought yet.
+        /// </summary>
+        public List<MallCardShow> MallCards()
+        {
+            Tables tables = Tables.Instance;
+            SortedDictionary<int, List<CardInfo>> byRarity = new SortedDictionary<int, List<CardInfo>>();
+            foreach (CardInfo card in Cards)
+            {
+                int rarity = tables.Card(card.cardTId).Rarity;
+                if (!byRarity.ContainsKey(rarity))
+                {
+                    byRarity[rarity] = new List<CardInfo>();
+                }
+                byRarity[rarity].Add(card);
+            }
+            List<MallCardShow> offers = new List<MallCardShow>();
+            foreach (KeyValuePair<int, List<CardInfo>> pair in byRarity)
+            {
+                CardInfo card = pair.Value[Now / 86400 % pair.Value.Count];
+                TD_RarityData row = tables.Rarity(pair.Key, 1);
+                offers.Add(new MallCardShow
+                {
+                    cardId = card.cardId, cardTId = card.cardTId, price = row.ShopPrice, buyNum = 0,
+                    beLeftNum = row.ShopStock, beLeftNumMax = row.ShopStock, priceAll = row.ShopPrice * row.ShopStock,
+                });
+            }
+            return offers;
+        }
+
+        /// <summary>
+        /// The chests of the player's arena and below, at their table price ("type:amount").
+        /// </summary>
+        public List<MallChestShow> MallChests()
+        {
+            List<MallChestShow> offers = new List<MallChestShow>();
+            foreach (TD_ItemData item in Tables.Instance.Items(ItemDropType.Chest))
+            {
+                if (item.CompetitiveLevel <= Arena)
+                {
+                    offers.Add(new MallChestShow { chestId = item.ID, price = int.Parse(item.Price.Split(':')[1]) });
+                }
+            }
+            return offers;
+        }
+
+        /// <summary>
+        /// The gem or gold packs (ItemDropType.Gems, Gold) of the item table: cost from its price
+        /// ("type:amount"), contents from its drop ("type:count").
+        /// </summary>
+        public static List<ItemShow> MallPacks(ItemDropType type)
+        {
+            List<ItemShow> offers = new List<ItemShow>();
+            foreach (TD_ItemData item in Tables.Instance.Items(type))
+            {
+                string[] price = item.Price.Split(':');
+                offers.Add(new ItemShow
+                {
+                    id = item.ID, name = item.Name, icon = item.Icon, effect = string.Empty, dropShow = item.DropShow,
+                    cost = new ChangeItem { type = (CHANGETYPE)int.Parse(price[0]), num = int.Parse(price[1]) },
+                    activityFlag = false, ArtsResources = string.Empty,
+                });
+            }
+            return offers;
         }
 
         /// <summary>

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: Component and Behaviour, the parts a GameObject holds.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -11,29 +9,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentInChildren(type, includeInactive); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentsInChildren(type, includeInactive); }
-
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.BroadcastMessage(methodName, parameter, options);
-        }
     }
 
     /// <summary>A component that can be switched off; a MonoBehaviour gets OnEnable/OnDisable when it is.</summary>

@@ -83,8 +83,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return ToArray<T>(Gather(typeof(T), false, true)); }
 
-        public Component[] GetComponents(Type type) { return Gather(type, false, true).ToArray(); }
-
         public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 
         public Component GetComponentInChildren(Type type, bool includeInactive = false)
@@ -94,8 +92,6 @@ namespace UnityEngine
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return ToArray<T>(Gather(typeof(T), true, includeInactive)); }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Gather(type, true, includeInactive).ToArray(); }
 
         /// <summary>The first component of the type on this object or its nearest active ancestor.</summary>
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
@@ -138,40 +134,18 @@ namespace UnityEngine
         /// <summary>Calls the named method (public or not, with 0 or 1 argument) on every MonoBehaviour of this active object.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            Deliver(methodName, value, options, false, false);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Deliver(methodName, parameter, options, true, false);
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            Deliver(methodName, value, options, false, true);
-        }
-
-        private void Deliver(string methodName, object value, SendMessageOptions options, bool down, bool up)
-        {
-            List<GameObject> targets = new List<GameObject> { this };
-            for (int i = 0; down && i < targets.Count; i++)
-            {
-                foreach (Transform child in targets[i].transform) targets.Add(child.gameObject);
-            }
-            for (Transform t = transform.parent; up && t != null; t = t.parent) targets.Add(t.gameObject);
             bool received = false;
-            foreach (GameObject go in targets)
+            if (activeInHierarchy)
             {
-                if (!go.activeInHierarchy) continue;
-                foreach (Component c in go._components.ToArray())
+                foreach (Component c in _components.ToArray())
                 {
                     if (c is MonoBehaviour && Lifecycle.Send((MonoBehaviour)c, methodName, value)) received = true;
                 }
             }
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
+
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         #endregion
 
         #region Scene

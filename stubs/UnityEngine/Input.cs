@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input, a mouse/one-finger pointer fed between frames through Input.SetMouse.
+// Stand-in for the Unity engine: Input, a mouse pointer fed between frames through Input.SetMouse.
 namespace UnityEngine
 {
     public enum KeyCode { Escape = 27, F1 = 282, Mouse0 = 323 }
@@ -18,15 +18,11 @@ namespace UnityEngine
             _downPending = _upPending = false;
         }
 
-        public static int touchCount { get { return _held ? 1 : 0; } }
-
         public static bool anyKeyDown { get { return _down; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && _held; }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && _down; }
-
-        public static bool GetMouseButtonUp(int button) { return button == 0 && _up; }
 
         public static bool GetKey(KeyCode key) { return key == KeyCode.Mouse0 && _held; }
 

@@ -1,36 +1,14 @@
-// Stand-in for the Unity engine: JsonUtility, reading and writing the serialized fields (not properties) through System.Text.Json.
+// Stand-in for the Unity engine: JsonUtility, reading the serialized fields (not properties) through System.Text.Json.
 using System;
 using System.Collections;
 using System.Globalization;
-using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 
 namespace UnityEngine
 {
     public static class JsonUtility
     {
-        public static string ToJson(object obj, bool prettyPrint = false)
-        {
-            if (obj == null) return "";
-            using (MemoryStream stream = new MemoryStream())
-            {
-                using (Utf8JsonWriter writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint }))
-                {
-                    WriteFields(writer, obj);
-                }
-                return Encoding.UTF8.GetString(stream.ToArray());
-            }
-        }
-
-        public static T FromJson<T>(string json)
-        {
-            object obj = Serialization.Create(typeof(T));
-            FromJsonOverwrite(json, obj);
-            return (T)obj;
-        }
-
         /// <summary>Fills the object's serialized fields named in the JSON; the others keep their values.</summary>
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
@@ -78,40 +56,6 @@ namespace UnityEngine
             object obj = existing ?? Serialization.Create(type);
             Fill(obj, json);
             return obj;
-        }
-
-        private static void Write(Utf8JsonWriter w, object value, Type type)
-        {
-            if (value == null && type == typeof(string)) w.WriteStringValue("");
-            else if (value == null) w.WriteNullValue();
-            else if (value is string) w.WriteStringValue((string)value);
-            else if (value is bool) w.WriteBooleanValue((bool)value);
-            else if (type.IsEnum) w.WriteNumberValue(Convert.ToInt64(value));
-            else if (type.IsPrimitive) w.WriteRawValue(Convert.ToString(value, CultureInfo.InvariantCulture));
-            else if (value is Object)
-            {
-                w.WriteStartObject();
-                w.WriteNumber("instanceID", ((Object)value).GetInstanceID());
-                w.WriteEndObject();
-            }
-            else if (Serialization.ElementType(type) != null)
-            {
-                w.WriteStartArray();
-                foreach (object item in (IList)value) Write(w, item, Serialization.ElementType(type));
-                w.WriteEndArray();
-            }
-            else WriteFields(w, value);
-        }
-
-        private static void WriteFields(Utf8JsonWriter w, object value)
-        {
-            w.WriteStartObject();
-            foreach (FieldInfo f in Serialization.Fields(value.GetType()))
-            {
-                w.WritePropertyName(f.Name);
-                Write(w, f.GetValue(value), f.FieldType);
-            }
-            w.WriteEndObject();
         }
     }
 }

@@ -25,10 +25,6 @@ namespace UnityEngine
             return Scheduler.Start(this, (IEnumerator)method.Invoke(this, args), methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(c => c.routine == routine); }
-
-        public void StopCoroutine(Coroutine routine) { Scheduler.Stop(c => c == routine); }
-
         public void StopCoroutine(string methodName) { Scheduler.Stop(c => c.owner == this && c.methodName == methodName); }
 
         public void StopAllCoroutines() { Scheduler.Stop(c => c.owner == this); }

@@ -39,19 +39,13 @@ namespace UnityEngine
         public static implicit operator bool(Object exists) { return (object)exists != null && !exists.destroyed; }
 
         #region Instantiate
-        public static Object Instantiate(Object original) { return Clone(original, null, null, Quaternion.identity); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, null, Quaternion.identity); }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, position, rotation); }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null, Quaternion.identity); }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, null, Quaternion.identity); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, Quaternion.identity); }
 
         /// <summary>Deep-copies the original's whole GameObject hierarchy (or a plain object's fields): serialized
         /// fields are copied, references into the copied hierarchy point to the copies. The copy enters the scene.</summary>
-        private static Object Clone(Object original, Transform parent, Vector3? position, Quaternion rotation)
+        private static Object Clone(Object original, Vector3? position, Quaternion rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
@@ -69,7 +63,6 @@ namespace UnityEngine
                 if (pair.Key is Component && !(pair.Key is Transform)) Serialization.CopyFields(pair.Key, pair.Value, map);
             }
             clone.name = source.name + "(Clone)";
-            if (parent != null) clone.transform.SetParent(parent, false);
             if (position.HasValue)
             {
                 clone.transform.position = position.Value;

@@ -51,8 +51,8 @@ namespace UnityEngine
         public static GameObject pointerTarget { get; private set; }
 
         /// <summary>Not part of Unity: the start program sets the pointer between frames. A press or release shows
-        /// in GetMouseButtonDown/Up (and GetKeyDown/Up(KeyCode.Mouse0)) during the next frame only; GetMouseButton,
-        /// GetKey(KeyCode.Mouse0) and touchCount follow the held state from the next frame, mousePosition at once.</summary>
+        /// in GetMouseButtonDown (and GetKeyDown/Up(KeyCode.Mouse0)) during the next frame only; GetMouseButton and
+        /// GetKey(KeyCode.Mouse0) follow the held state from the next frame, mousePosition at once.</summary>
         public static void SetMouse(Vector3 screenPosition, bool pressed, GameObject target)
         {
             mousePosition = screenPosition;

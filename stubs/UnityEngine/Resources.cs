@@ -7,18 +7,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        /// <summary>Loading here is immediate, so an operation is done from the start.</summary>
-        public bool isDone { get { return true; } }
-    }
-
-    public sealed class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object asset) { this.asset = asset; }
-
-        public Object asset { get; private set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     /// <summary>
     /// A path's last segment N names the asset. A GameObject (or component) asked for is a prefab: an object N
@@ -36,8 +25,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, Type> TypesByName = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
         private static int _assemblyCount;
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -47,10 +34,6 @@ namespace UnityEngine
             if (!Cache.TryGetValue(key, out asset) || !asset) Cache[key] = asset = Create(path, systemTypeInstance);
             return asset;
         }
-
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest(Load(path)); }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest(Load<T>(path)); }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 

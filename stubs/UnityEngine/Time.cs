@@ -12,10 +12,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return Step * timeScale; } }
 
-        public static float fixedDeltaTime { get { return Step * timeScale; } }
-
-        public static float smoothDeltaTime { get { return deltaTime; } }
-
         public static float unscaledDeltaTime { get { return Step; } }
 
         public static float time { get { return (float)_time; } }

@@ -5,11 +5,6 @@ public class BetterList<T>
 {
     private readonly List<T> mItems = new List<T>();
 
-    public void Add(T item)
-    {
-        mItems.Add(item);
-    }
-
     public List<T>.Enumerator GetEnumerator()
     {
         return mItems.GetEnumerator();

@@ -1,0 +1,59 @@
+// Stand-in for the game server: the data tables it reads, from the same JSON files the client ships
+// (Resources/Prefab/DataManage/<Manager>Prefab.json), read as the client's JsonUtility reads them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+namespace GameServer
+{
+    public class Tables
+    {
+        public List<TD_CardsData> TD_CardsDataList = new List<TD_CardsData>();
+        public List<TD_RarityData> TD_RarityDataList = new List<TD_RarityData>();
+        public List<TD_ItemData> TD_ItemDataList = new List<TD_ItemData>();
+        public List<TD_HeroData> TD_HeroDataList = new List<TD_HeroData>();
+
+        private static Tables _instance;
+
+        public static Tables Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    Tables tables = new Tables();
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData" })
+                    {
+                        // Each file fills its own list field, named like the client's manager field.
+                        string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
+                        JsonUtility.FromJsonOverwrite(File.ReadAllText(path), tables);
+                    }
+                    _instance = tables;
+                }
+                return _instance;
+            }
+        }
+
+        public TD_CardsData Card(int cardTId)
+        {
+            return TD_CardsDataList.Find(row => row.CardID == cardTId);
+        }
+
+        /// <summary>
+        /// The row of a rarity at a card level, as the client pairs them (TD_Cards Level and Rarity).
+        /// </summary>
+        public TD_RarityData Rarity(int rarity, int level)
+        {
+            return TD_RarityDataList.Find(row => row.Rarity == rarity && row.Lv == level);
+        }
+
+        /// <summary>
+        /// The items of one kind: a chest, or a pack of gold or gems (their Type is that ItemDropType).
+        /// </summary>
+        public List<TD_ItemData> Items(ItemDropType type)
+        {
+            return TD_ItemDataList.FindAll(row => row.Type == (int)type);
+        }
+    }
+}
