@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 资源管理：从Resources加载资源，已加载的资源按路径和类型缓存
+/// 资源管理：从Resources加载资源
 /// </summary>
 public class ResourceManager : SingletonMonoBehaviour<ResourceManager>
 {
-    private readonly Dictionary<string, UnityEngine.Object> _assetMap = new Dictionary<string, UnityEngine.Object>();
-
     /// <summary>
     /// 加载资源
     /// </summary>
@@ -18,20 +16,13 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager>
     /// <returns>不存在时返回null</returns>
     public T LoadAsset<T>(string path, string assetName) where T : UnityEngine.Object
     {
-        string key = typeof(T).Name + ":" + path.ToLowerInvariant();
-        UnityEngine.Object asset;
-        // A failed load is not cached, so the next call tries again.
-        if (!_assetMap.TryGetValue(key, out asset) || asset == null)
+        // Resources.Load answers the same asset for the same path, so nothing is cached here.
+        T asset = Resources.Load<T>(path);
+        if (asset == null)
         {
-            asset = Resources.Load<T>(path);
-            if (asset == null)
-            {
-                Debug.LogError(string.Format("[Error]ResourceManager::LoadAsset<{0}>. Asset is not exist! path = {1}, assetName = {2}", typeof(T).Name, path, assetName));
-                return null;
-            }
-            _assetMap[key] = asset;
+            Debug.LogError(string.Format("[Error]ResourceManager::LoadAsset<{0}>. Asset is not exist! path = {1}, assetName = {2}", typeof(T).Name, path, assetName));
         }
-        return asset as T;
+        return asset;
     }
 
     /// <summary>
