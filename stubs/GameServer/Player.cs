@@ -5,7 +5,7 @@ using DortaZo;
 
 namespace GameServer
 {
-    public class Player
+    public partial class Player
     {
         public Player(int pId, string token, Server server)
         {
