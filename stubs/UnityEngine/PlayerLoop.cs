@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the stand-in's OWN public API (not Unity's) for the start program and tests: PlayerLoop and Input.SetMouse.
+// Stand-in for the Unity engine: the stand-in's OWN public API (not Unity's) for the start program and tests: PlayerLoop, Input.SetMouse, GUI.lastFrameTexts and GUI.ClickButton.
 using System;
 using System.Collections.Generic;
 
@@ -13,8 +13,9 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         /// <summary>One frame: time advances by 1/30 s, then Start for new behaviours, FixedUpdate, coroutines
-        /// waiting for the fixed step, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines,
-        /// and last the destroys that are due (OnDisable, OnDestroy).</summary>
+        /// waiting for the fixed step, Update, Invoke timers, coroutines, animations (their end messages),
+        /// LateUpdate, OnGUI, end-of-frame coroutines, the destroys that are due (OnDisable, OnDestroy), and last
+        /// <see cref="AfterFrame"/>.</summary>
         public static void RunFrame()
         {
             MainThreadId = Environment.CurrentManagedThreadId;
@@ -25,10 +26,17 @@ namespace UnityEngine
             Lifecycle.Update("Update");
             Scheduler.RunInvokes();
             Scheduler.Run(Phase.Update);
+            Animation.Advance();
             Lifecycle.Update("LateUpdate");
+            GUI.RunPass();
             Scheduler.Run(Phase.EndOfFrame);
             Lifecycle.RunDestroys();
+            if (AfterFrame != null) AfterFrame();
         }
+
+        /// <summary>Called at the end of each frame: the start program's commands that span frames (a drag,
+        /// a held press) take their next step here, whoever runs the frames.</summary>
+        public static event Action AfterFrame;
 
         /// <summary>The scene's root objects (no parent), in creation order.</summary>
         public static IEnumerable<GameObject> Roots
@@ -60,6 +68,21 @@ namespace UnityEngine
             if (pressed && !_pressed) _downPending = true;
             if (!pressed && _pressed) _upPending = true;
             _pressed = pressed;
+        }
+    }
+
+    public static partial class GUI
+    {
+        /// <summary>Not part of Unity: the texts that the last frame's OnGUI pass drew (labels, buttons...), in order.</summary>
+        public static IList<string> lastFrameTexts { get; private set; } = new string[0];
+
+        /// <summary>Not part of Unity: a click on the button so captioned that the last frame drew; it answers true
+        /// once in the next frame's OnGUI pass. False when the last frame drew no such button.</summary>
+        public static bool ClickButton(string caption)
+        {
+            if (!_lastButtons.Contains(caption)) return false;
+            _clicked = caption;
+            return true;
         }
     }
 }
