@@ -50,7 +50,8 @@ namespace UnityEngine
         #region Components
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        /// <summary>Adds the component (and those its [RequireComponent] asks for); Awake and OnEnable run at once when active in the scene.</summary>
+        /// <summary>Adds the component (and those its [RequireComponent] asks for), its serialized strings, lists and
+        /// [Serializable] objects empty as Unity's serializer gives them; Awake and OnEnable run at once when active in the scene.</summary>
         public Component AddComponent(Type componentType)
         {
             foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
@@ -58,6 +59,7 @@ namespace UnityEngine
                 if (GetComponent(require.m_Type0) == null) AddComponent(require.m_Type0);
             }
             Component component = AddRaw(componentType);
+            Serialization.FillEmpty(component, 0);
             if (component is MonoBehaviour) Lifecycle.Refresh((MonoBehaviour)component);
             return component;
         }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: JsonUtility, reading the serialized fields (not properties) through System.Text.Json.
+// Stand-in for the Unity engine: JsonUtility, reading the serialized fields (not properties) through System.Text.Json;
+// objects it makes get "" for strings (and empty lists, new [Serializable] objects) that the JSON leaves out.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -28,7 +29,8 @@ namespace UnityEngine
             }
         }
 
-        private static object Read(JsonElement json, Type type, object existing)
+        /// <summary>The JSON value as the type; a struct may also come as an array of its fields' values, in order.</summary>
+        internal static object Read(JsonElement json, Type type, object existing)
         {
             if (json.ValueKind == JsonValueKind.Null) return type.IsValueType ? existing : null;
             if (type == typeof(string)) return json.ValueKind == JsonValueKind.String ? json.GetString() : json.GetRawText();
@@ -54,7 +56,19 @@ namespace UnityEngine
                 return list;
             }
             object obj = existing ?? Serialization.Create(type);
+            if (json.ValueKind == JsonValueKind.Array && type.IsValueType)
+            {
+                FieldInfo[] fields = Serialization.Fields(type);
+                int k = 0;
+                foreach (JsonElement item in json.EnumerateArray())
+                {
+                    if (k < fields.Length) fields[k].SetValue(obj, Read(item, fields[k].FieldType, fields[k++].GetValue(obj)));
+                }
+                return obj;
+            }
             Fill(obj, json);
+            // Strings, lists and objects the JSON leaves out read as Unity's serializer gives them: empty.
+            if (existing == null) Serialization.FillEmpty(obj, 0);
             return obj;
         }
     }
