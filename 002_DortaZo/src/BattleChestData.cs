@@ -133,11 +133,11 @@ public class BattleChestData : IWithID
         // example "Timer::BattleChest2".
         string chestTimeName = string.Concat("Timer::", System.Enum.GetName(typeof(BattleChestType), ChestType), ID);
         float timerValue = OpenTime - SingletonMonoBehaviour<GameMgr>.Instance.ServerTime;
-        // A battle chest never counts down less than its configured open time, so a stale or zero
-        // OpenTime still gives a full countdown.
+        // A battle chest never counts down more than its configured open time; a locked (zero) or
+        // ready OpenTime gives no countdown.
         if (ItemData != null && ChestType == BattleChestType.BattleChest)
         {
-            timerValue = (timerValue > ItemData.OpenTime) ? timerValue : ItemData.OpenTime;
+            timerValue = (timerValue < ItemData.OpenTime) ? timerValue : ItemData.OpenTime;
         }
 
         return NewTimer.Timer.RefreshTimer(string.Concat("Timer::", chestTimeName), timerValue, ms, mt);

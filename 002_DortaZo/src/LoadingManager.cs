@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 加载：打开LoadingBoard，换场景，预加载资源并报告进度（0~100），完成后Loaded为true。
+/// 加载：打开LoadingBoard，换场景，预加载资源并报告进度（0~100），等已发出的协议都返回后Loaded为true。
 /// 场景是Resources下"Scenes/场景名"的预设，换场景时销毁上一个；没有场景名就是空场景。
 /// </summary>
 public class LoadingManager : SingletonMonoBehaviour<LoadingManager>
@@ -73,6 +73,11 @@ public class LoadingManager : SingletonMonoBehaviour<LoadingManager>
         SetProgress(0f);
         LoadScene(sceneName);
         yield return StartCoroutine(SingletonMonoBehaviour<ResourceManager>.Instance.PrestrainAssetBundle(assetList, SetProgress));
+        // 等待进入前发出的协议返回（如宝箱栏数据），界面打开时数据已就绪
+        while (!HttpMessageManager.IsHttpMsgEmpty())
+        {
+            yield return null;
+        }
         if (null != loadedEvent)
         {
             loadedEvent();

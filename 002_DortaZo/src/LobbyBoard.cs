@@ -27,6 +27,15 @@ public class LobbyBoard : UIBase
     [SerializeField]
     private GameObject _playerInfoBtn;
 
+    /// <summary>
+    /// 战斗宝箱栏与免费宝箱：自行监听LobbyManager转发的宝箱消息
+    /// </summary>
+    [SerializeField]
+    private ChestArea _chestArea;
+
+    [SerializeField]
+    private FreeChestArea _freeChestArea;
+
     public override void StartOpenEvent()
     {
         base.StartOpenEvent();

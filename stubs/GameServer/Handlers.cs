@@ -32,7 +32,7 @@ namespace GameServer
                 reply.cardDeck2.AddRange(p.Decks[1]);
                 reply.cardDeck3.AddRange(p.Decks[2]);
                 reply.heroList.AddRange(p.Heroes);
-                reply.mallCard.AddRange(p.MallCards());
+                reply.mallCard.AddRange(p.MallOffers());
                 reply.mallChest.AddRange(p.MallChests());
                 reply.mallGems.AddRange(Player.MallPacks(ItemDropType.Gems));
                 reply.mallGold.AddRange(Player.MallPacks(ItemDropType.Gold));
@@ -61,15 +61,6 @@ namespace GameServer
                 reply.unlocking.Add(new Unlocking { id = "Tutor_Switch", switchFlag = false, conditions = string.Empty, lockedTips = string.Empty });
                 return reply;
             });
-            server.On<C2SSelAllChest>(MsgCmdDef.HTTP_SEL_ALL_CHEST, (p, req) =>
-            {
-                S2CSelAllChest reply = new S2CSelAllChest();
-                for (int i = 0; i < 4; i++)
-                {
-                    reply.battleChest.Add(new BattleChest());
-                }
-                return reply;
-            });
             server.On<C2SAchievementList>(MsgCmdDef.HTTP_ACHIEVEMENT_OPEN, (p, req) => new S2CAchievementList());
             server.On<C2SQuestList>(MsgCmdDef.HTTP_REQUEST_LIST, (p, req) => new S2CQuestList());
             server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
@@ -90,18 +81,10 @@ namespace GameServer
                 return reply;
             });
             server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
-            server.On<C2SMallCardRefresh>(MsgCmdDef.HTTP_MALL_CARD_SHOW, (p, req) =>
-            {
-                S2CMallCardRefresh reply = new S2CMallCardRefresh
-                {
-                    time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
-                    refreshParam = new MallRefresh(),
-                };
-                reply.mallCard.AddRange(p.MallCards());
-                return reply;
-            });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
+            ChestHandlers.Register(server);
+            ShopHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -84,9 +84,10 @@ namespace GameServer
 
         /// <summary>
         /// Today's card offers: for each rarity among the player's cards, one of those cards, turning
-        /// daily; price (gold each) and stock from the rarity's level-1 row, nothing bought yet.
+        /// daily (and with each re-roll, shift); price (gold each) and stock from the rarity's level-1
+        /// row, nothing bought yet.
         /// </summary>
-        public List<MallCardShow> MallCards()
+        public List<MallCardShow> MallCards(int shift = 0)
         {
             Tables tables = Tables.Instance;
             SortedDictionary<int, List<CardInfo>> byRarity = new SortedDictionary<int, List<CardInfo>>();
@@ -102,7 +103,7 @@ namespace GameServer
             List<MallCardShow> offers = new List<MallCardShow>();
             foreach (KeyValuePair<int, List<CardInfo>> pair in byRarity)
             {
-                CardInfo card = pair.Value[Now / 86400 % pair.Value.Count];
+                CardInfo card = pair.Value[(Now / 86400 + shift) % pair.Value.Count];
                 TD_RarityData row = tables.Rarity(pair.Key, 1);
                 offers.Add(new MallCardShow
                 {
@@ -114,14 +115,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The chests of the player's arena and below, at their table price ("type:amount").
+        /// The chests for sale (with a table price, "type:amount") of the player's arena and below.
         /// </summary>
         public List<MallChestShow> MallChests()
         {
             List<MallChestShow> offers = new List<MallChestShow>();
             foreach (TD_ItemData item in Tables.Instance.Items(ItemDropType.Chest))
             {
-                if (item.CompetitiveLevel <= Arena)
+                if (item.CompetitiveLevel <= Arena && !string.IsNullOrEmpty(item.Price))
                 {
                     offers.Add(new MallChestShow { chestId = item.ID, price = int.Parse(item.Price.Split(':')[1]) });
                 }

@@ -13,6 +13,8 @@ namespace GameServer
         public List<TD_RarityData> TD_RarityDataList = new List<TD_RarityData>();
         public List<TD_ItemData> TD_ItemDataList = new List<TD_ItemData>();
         public List<TD_HeroData> TD_HeroDataList = new List<TD_HeroData>();
+        public List<TD_CommonConfigData> TD_CommonConfigDataList = new List<TD_CommonConfigData>();
+        public List<TD_GoodsData> TD_GoodsDataList = new List<TD_GoodsData>();
 
         private static Tables _instance;
 
@@ -23,7 +25,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
@@ -46,6 +48,16 @@ namespace GameServer
         public TD_RarityData Rarity(int rarity, int level)
         {
             return TD_RarityDataList.Find(row => row.Rarity == rarity && row.Lv == level);
+        }
+
+        public TD_ItemData Item(int id)
+        {
+            return TD_ItemDataList.Find(row => row.ID == id);
+        }
+
+        public float Config(string key)
+        {
+            return float.Parse(TD_CommonConfigDataList.Find(row => row.Key == key).Value);
         }
 
         /// <summary>
