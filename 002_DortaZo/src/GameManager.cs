@@ -39,6 +39,15 @@ public class GameManager : Context
         get { return GetContext(ref _lobbyBoardContext); }
     }
 
+    private LobbyOtherContext _lobbyOtherContext;
+    /// <summary>
+    /// 大厅子菜单
+    /// </summary>
+    public LobbyOtherContext LobbyOtherContext
+    {
+        get { return GetContext(ref _lobbyOtherContext); }
+    }
+
     private QuestContext _questContext;
     /// <summary>
     /// 每日任务

@@ -2,7 +2,7 @@ using CUIFrame;
 using UnityEngine;
 
 /// <summary>
-/// 大厅战斗页：开始战斗、PVE、竞技场、活动、首充、公告和玩家信息的按钮，执行LobbyBoardContext的命令
+/// 大厅战斗页：开始战斗、PVE、竞技场、活动、首充、公告和玩家信息的按钮，执行LobbyBoardContext的命令；子菜单按钮打开LobbyOtherContext的子菜单
 /// </summary>
 public class LobbyBoard : UIBase
 {
@@ -27,6 +27,9 @@ public class LobbyBoard : UIBase
     [SerializeField]
     private GameObject _playerInfoBtn;
 
+    [SerializeField]
+    private GameObject _subMenuBtn;
+
     public override void StartOpenEvent()
     {
         base.StartOpenEvent();
@@ -38,5 +41,6 @@ public class LobbyBoard : UIBase
         UIEventListener.Get(_firstRechargeBtn).onClick = delegate { lobbyContext.OpenActivityFirstRecharge(); };
         UIEventListener.Get(_noticeBtn).onClick = delegate { lobbyContext.OpenNotice(); };
         UIEventListener.Get(_playerInfoBtn).onClick = delegate { lobbyContext.OnOpenPlayerInfo(); };
+        UIEventListener.Get(_subMenuBtn).onClick = delegate { GameManager.Instance.LobbyOtherContext.Open(); };
     }
 }

@@ -54,13 +54,6 @@ namespace GameServer
                 }
                 return KeyValues(p);
             });
-            server.On<C2SUnlocking>(MsgCmdDef.HTTP_UNLOCKING, (p, req) =>
-            {
-                // The tutorial is switched off; the other functions open by player level.
-                S2CUnlocking reply = new S2CUnlocking();
-                reply.unlocking.Add(new Unlocking { id = "Tutor_Switch", switchFlag = false, conditions = string.Empty, lockedTips = string.Empty });
-                return reply;
-            });
             server.On<C2SSelAllChest>(MsgCmdDef.HTTP_SEL_ALL_CHEST, (p, req) =>
             {
                 S2CSelAllChest reply = new S2CSelAllChest();
@@ -95,13 +88,14 @@ namespace GameServer
                 S2CMallCardRefresh reply = new S2CMallCardRefresh
                 {
                     time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
-                    refreshParam = new MallRefresh(),
+                    refreshParam = new MallRefresh(), refreshFlag = p.MallCardNew,
                 };
                 reply.mallCard.AddRange(p.MallCards());
                 return reply;
             });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
+            LobbyHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

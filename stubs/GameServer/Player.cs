@@ -56,27 +56,28 @@ namespace GameServer
 
         /// <summary>
         /// A new player's collection: one copy of each card that the card table opens in the player's
-        /// arena, at level 1, up to a deck's worth (the card id is the group id, the table id that of
-        /// the group's row at the card's level); every deck holds those cards and the hero table's
-        /// first hero.
+        /// arena, at level 1 (the card id is the group id, the table id that of the group's row at the
+        /// card's level), the first with the copies its upgrade asks for; deck i (from 0) holds a deck's
+        /// worth of those cards from the i-th on, and the hero table's first hero.
         /// </summary>
         private void StartCollection()
         {
             Tables tables = Tables.Instance;
             foreach (TD_CardsData row in tables.TD_CardsDataList)
             {
-                if (Cards.Count < DeckSize && row.IsUse && row.Level == 1 && row.AreaUnlock <= Arena)
+                if (row.IsUse && row.Level == 1 && row.AreaUnlock <= Arena)
                 {
                     // levelNum: the copies the next level asks for.
-                    Cards.Add(new CardInfo { cardId = row.CardGroupID, cardLv = 1, cardNum = 1, cardTId = row.CardID, newCheck = false, levelNum = tables.Rarity(row.Rarity, 1).UpgradeCardsCount });
+                    int levelNum = tables.Rarity(row.Rarity, 1).UpgradeCardsCount;
+                    Cards.Add(new CardInfo { cardId = row.CardGroupID, cardLv = 1, cardNum = Cards.Count == 0 ? levelNum : 1, cardTId = row.CardID, newCheck = false, levelNum = levelNum });
                 }
             }
             Heroes.Add(new HeroInfo { id = tables.TD_HeroDataList[0].id, lv = 1, exp = 0, newCheck = false });
             for (int i = 0; i < Decks.Length; i++)
             {
-                foreach (CardInfo card in Cards)
+                for (int j = 0; j < DeckSize && j < Cards.Count; j++)
                 {
-                    Decks[i].Add(card.cardId);
+                    Decks[i].Add(Cards[(i + j) % Cards.Count].cardId);
                 }
                 DeckHeroes[i] = Heroes[0].id;
             }

@@ -13,6 +13,8 @@ namespace GameServer
         public List<TD_RarityData> TD_RarityDataList = new List<TD_RarityData>();
         public List<TD_ItemData> TD_ItemDataList = new List<TD_ItemData>();
         public List<TD_HeroData> TD_HeroDataList = new List<TD_HeroData>();
+        public List<TD_LevelData> TD_LevelDataList = new List<TD_LevelData>();
+        public List<TD_CommonConfigData> TD_CommonConfigDataList = new List<TD_CommonConfigData>();
 
         private static Tables _instance;
 
@@ -23,7 +25,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_LevelData", "TD_CommonConfigData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
@@ -38,6 +40,19 @@ namespace GameServer
         public TD_CardsData Card(int cardTId)
         {
             return TD_CardsDataList.Find(row => row.CardID == cardTId);
+        }
+
+        /// <summary>
+        /// The row of a card group at a level, or null past the group's last level.
+        /// </summary>
+        public TD_CardsData Card(int groupId, int level)
+        {
+            return TD_CardsDataList.Find(row => row.CardGroupID == groupId && row.Level == level);
+        }
+
+        public TD_LevelData Level(int lv)
+        {
+            return TD_LevelDataList.Find(row => row.lv == lv);
         }
 
         /// <summary>
