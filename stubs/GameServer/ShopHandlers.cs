@@ -24,7 +24,7 @@ namespace GameServer
                 S2CMallCardRefresh reply = new S2CMallCardRefresh
                 {
                     time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
-                    refreshParam = p.MallRefreshParam(),
+                    refreshParam = p.MallRefreshParam(), refreshFlag = p.MallCardNew,
                 };
                 reply.mallCard.AddRange(p.MallOffers(req.type == 2));
                 return reply;
