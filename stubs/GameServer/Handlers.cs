@@ -79,6 +79,7 @@ namespace GameServer
             ChestHandlers.Register(server);
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
+            BattleHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -12,7 +12,7 @@ using DortaZo;
 
 namespace GameServer
 {
-    public class Server
+    public partial class Server
     {
         private readonly HttpListener _http = new HttpListener();
         private TcpListener _gate;
@@ -185,6 +185,7 @@ namespace GameServer
         private void ServeSocket(TcpClient client)
         {
             NetworkStream stream = client.GetStream();
+            Connection connection = new Connection(stream);
             byte[] header = new byte[4];
             try
             {
@@ -196,12 +197,7 @@ namespace GameServer
                         break;
                     }
                     MsgCmdDef id = (MsgCmdDef)((header[2] << 8) | header[3]);
-                    if (id == MsgCmdDef.MSGID_TOKEN_REG)
-                    {
-                        // The token names a player who logged in over HTTP; 0: go to the lobby.
-                        byte[] reply = Frame((ushort)MsgCmdDef.MSGID_TOKEN_RESPONSE, new S2CTokenResult { gameflag = 0 }, true);
-                        stream.Write(reply, 0, reply.Length);
-                    }
+                    Dispatch(connection, id, body);
                 }
             }
             catch (IOException)

@@ -16,6 +16,8 @@ namespace GameServer
         public List<TD_CommonConfigData> TD_CommonConfigDataList = new List<TD_CommonConfigData>();
         public List<TD_GoodsData> TD_GoodsDataList = new List<TD_GoodsData>();
         public List<TD_LevelData> TD_LevelDataList = new List<TD_LevelData>();
+        public List<TD_UnitData> TD_UnitDataList = new List<TD_UnitData>();
+        public List<TD_CompetitiveLevelData> TD_CompetitiveLevelDataList = new List<TD_CompetitiveLevelData>();
 
         private static Tables _instance;
 
@@ -26,7 +28,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
@@ -62,6 +64,19 @@ namespace GameServer
         public TD_RarityData Rarity(int rarity, int level)
         {
             return TD_RarityDataList.Find(row => row.Rarity == rarity && row.Lv == level);
+        }
+
+        public TD_UnitData Unit(int id)
+        {
+            return TD_UnitDataList.Find(row => row.Id == id);
+        }
+
+        /// <summary>
+        /// An arena's row (TD_CompetitiveLevel Level).
+        /// </summary>
+        public TD_CompetitiveLevelData Arena(int level)
+        {
+            return TD_CompetitiveLevelDataList.Find(row => row.Level == level);
         }
 
         public TD_ItemData Item(int id)
