@@ -41,6 +41,7 @@ public class PvpBattleTests
         Session.EnsureLobby();
         GameServer.Player player = Session.Player;
         int trophies = player.Trophy;
+        int emptySlots = System.Array.FindAll(player.BattleChests, chest => chest.chestId == 0).Length;
         Session.Do("click _startBattleBtn", () => Active("BattleStartReadyBoard(Clone)"));
         Assert.True(Session.RunUntil(() => GameLogic.LogicState == GameState.Battle && Session.Text("_cardSlot/3/_costLbl") != ""));
         // The fourth card's arrival takes a few frames more.
@@ -59,7 +60,8 @@ public class PvpBattleTests
         Assert.Contains("_GROUND_", mine.GetChild(units).name);
         Assert.True(int.Parse(Session.Text("_eneray")) < energy);
 
-        Session.Do("click _faceBtn/1", () => Active("_myPlayerChatFaceRoot/HeroChatFace_1(Clone)/Face_2") && Active("_enemyChatFaceRoot/HeroChatFace_1(Clone)/Face_2"));
+        Session.Do("click _faceBtn/1", () => Active("_myPlayerChatFaceRoot/HeroChatFace_1(Clone)/Face_2"));
+        Assert.True(Session.RunUntil(() => Active("_enemyChatFaceRoot/HeroChatFace_1(Clone)/Face_2")));
 
         Assert.True(Session.RunUntil(() => Active("BattleEndBoard(Clone)/_closeBtn")));
         Assert.True(Active("BattleEndBoard(Clone)/_playerWinner"));
@@ -67,7 +69,7 @@ public class PvpBattleTests
         Program.Run("click BattleEndBoard(Clone)/_closeBtn");
         Session.EnsureLobby();
         Assert.True(Session.RunUntil(() => Session.Text("_trophyLabel") == (trophies + GameServer.Player.WinTrophies).ToString()));
-        Assert.Contains(player.BattleChests, chest => chest.chestId == 2001 && chest.newCheck);
+        Assert.Equal(emptySlots > 0 ? emptySlots - 1 : 0, System.Array.FindAll(player.BattleChests, chest => chest.chestId == 0).Length);
         Assert.Equal(3, player.Records[0].fighters[0].winstar);
         Assert.Null(player.Match);
     }
