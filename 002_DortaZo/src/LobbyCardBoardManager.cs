@@ -177,8 +177,8 @@ public class LobbyCardBoardManager : Singleton<LobbyCardBoardManager>
     /// <param name="cardID"></param>
     public void OnClickCardSlot(int cardID, int index = -1)
     {
-        // 用上阵按钮点击
-        if (SelectUseCardID > 0 && SelectUseCardID != cardID && cardID >= 0)
+        // 用上阵按钮点击（卡组的格子，index >= 0）
+        if (SelectUseCardID > 0 && SelectUseCardID != cardID && cardID >= 0 && index >= 0)
         {
             HttpProtocol.Send_C2S_UseCard(CurrentTeamID, SelectUseCardID, index);
             // The team is updated locally at the same time as the request is sent, so the board
@@ -187,8 +187,8 @@ public class LobbyCardBoardManager : Singleton<LobbyCardBoardManager>
             CurrentSelectCardID = -1;
             SelectUseCardID = -1;
         }
-        // 点击空格子，则取消
-        else if (cardID < 0)
+        // 点击空格子，或上阵时点了卡组外的卡牌，则取消
+        else if (cardID < 0 || SelectUseCardID > 0)
         {
             CurrentSelectCardID = -1;
             SelectUseCardID = -1;

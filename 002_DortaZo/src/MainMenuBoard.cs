@@ -2,7 +2,7 @@ using CUIFrame;
 using UnityEngine;
 
 /// <summary>
-/// 大厅主菜单：切换大厅的页面（商店、卡牌、战斗、公会），每次先回到大厅再打开对应页面
+/// 大厅主菜单：切换大厅的页面（商店、卡牌、战斗、公会），每次先回到大厅再打开对应页面；商店、卡牌、公会按钮带红点
 /// </summary>
 public class MainMenuBoard : UIBase
 {
@@ -51,5 +51,9 @@ public class MainMenuBoard : UIBase
             UIMgr.ReturnLobby();
             lobbyContext.OnOpenEthnicGroup();
         };
+
+        GameTools.FindChildComponent<UIRedPoint>(_shopBtn.transform, "RedPoint").SetTypes(FunctionType.Shop);
+        GameTools.FindChildComponent<UIRedPoint>(_cardBtn.transform, "RedPoint").SetTypes(FunctionType.Card);
+        GameTools.FindChildComponent<UIRedPoint>(_guildBtn.transform, "RedPoint").SetTypes(FunctionType.Guild);
     }
 }
