@@ -158,4 +158,16 @@ public class CardsTests
         SetFirstCard(false, 1000);
         CloseCardBoard();
     }
+
+    [Fact]
+    public void ALongPressShowsTheCardsStatTipsAndTheReleaseHidesThem()
+    {
+        OpenCardBoard();
+        Program.Run("press Slot2 1");
+        Assert.True(Session.RunUntil(() => Program.FindActive("CardInfoTipsBoard(Clone)/Root/Background/ItemCollection") != null));
+        Assert.Equal(Card(Program.FindActive("Slot2").GetComponent<HasCardSlot>().ID).HP.ToString(), Session.Text("ItemCollection/_template(Clone)/PropLabel"));
+        Program.FindActive("Slot2").SendMessage("OnPress", false);
+        Assert.True(Session.RunUntil(() => Program.FindActive("CardInfoTipsBoard(Clone)") == null));
+        CloseCardBoard();
+    }
 }
