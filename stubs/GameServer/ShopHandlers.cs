@@ -21,12 +21,9 @@ namespace GameServer
                     }
                     p.Gems -= Player.MallRefreshCost;
                 }
-                S2CMallCardRefresh reply = new S2CMallCardRefresh
-                {
-                    time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
-                    refreshParam = p.MallRefreshParam(),
-                };
+                S2CMallCardRefresh reply = new S2CMallCardRefresh { time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime } };
                 reply.mallCard.AddRange(p.MallOffers(req.type == 2));
+                reply.refreshParam = p.MallRefreshParam();
                 return reply;
             });
             // Type 2 buys all that is left of the offer, else one card; gold pays.
