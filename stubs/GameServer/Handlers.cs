@@ -54,13 +54,6 @@ namespace GameServer
                 }
                 return KeyValues(p);
             });
-            server.On<C2SUnlocking>(MsgCmdDef.HTTP_UNLOCKING, (p, req) =>
-            {
-                // The tutorial is switched off; the other functions open by player level.
-                S2CUnlocking reply = new S2CUnlocking();
-                reply.unlocking.Add(new Unlocking { id = "Tutor_Switch", switchFlag = false, conditions = string.Empty, lockedTips = string.Empty });
-                return reply;
-            });
             server.On<C2SAchievementList>(MsgCmdDef.HTTP_ACHIEVEMENT_OPEN, (p, req) => new S2CAchievementList());
             server.On<C2SQuestList>(MsgCmdDef.HTTP_REQUEST_LIST, (p, req) => new S2CQuestList());
             server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
@@ -85,6 +78,7 @@ namespace GameServer
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
             ChestHandlers.Register(server);
             ShopHandlers.Register(server);
+            LobbyHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -21,7 +21,7 @@ namespace GameServer
                     }
                     p.Gems -= Player.MallRefreshCost;
                 }
-                S2CMallCardRefresh reply = new S2CMallCardRefresh { time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime } };
+                S2CMallCardRefresh reply = new S2CMallCardRefresh { time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime }, refreshFlag = p.MallCardNew };
                 reply.mallCard.AddRange(p.MallOffers(req.type == 2));
                 reply.refreshParam = p.MallRefreshParam();
                 return reply;
