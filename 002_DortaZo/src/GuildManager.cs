@@ -938,8 +938,9 @@ public class GuildManager : SingletonObserver<GuildManager>
 
     public void PersonnelChangeSuccess(ObjectData data)
     {
-        CheckBeKicked(data);
+        // 先记下这条，被踢出时MyGuildQuit再清空公会数据和红点
         AddChatData(data);
+        CheckBeKicked(data);
         CheckMyMemberLVChange(data);
         CloseAllSubBoard();
     }

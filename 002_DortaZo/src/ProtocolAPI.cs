@@ -94,6 +94,11 @@ public class ProtocolAPI
         // realtimeSinceStartup at 120.0 and a timestamp of 5000, the enter time is 115.0.
         float mEnterTime = Time.realtimeSinceStartup - (float)mData.timestamp / 1000f;
 
+        // 友谊战不经过匹配（StartReadyPVP），开战时才设为PVP
+        if (mData.type == (int)BattleEndType.GuildPVP)
+        {
+            BattleManager.StartFriendlyPVP();
+        }
 
         // The battle is initialised before player data, the start timer and the Init state are
         // set. Later steps read what InitBattle prepares, so the order of these calls is kept. An

@@ -75,11 +75,11 @@ namespace GameServer
             });
             server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
-            server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
             ChestHandlers.Register(server);
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
             BattleHandlers.Register(server);
+            GuildHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -40,7 +40,7 @@ namespace GameServer
         public readonly Side[] Sides;
         public readonly List<GameTowerData> Towers = new List<GameTowerData>();
         public readonly List<Unit> Units = new List<Unit>();
-        /// <summary>Battle type: 1 PVP (BattleEndType).</summary>
+        /// <summary>Battle type: 1 PVP, 2 a guild's friendly battle (BattleEndType).</summary>
         public readonly int Type;
         public readonly int MapLevel;
         /// <summary>The clock's length in ms (game_timelen_normal_ty_1); a test may shorten it before READY.</summary>
@@ -48,6 +48,8 @@ namespace GameServer
         public bool Started, Finished;
         /// <summary>Seconds on the match's watch when the clock started (all players READY); -1 before.</summary>
         public double ReadyAt = -1;
+        /// <summary>Told the fighters at the end (a guild's friendly battle keeps its result).</summary>
+        public Action<List<RecordUserData>> OnFinish;
 
         private readonly Server _server;
         private readonly Stopwatch _watch = Stopwatch.StartNew();
@@ -108,6 +110,12 @@ namespace GameServer
         public static GameChaData Character(Player player, int side)
         {
             GameChaData info = new GameChaData { userid = player.PId, side = side, name = player.Name, lv = player.Level, heroid = player.DeckHeroes[player.Deck - 1] };
+            if (player.Guild != null)
+            {
+                info.guildid = player.Guild.Id;
+                info.guildname = player.Guild.Name;
+                info.guildicon = player.Guild.Icon;
+            }
             foreach (int group in player.Decks[player.Deck - 1])
             {
                 info.cards.Add(player.Cards.Find(card => card.cardId == group).cardTId);
@@ -314,7 +322,7 @@ namespace GameServer
 
         /// <summary>
         /// The end: each player's side wins (1), draws (0) or loses (-1) by crowns, takes the result into
-        /// the player's state and gets GAME_FINISH.
+        /// the player's state (a friendly battle's changes nothing) and gets GAME_FINISH.
         /// </summary>
         private void Finish()
         {
@@ -328,14 +336,20 @@ namespace GameServer
                 if (side.Player != null)
                 {
                     Side enemy = Array.Find(Sides, s => s != side);
-                    S2CGameFinish finish = side.Player.FinishBattle(Math.Sign(side.Crowns - enemy.Crowns), side.Crowns, enemy.Crowns, fighters);
+                    int win = Math.Sign(side.Crowns - enemy.Crowns);
+                    S2CGameFinish finish = Type == 2 ? new S2CGameFinish { win = win, getstar = side.Crowns, losestar = enemy.Crowns, arenaLevel = side.Player.Arena }
+                        : side.Player.FinishBattle(win, side.Crowns, enemy.Crowns, fighters);
                     side.Player.Push(MsgCmdDef.MSGID_S2C_GAME_FINISH, finish);
                 }
+            }
+            if (OnFinish != null)
+            {
+                OnFinish(fighters);
             }
             End();
         }
 
-        private static RecordUserData Fighter(Side side)
+        public static RecordUserData Fighter(Side side)
         {
             RecordUserData fighter = new RecordUserData
             {
