@@ -4,41 +4,43 @@ using System;
 [Serializable]
 public class GameLog : MonoBehaviour
 {
-    public enum GameLogType
+    public enum GameLogType : long
     {
         System, //系统类(例如更新流程/连接Server/配置读取信息等)
         Lua, //Lua相关功能
         HttpProtocol, //HTTP协议消息
         Data, //数据
-        DataManage = Data, //数据表管理
-        Table = Data, //配置表
-        Getting = Data, //界面数据获取
         Login, //登录
         Lobby,
         Battle,
         XuelCustom,
         Guild,
-        NewTypeGuild = Guild, //公会(新)
+        // Each name the callers use has its own value (and mask bit), so a log prints the name its
+        // caller gave.
+        DataManage, //数据表管理
+        Table, //配置表
+        Getting, //界面数据获取
+        NewTypeGuild, //公会(新)
         Init, //初始化与登录后的数据
         EGameStart, //进入战斗前的准备
         GAME, //游戏数据管理
         Normal, //一般信息
-        General = Normal,
-        Log = Normal,
-        MyLog = Normal,
-        DEFAULT = Normal,
-        ALWAYS = Normal,
-        TBD = Normal,
-        StackTrace = Normal,
+        General,
+        Log,
+        MyLog,
+        DEFAULT,
+        ALWAYS,
+        TBD,
+        StackTrace,
         Error, //错误
-        ERROR = Error,
-        error = Error,
-        MyError = Error,
-        Exception = Error,
+        ERROR,
+        error,
+        MyError,
+        Exception,
         UI, //界面
-        SelectRewardBoard = UI,
-        ShoppingBoxBoard = UI,
-        Story = UI,
+        SelectRewardBoard,
+        ShoppingBoxBoard,
+        Story,
         Art, //美术资源(模型/特效)
         Action, //界面动作与表现
         AI, //战斗AI与特效缓存
@@ -104,8 +106,8 @@ public class GameLog : MonoBehaviour
     public void ShowLog(LogType lType, GameLogType type, string str)
     {
         // A message passes only if logging is on and bit (int)type is set in the value of Type
-        // read as an int. For example, Login is 4, so its bit is 1 << 4 = 16.
-        if (IsShowLog && (((int)(1 << (int)type)) & ((int)Type)) != 0)
+        // read as a mask. For example, Login is 4, so its bit is 1 << 4 = 16.
+        if (IsShowLog && ((1L << (int)type) & (long)Type) != 0)
         {
             // The category name is prefixed so entries can be told apart in the console.
             string text = "GameLogType=" + type + " " + str;

@@ -130,9 +130,15 @@ namespace GameServer
             else
             {
                 string token = id == MsgCmdDef.HTTP_SDK_CHECK ? null : ProtoBuf.Serializer.Deserialize<C2STokenData>(new MemoryStream(body)).token;
+                Player player = null;
+                lock (_players)
+                {
+                    _players.TryGetValue(token ?? string.Empty, out player);
+                }
                 lock (this)
                 {
-                    reply = handler(token == null ? null : GetPlayer(token), body);
+                    // A token this server did not issue (a restart forgets them all) sends the client back to login.
+                    reply = token != null && player == null ? ErrorCode.LOGIN : handler(player, body);
                 }
             }
             if (reply is ErrorCode)
