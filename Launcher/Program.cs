@@ -85,6 +85,9 @@ public static class Program
             case "wait":
                 _waitUntil = Time.realtimeSinceStartup + float.Parse(words[1], CultureInfo.InvariantCulture);
                 return true;
+            case "produce":
+                DataProduceExample.Run(words[1], words.Length > 2 ? words[2] : string.Empty);
+                return true;
             case "tree":
                 Console.Write(Tree(words.Length > 1 ? target : null));
                 return true;
