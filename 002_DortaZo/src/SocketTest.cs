@@ -12,6 +12,8 @@ public class SocketTest : MonoBehaviour
 	void Awake()
     {
         SocketServer.Instance.Start();
+        // The client's socket connects to the local server, which answers each message with a token packet.
+        SocketClient.Instance.AsynConnect(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 8887));
 	}
 	
 	void OnGUI ()
