@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SoundTests
+{
+    /// <summary>
+    /// What the console shows while a Launcher command runs and a frame follows (AudioSource prints there).
+    /// </summary>
+    public static string Capture(string command)
+    {
+        TextWriter old = Console.Out;
+        StringWriter writer = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(writer));
+        try
+        {
+            Program.Run(command);
+            PlayerLoop.RunFrame();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return writer.ToString();
+    }
+
+    [Fact]
+    public void TheLobbyPlaysItsMusicAndAButtonItsSoundAtTheStoredVolumes()
+    {
+        Session.EnsureLobby();
+        AudioSource music = SingletonMonoBehaviour<BGMManager>.Instance.GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
+        Assert.StartsWith("BGM_Main_0", music.clip.name);
+        Assert.Equal(0.8f * GameTools.BGMSoundVolume, music.volume, 3);
+
+        // A stored volume of 0 silences the UI sounds; the same clip again within 0.1 s would be dropped anyway.
+        GameTools.EffectSoundVolume = 0f;
+        Assert.DoesNotContain("UI_Button_Click", Capture("click _battleBtn"));
+        GameTools.EffectSoundVolume = 1f;
+        float silentAt = RealTime.time;
+        Session.RunUntil(() => RealTime.time > silentAt + 0.2f);
+        Assert.Contains("Audio PlayOneShot: UI_Button_Click volume 1 loop False", Capture("click _battleBtn"));
+    }
+}
