@@ -145,7 +145,8 @@ public class FrameworkTests
     [Fact]
     public void UIMgrStacksBoardsInTheirLayerAndReturnLobbyClosesOnlyTheFunctionLayers()
     {
-        UIMgr.InitUI("Boards", new GameObject("FrameworkTestsUI").transform);
+        // In the shared game, whose UIMgr the start has initialised.
+        Session.EnsureLobby();
         HttpLoadingBoard loading = UIMgr.Open<HttpLoadingBoard>(UIBoardType.HttpLoadingBoard);
         ShoppingBoxBoard shopping = UIMgr.Open<ShoppingBoxBoard>(UIBoardType.ShoppingBoxBoard);
         InputBoxBoard input = UIMgr.Open<InputBoxBoard>(UIBoardType.InputBoxBoard);
@@ -165,7 +166,8 @@ public class FrameworkTests
         Assert.True(UIMgr.IsOpen<HttpLoadingBoard>(UIBoardType.HttpLoadingBoard, out stillOpen));
         Assert.Same(loading, stillOpen);
 
-        UIMgr.CloseAll();
+        // Only its own board: CloseAll would destroy the shared session's lobby boards too.
+        UIMgr.Close(UIBoardType.HttpLoadingBoard);
         Assert.False(UIMgr.IsOpen(UIBoardType.HttpLoadingBoard));
     }
 }
