@@ -15,7 +15,7 @@ public class CardsTests
 
     internal static void CloseCardBoard()
     {
-        Session.Do("click LobbyCardBoard(Clone)/_closeBtn", () => !UIMgr.IsOpen(UIBoardType.LobbyCardBoard));
+        Session.Do("click LobbyCardBoard(Clone)/_closeBtn", () => Program.FindActive("LobbyCardBoard(Clone)") == null);
     }
 
     private static string SlotName(int slot)
@@ -61,7 +61,7 @@ public class CardsTests
     {
         Program.Run("click btn_close");
         Program.Run("click btn_close");
-        Assert.True(Session.RunUntil(() => !UIMgr.IsOpen(UIBoardType.CardUpgradeBoard)));
+        Assert.True(Session.RunUntil(() => Program.FindActive("CardUpgradeBoard(Clone)") == null));
     }
 
     [Fact]
@@ -131,7 +131,7 @@ public class CardsTests
         CloseUpgradeBoard();
         if (UIMgr.IsOpen(UIBoardType.PlayerLevelUpBoard))
         {
-            Session.Do("click _nextBtn", () => !UIMgr.IsOpen(UIBoardType.PlayerLevelUpBoard));
+            Session.Do("click _nextBtn", () => Program.FindActive("PlayerLevelUpBoard(Clone)") == null);
         }
         CloseCardBoard();
     }
@@ -144,7 +144,7 @@ public class CardsTests
         int level = card.cardLv;
         ClickUpgrade();
         Assert.False(Program.FindActive("_upgradeBtn").GetComponent<UnityEngine.BoxCollider>().enabled);
-        Session.Do("click CardInfoBoard(Clone)/_closeBtn", () => !UIMgr.IsOpen(UIBoardType.CardInfoBoard));
+        Session.Do("click CardInfoBoard(Clone)/_closeBtn", () => Program.FindActive("CardInfoBoard(Clone)") == null);
         Assert.False(UIMgr.IsOpen(UIBoardType.CardUpgradeBoard));
 
         SetFirstCard(true, 0);
@@ -153,7 +153,7 @@ public class CardsTests
         Session.Do("click MessageMoneyBoxBoard(Clone)/_confirmBtn", () => Session.Text("MessageBoard(Clone)/_contentLabel") == "金币不足");
         Assert.Equal(level, card.cardLv);
         Assert.Equal(card.levelNum, card.cardNum);
-        Session.Do("click MessageBoard(Clone)/_confirmBtn", () => !UIMgr.IsOpen(UIBoardType.MessageBoard));
+        Session.Do("click MessageBoard(Clone)/_confirmBtn", () => Program.FindActive("MessageBoard(Clone)") == null);
         CloseUpgradeBoard();
         SetFirstCard(false, 1000);
         CloseCardBoard();

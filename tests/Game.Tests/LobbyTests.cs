@@ -26,7 +26,7 @@ public class LobbyTests
         Assert.True(UIMgr.IsOpen(UIBoardType.LobbySubMenuBoard));
         Assert.False(Singleton<FunctionOpenManager>.Instance.GetFunctionIsOpen("Log"));
         Assert.True(Singleton<FunctionOpenManager>.Instance.GetFunctionIsOpen("Ranking"));
-        Session.Do("click _returnLobbyBtn", () => !UIMgr.IsOpen(UIBoardType.LobbySubMenuBoard));
+        Session.Do("click _returnLobbyBtn", () => Program.FindActive("LobbySubMenuBoard(Clone)") == null);
     }
 
     [Fact]
@@ -43,7 +43,7 @@ public class LobbyTests
         Assert.Equal("2", Session.Text("_playerLevelLabel"));
         Assert.Equal(2, Session.Player.Level);
         Assert.True(Singleton<FunctionOpenManager>.Instance.GetFunctionIsOpen("Log"));
-        Session.Do("click _nextBtn", () => !UIMgr.IsOpen(UIBoardType.PlayerLevelUpBoard));
+        Session.Do("click _nextBtn", () => Program.FindActive("PlayerLevelUpBoard(Clone)") == null);
         CardsTests.CloseCardBoard();
     }
 
@@ -55,6 +55,6 @@ public class LobbyTests
         HttpProtocol.Send_C2S_MallCardRefresh(1);
         Assert.True(Session.RunUntil(() => HttpMessageManager.IsHttpMsgEmpty() && Program.FindActive("_shopBtn/RedPoint/_point") != null));
         Session.Do("click _shopBtn", () => HttpMessageManager.IsHttpMsgEmpty() && Program.FindActive("_shopBtn/RedPoint/_point") == null && !Session.Player.MallCardNew);
-        Session.Do("click _battleBtn", () => !UIMgr.IsOpen(UIBoardType.LobbyShoppingBoard));
+        Session.Do("click _battleBtn", () => Program.FindActive("LobbyShoppingBoard(Clone)") == null);
     }
 }
