@@ -67,12 +67,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Clears the read mark of a battle chest slot; the chest slots' own file gives it a body.
-        /// </summary>
-        partial void ClearChestNew(int id);
-
-        /// <summary>
-        /// Clears the mark a read names: a card's, the hero's, the shop's card offers' or a chest's.
+        /// Clears the mark a read names: a card's, the hero's, the shop's card offers' or a battle-chest
+        /// slot's (id: the slot).
         /// </summary>
         public void ClearNew(NewCheckType type, int id)
         {
@@ -88,7 +84,7 @@ namespace GameServer
                     MallCardSeenDay = Now / 86400;
                     break;
                 case NewCheckType.BATTLE_CHEST:
-                    ClearChestNew(id);
+                    BattleChests[id].newCheck = false;
                     break;
             }
         }

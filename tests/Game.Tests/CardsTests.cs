@@ -29,12 +29,14 @@ public class CardsTests
     }
 
     /// <summary>
-    /// Gives the first card of the current deck (on the server) the copies its upgrade asks for, or
-    /// none, and sets the gold; the client fetches its cards and properties again.
+    /// On the server: gives the first card of the current deck the copies its upgrade asks for, or
+    /// none, the other cards none, no card a new mark, and sets the gold; the client fetches its cards
+    /// and properties again.
     /// </summary>
     internal static CardInfo SetFirstCard(bool enoughCopies, int gold)
     {
         GameServer.Player player = Session.Player;
+        player.Cards.ForEach(c => { c.cardNum = 0; c.newCheck = false; });
         CardInfo card = player.Cards.Find(c => c.cardId == player.Decks[player.Deck - 1][0]);
         card.cardNum = enoughCopies ? card.levelNum : 0;
         player.Gold = gold;
