@@ -12,7 +12,7 @@ using DortaZo;
 
 namespace GameServer
 {
-    public class Server
+    public partial class Server
     {
         private readonly HttpListener _http = new HttpListener();
         private TcpListener _gate;
@@ -130,9 +130,15 @@ namespace GameServer
             else
             {
                 string token = id == MsgCmdDef.HTTP_SDK_CHECK ? null : ProtoBuf.Serializer.Deserialize<C2STokenData>(new MemoryStream(body)).token;
+                Player player = null;
+                lock (_players)
+                {
+                    _players.TryGetValue(token ?? string.Empty, out player);
+                }
                 lock (this)
                 {
-                    reply = handler(token == null ? null : GetPlayer(token), body);
+                    // A token this server did not issue (a restart forgets them all) sends the client back to login.
+                    reply = token != null && player == null ? ErrorCode.LOGIN : handler(player, body);
                 }
             }
             if (reply is ErrorCode)
@@ -185,6 +191,7 @@ namespace GameServer
         private void ServeSocket(TcpClient client)
         {
             NetworkStream stream = client.GetStream();
+            Connection connection = new Connection(stream);
             byte[] header = new byte[4];
             try
             {
@@ -196,12 +203,7 @@ namespace GameServer
                         break;
                     }
                     MsgCmdDef id = (MsgCmdDef)((header[2] << 8) | header[3]);
-                    if (id == MsgCmdDef.MSGID_TOKEN_REG)
-                    {
-                        // The token names a player who logged in over HTTP; 0: go to the lobby.
-                        byte[] reply = Frame((ushort)MsgCmdDef.MSGID_TOKEN_RESPONSE, new S2CTokenResult { gameflag = 0 }, true);
-                        stream.Write(reply, 0, reply.Length);
-                    }
+                    Dispatch(connection, id, body);
                 }
             }
             catch (IOException)
