@@ -40,14 +40,6 @@ namespace GameServer
             return -1;
         }
 
-        /// <summary>
-        /// The client has shown the chest of a slot arrive (HTTP_CHANGE_NEW_CHECK, BATTLE_CHEST).
-        /// </summary>
-        partial void ClearChestNew(int id)
-        {
-            BattleChests[id].newCheck = false;
-        }
-
         private static BattleChest[] StarterChests()
         {
             BattleChest[] slots = { new BattleChest(), new BattleChest(), new BattleChest(), new BattleChest() };
