@@ -15,7 +15,7 @@ public class CardsTests
 
     internal static void CloseCardBoard()
     {
-        Session.Do("click LobbyCardBoard(Clone)/_closeBtn", () => !UIMgr.IsOpen(UIBoardType.LobbyCardBoard));
+        Session.Do("click LobbyCardBoard(Clone)/_closeBtn", () => Program.FindActive("LobbyCardBoard(Clone)") == null);
     }
 
     private static string SlotName(int slot)
@@ -29,12 +29,14 @@ public class CardsTests
     }
 
     /// <summary>
-    /// Gives the first card of the current deck (on the server) the copies its upgrade asks for, or
-    /// none, and sets the gold; the client fetches its cards and properties again.
+    /// On the server: gives the first card of the current deck the copies its upgrade asks for, or
+    /// none, the other cards none, no card a new mark, and sets the gold; the client fetches its cards
+    /// and properties again.
     /// </summary>
     internal static CardInfo SetFirstCard(bool enoughCopies, int gold)
     {
         GameServer.Player player = Session.Player;
+        player.Cards.ForEach(c => { c.cardNum = 0; c.newCheck = false; });
         CardInfo card = player.Cards.Find(c => c.cardId == player.Decks[player.Deck - 1][0]);
         card.cardNum = enoughCopies ? card.levelNum : 0;
         player.Gold = gold;
@@ -61,7 +63,7 @@ public class CardsTests
     {
         Program.Run("click btn_close");
         Program.Run("click btn_close");
-        Assert.True(Session.RunUntil(() => !UIMgr.IsOpen(UIBoardType.CardUpgradeBoard)));
+        Assert.True(Session.RunUntil(() => Program.FindActive("CardUpgradeBoard(Clone)") == null));
     }
 
     [Fact]
@@ -131,7 +133,7 @@ public class CardsTests
         CloseUpgradeBoard();
         if (UIMgr.IsOpen(UIBoardType.PlayerLevelUpBoard))
         {
-            Session.Do("click _nextBtn", () => !UIMgr.IsOpen(UIBoardType.PlayerLevelUpBoard));
+            Session.Do("click _nextBtn", () => Program.FindActive("PlayerLevelUpBoard(Clone)") == null);
         }
         CloseCardBoard();
     }
@@ -144,7 +146,7 @@ public class CardsTests
         int level = card.cardLv;
         ClickUpgrade();
         Assert.False(Program.FindActive("_upgradeBtn").GetComponent<UnityEngine.BoxCollider>().enabled);
-        Session.Do("click CardInfoBoard(Clone)/_closeBtn", () => !UIMgr.IsOpen(UIBoardType.CardInfoBoard));
+        Session.Do("click CardInfoBoard(Clone)/_closeBtn", () => Program.FindActive("CardInfoBoard(Clone)") == null);
         Assert.False(UIMgr.IsOpen(UIBoardType.CardUpgradeBoard));
 
         SetFirstCard(true, 0);
@@ -153,7 +155,7 @@ public class CardsTests
         Session.Do("click MessageMoneyBoxBoard(Clone)/_confirmBtn", () => Session.Text("MessageBoard(Clone)/_contentLabel") == "金币不足");
         Assert.Equal(level, card.cardLv);
         Assert.Equal(card.levelNum, card.cardNum);
-        Session.Do("click MessageBoard(Clone)/_confirmBtn", () => !UIMgr.IsOpen(UIBoardType.MessageBoard));
+        Session.Do("click MessageBoard(Clone)/_confirmBtn", () => Program.FindActive("MessageBoard(Clone)") == null);
         CloseUpgradeBoard();
         SetFirstCard(false, 1000);
         CloseCardBoard();
