@@ -99,6 +99,9 @@ public class GuildTests
         // Back in the lobby, the guild board opens again with the battle's result.
         Assert.True(Session.RunUntil(() => Active("GuildChatBoard(Clone)") && Active("FriendlySet/fri")));
         Assert.Equal(trophies, me.Trophy);
+        Session.Do("click fri/btn_info", () => Session.Text("VersusResultBoard(Clone)/_guestSlot/_iconCompList/Name") == "tester");
+        Assert.Equal("bob", Session.Text("VersusResultBoard(Clone)/_ownerSlot/_iconCompList/Name"));
+        Session.Do("click VersusResultBoard(Clone)/btn_close", () => !UIMgr.IsOpen(UIBoardType.VersusResultBoard));
 
         Session.Do("click btn_guildInfo", () => Active("Guild_InfoBoard(Clone)/Root/BtnArea/QuitBtn"));
         Session.Do("click QuitBtn", () => Active("MessageBoard(Clone)/_confirmBtn"));
