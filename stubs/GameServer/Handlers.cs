@@ -62,7 +62,7 @@ namespace GameServer
                 S2CTickInfo reply = new S2CTickInfo();
                 foreach (TickType type in req.tickTypes)
                 {
-                    reply.tickObjects.Add(new TickObject { tickType = type, num = 0 });
+                    reply.tickObjects.Add(new TickObject { tickType = type, num = p.TickCount(type) });
                 }
                 return reply;
             });
@@ -79,6 +79,7 @@ namespace GameServer
             ChestHandlers.Register(server);
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
+            MailHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)
