@@ -34,8 +34,9 @@ public class FamilyRankingItem : MonoBehaviour
 
         // Rank change is the last ranking minus the current one-based position from the data's ID;
         // a positive value means the guild moved up. Example: last 7, ID 2 (position 3) gives +4,
-        // shown green as "4".
-        int deltaRanking = data.LastRanking - (data.ID + 1);
+        // shown green as "4". A LastRanking of 0 or below means no previous rank, which counts as no
+        // change.
+        int deltaRanking = data.LastRanking > 0 ? data.LastRanking - (data.ID + 1) : 0;
         _changeRankLabel.text=Mathf.Abs(deltaRanking).ToString();
         _changeRankLabel.gameObject.SetActive(true);
         if(deltaRanking>0)

@@ -80,6 +80,7 @@ namespace GameServer
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
             MailHandlers.Register(server);
+            RankingHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -71,6 +71,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The players so far.
+        /// </summary>
+        public List<Player> Players()
+        {
+            lock (_players)
+            {
+                return new List<Player>(_players.Values);
+            }
+        }
+
         private void ServeHttp()
         {
             while (_http.IsListening)

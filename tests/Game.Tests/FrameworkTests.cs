@@ -165,7 +165,8 @@ public class FrameworkTests
         Assert.True(UIMgr.IsOpen<HttpLoadingBoard>(UIBoardType.HttpLoadingBoard, out stillOpen));
         Assert.Same(loading, stillOpen);
 
-        UIMgr.CloseAll();
+        // Only its own board: CloseAll would destroy the shared session's lobby boards too.
+        UIMgr.Close(UIBoardType.HttpLoadingBoard);
         Assert.False(UIMgr.IsOpen(UIBoardType.HttpLoadingBoard));
     }
 }
