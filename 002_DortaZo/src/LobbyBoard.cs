@@ -39,6 +39,12 @@ public class LobbyBoard : UIBase
     [SerializeField]
     private GameObject _subMenuBtn;
 
+    /// <summary>
+    /// 每日任务，带红点
+    /// </summary>
+    [SerializeField]
+    private GameObject _questBtn;
+
     public override void StartOpenEvent()
     {
         base.StartOpenEvent();
@@ -51,5 +57,8 @@ public class LobbyBoard : UIBase
         UIEventListener.Get(_noticeBtn).onClick = delegate { lobbyContext.OpenNotice(); };
         UIEventListener.Get(_playerInfoBtn).onClick = delegate { lobbyContext.OnOpenPlayerInfo(); };
         UIEventListener.Get(_subMenuBtn).onClick = delegate { GameManager.Instance.LobbyOtherContext.Open(); };
+        UIEventListener.Get(_questBtn).onClick = delegate { GameManager.Instance.QuestContext.Open(); };
+
+        GameTools.FindChildComponent<UIRedPoint>(_questBtn.transform, "RedPoint").SetTypes(FunctionType.Day_Quest);
     }
 }

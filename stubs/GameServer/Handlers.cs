@@ -54,8 +54,6 @@ namespace GameServer
                 }
                 return KeyValues(p);
             });
-            server.On<C2SAchievementList>(MsgCmdDef.HTTP_ACHIEVEMENT_OPEN, (p, req) => new S2CAchievementList());
-            server.On<C2SQuestList>(MsgCmdDef.HTTP_REQUEST_LIST, (p, req) => new S2CQuestList());
             server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
             server.On<C2STickInfo>(MsgCmdDef.HTTP_PLAY_TICK, (p, req) =>
             {
@@ -73,7 +71,6 @@ namespace GameServer
                 reply.iconInfos.Add(new PlayerIconInfo { id = p.Icon, isNew = false });
                 return reply;
             });
-            server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
             ChestHandlers.Register(server);
@@ -81,6 +78,8 @@ namespace GameServer
             LobbyHandlers.Register(server);
             MailHandlers.Register(server);
             RankingHandlers.Register(server);
+            AchievementHandlers.Register(server);
+            LogHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -42,6 +42,8 @@ namespace GameServer
             {
                 case TickType.mail:
                     return Mails.FindAll(m => !m.isRead).Count;
+                case TickType.achievement:
+                    return Achievements().FindAll(a => a.state == QuestState.Completed).Count;
             }
             return 0;
         }

@@ -16,6 +16,8 @@ namespace GameServer
         public List<TD_CommonConfigData> TD_CommonConfigDataList = new List<TD_CommonConfigData>();
         public List<TD_GoodsData> TD_GoodsDataList = new List<TD_GoodsData>();
         public List<TD_LevelData> TD_LevelDataList = new List<TD_LevelData>();
+        public List<TD_AchievementsData> TD_AchievementsDataList = new List<TD_AchievementsData>();
+        public List<TD_TaskData> TD_TaskDataList = new List<TD_TaskData>();
 
         private static Tables _instance;
 
@@ -26,7 +28,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_AchievementsData", "TD_TaskData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
