@@ -76,6 +76,7 @@ namespace GameServer
             ChestHandlers.Register(server);
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
+            BattleHandlers.Register(server);
             MailHandlers.Register(server);
             RankingHandlers.Register(server);
             AchievementHandlers.Register(server);

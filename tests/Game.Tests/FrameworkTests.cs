@@ -145,7 +145,8 @@ public class FrameworkTests
     [Fact]
     public void UIMgrStacksBoardsInTheirLayerAndReturnLobbyClosesOnlyTheFunctionLayers()
     {
-        UIMgr.InitUI("Boards", new GameObject("FrameworkTestsUI").transform);
+        // In the shared game, whose UIMgr the start has initialised.
+        Session.EnsureLobby();
         HttpLoadingBoard loading = UIMgr.Open<HttpLoadingBoard>(UIBoardType.HttpLoadingBoard);
         ShoppingBoxBoard shopping = UIMgr.Open<ShoppingBoxBoard>(UIBoardType.ShoppingBoxBoard);
         InputBoxBoard input = UIMgr.Open<InputBoxBoard>(UIBoardType.InputBoxBoard);
