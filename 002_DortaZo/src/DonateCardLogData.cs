@@ -71,7 +71,7 @@ public class DonateCardLogData : IWithID
         entity.DonateNum = data.donateNum;
         entity.CurrentNum = data.obtainNum;
         entity.MaxNum = data.obtainMax;
-        CardData cardData = SingletonMonoBehaviour<GameMgr>.Instance.GetCardData(data.cardTId);
+        CardData cardData = SingletonMonoBehaviour<GameMgr>.Instance.GetCardDataByTID(data.cardTId);
         entity.CardData = cardData;
         // A missing card is only logged; CardData stays null and callers must handle that.
         if (null == cardData)

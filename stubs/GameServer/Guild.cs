@@ -221,9 +221,7 @@ namespace GameServer
             }
             if (Type == GuildType.OPEN)
             {
-                Add(player, GuildMemberLv.MEMNBER);
-                Push(MsgCmdDef.MSGID_S2C_GUILD_ADD, new S2CGuildAdd { sysInfo = Sys(GuildContentType.ADD, player, null) });
-                Online();
+                Join(player);
             }
             else if (!SysInfos.Exists(s => s.type == GuildContentType.APPLY && s.pId == player.PId.ToString()))
             {
@@ -232,6 +230,65 @@ namespace GameServer
                 Push(MsgCmdDef.MSGID_S2C_GUILD_APPLY, apply);
             }
             return new S2CGuildApply { result = Type };
+        }
+
+        /// <summary>
+        /// A new member, at once (S2CGuildAdd to the members).
+        /// </summary>
+        private void Join(Player player)
+        {
+            Add(player, GuildMemberLv.MEMNBER);
+            Push(MsgCmdDef.MSGID_S2C_GUILD_ADD, new S2CGuildAdd { sysInfo = Sys(GuildContentType.ADD, player, null) });
+            Online();
+        }
+
+        /// <summary>
+        /// HTTP_GUILD_INVITE: an invitation mail from a member with CanInvite to a player without a guild
+        /// (result 1; 0 when refused).
+        /// </summary>
+        public S2CGuildInvite Invite(Player player, Player invitee)
+        {
+            if (invitee == null || invitee.Guild != null || Rights(player).CanInvite != 1)
+            {
+                return new S2CGuildInvite { result = 0 };
+            }
+            invitee.GuildMail(MailType.InviteMail, player, string.Empty, string.Empty);
+            return new S2CGuildInvite { result = 1 };
+        }
+
+        /// <summary>
+        /// The answer to an invitation mail (HTTP_OPERATECTRL_PLAYER): the mail goes; agreeing joins the
+        /// guild if it still has room and the player no guild.
+        /// </summary>
+        public static object AnswerInvite(Server server, Player player, MailInfo mail, bool agree)
+        {
+            Guild guild = server.Guilds.Find(g => g.Id == mail.familyId);
+            if (agree && (guild == null || player.Guild != null || guild.Members.Count >= T.Config("Guild_Max_Member")))
+            {
+                return ErrorCode.GUILD_FAIL;
+            }
+            player.Mails.Remove(mail);
+            if (agree)
+            {
+                guild.Join(player);
+            }
+            return new S2COperMail { mailId = mail.mailId, isOk = agree ? 1 : 0 };
+        }
+
+        /// <summary>
+        /// 5008: a mail to each member, by a member with CanSendMail.
+        /// </summary>
+        public void Mail(Player player, string title, string content)
+        {
+            if (Rights(player).CanSendMail != 1)
+            {
+                Error(player, ErrorCodeGuild.NOT_AUTH);
+                return;
+            }
+            foreach (Player member in Members)
+            {
+                member.GuildMail(MailType.GroupMail, player, title ?? string.Empty, content ?? string.Empty);
+            }
         }
 
         /// <summary>
@@ -357,6 +414,14 @@ namespace GameServer
             }
             _donors[index][player.PId] = For(request, player.PId).donateNum + 1;
             Push(MsgCmdDef.MSGID_S2C_GUILD_DONATE_CARD, new S2CGuildDonateCard { reqCard = For(request, player.PId), donateId = player.PId, donateName = player.Name });
+            // The donation log of both: the donor's donation, the asker's request.
+            DonateCardLog log = new DonateCardLog
+            {
+                pId = player.PId, name = player.Name, targetName = asker.Name, cardTId = request.cardTId, donateNum = _donors[index][player.PId],
+                obtainNum = request.obtainNum, obtainMax = request.obtainMax, time = Player.Now,
+            };
+            player.DonateLog.Add(log);
+            asker.DonateLog.Add(log);
             player.Push(MsgCmdDef.MSGID_S2C_GUILD_DAILY, new S2CGuildDonateCardDaily { daily = daily });
             if (request.obtainNum >= request.obtainMax)
             {
@@ -486,8 +551,8 @@ namespace GameServer
             FightReqs.Remove(ask);
             Match match = new Match(_server, 2, asker.Arena, new[]
             {
-                new Match.Side { Player = asker, Info = Match.Character(asker, 1) },
-                new Match.Side { Player = player, Info = Match.Character(player, 2) },
+                new Match.Side { Player = asker, Info = Fighter(asker, 1) },
+                new Match.Side { Player = player, Info = Fighter(player, 2) },
             });
             GuildFightInfo fight = new GuildFightInfo { index = index, type = GuildContentType.FIGHT, record = new RecordTitleData { id = "guild_" + Id + "_" + index, stamp = Player.Now }, time = Player.Now };
             fight.record.fighters.AddRange(match.Sides.Select(Match.Fighter));
@@ -501,6 +566,18 @@ namespace GameServer
                 Push(MsgCmdDef.MSGID_S2C_GUILD_FIGHT_FINISH, new S2CGuildFight { fightInfo = fight, delIndex = index });
             };
             return match;
+        }
+
+        /// <summary>
+        /// A member as a battle character of the guild.
+        /// </summary>
+        private GameChaData Fighter(Player player, int side)
+        {
+            GameChaData info = Match.Character(player, side);
+            info.guildid = Id;
+            info.guildname = Name;
+            info.guildicon = Icon;
+            return info;
         }
 
         /// <summary>

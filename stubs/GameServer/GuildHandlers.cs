@@ -40,6 +40,7 @@ namespace GameServer
             });
             // After an application was accepted: 1 when the player is in a guild.
             server.On<C2SGuildEnterHttp>(MsgCmdDef.HTTP_GUILD_ENTRY, (p, req) => new S2CGuildEnterHttp { result = p.Guild == null ? 0 : 1 });
+            server.On<C2SGuildInvite>(MsgCmdDef.HTTP_GUILD_INVITE, (p, req) => p.Guild == null ? (object)ErrorCode.GUILD_NOT_EXIST : p.Guild.Invite(p, server.PlayerById(req.invitePId)));
             // A player's profile, as a guild member's row opens it.
             server.On<C2SPlayerInfo>(MsgCmdDef.HTTP_PLAYER_INFO, (p, req) =>
             {
@@ -66,6 +67,7 @@ namespace GameServer
             server.OnSocket<C2SGuildDonateCard>(MsgCmdDef.MSGID_C2S_GUILD_DONATE_CARD, (p, req) => InGuild(p, g => g.Donate(p, req.index)));
             server.OnSocket<C2SGuildAccept>(MsgCmdDef.MSGID_C2S_GUILD_RATIFY, (p, req) => InGuild(p, g => g.Answer(p, req.index, true)));
             server.OnSocket<C2SGuildReject>(MsgCmdDef.MSGID_C2S_GUILD_REFUSE, (p, req) => InGuild(p, g => g.Answer(p, req.index, false)));
+            server.OnSocket<C2SGuildSendMessage>(MsgCmdDef.MSGID_C2S_GUILD_MAIL, (p, req) => InGuild(p, g => g.Mail(p, req.title, req.content)));
             server.OnSocket<C2SGuildSet>(MsgCmdDef.MSGID_C2S_GUILD_CHANGE, (p, req) => InGuild(p, g => g.Set(p, req.info)));
             server.OnSocket<C2SGuildMemberLvChange>(MsgCmdDef.MSGID_C2S_GUILD_PROMOTE, (p, req) => InGuild(p, g => g.ChangeRank(p, req.pId, GuildContentType.PROMOTE)));
             server.OnSocket<C2SGuildMemberLvChange>(MsgCmdDef.MSGID_C2S_GUILD_DEMOTE, (p, req) => InGuild(p, g => g.ChangeRank(p, req.pId, GuildContentType.DEMOTE)));

@@ -24,10 +24,14 @@ namespace GameServer
                 mail.isRead = true;
                 return null;
             });
-            // Claims a reward mail's attachments, once.
+            // Claims a reward mail's attachments, once; answers a guild's invitation.
             server.On<C2SOperMail>(MsgCmdDef.HTTP_OPERATECTRL_PLAYER, (p, req) =>
             {
                 MailInfo mail = p.Mails.Find(m => m.mailId == req.mailId);
+                if (null != mail && mail.mailType == MailType.InviteMail)
+                {
+                    return Guild.AnswerInvite(server, p, mail, req.isOk == 1);
+                }
                 if (null == mail || mail.mailType != MailType.RewardMail)
                 {
                     return ErrorCode.ITEM_FAIL;

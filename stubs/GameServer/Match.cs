@@ -110,12 +110,6 @@ namespace GameServer
         public static GameChaData Character(Player player, int side)
         {
             GameChaData info = new GameChaData { userid = player.PId, side = side, name = player.Name, lv = player.Level, heroid = player.DeckHeroes[player.Deck - 1] };
-            if (player.Guild != null)
-            {
-                info.guildid = player.Guild.Id;
-                info.guildname = player.Guild.Name;
-                info.guildicon = player.Guild.Icon;
-            }
             foreach (int group in player.Decks[player.Deck - 1])
             {
                 info.cards.Add(player.Cards.Find(card => card.cardId == group).cardTId);

@@ -1,5 +1,6 @@
 // Stand-in for the game server: one player's guild state (the guild, the rank in it, the daily counters
 // of card requests and donations).
+using System.Linq;
 using DortaZo;
 
 namespace GameServer
@@ -44,6 +45,21 @@ namespace GameServer
                 _guildDaily.memberlv = GuildLv;
                 return _guildDaily;
             }
+        }
+
+        /// <summary>
+        /// A mail from a member of the player's guild (GroupMail) or of the guild that invites the player
+        /// (InviteMail, familyId the guild).
+        /// </summary>
+        public void GuildMail(MailType type, Player from, string title, string context)
+        {
+            MailInfo mail = NewMail(Mails.Count == 0 ? 1 : Mails.Max(m => m.mailId) + 1, type, title, context);
+            mail.pushPerson = from.Name;
+            mail.userIcon = from.Icon;
+            mail.familyId = from.Guild.Id;
+            mail.familyName = from.Guild.Name;
+            mail.familyIcon = from.Guild.Icon;
+            Mails.Add(mail);
         }
 
         /// <summary>

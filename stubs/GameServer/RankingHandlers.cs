@@ -38,16 +38,15 @@ namespace GameServer
                 }
                 return reply;
             });
-            // A guild is the players who share a GuildId; none until players join guilds.
+            // The guilds by their members' trophies.
             server.On<C2SViewFamilyRanking>(MsgCmdDef.HTTP_VIEW_FAMILYRANKLIST, (p, req) =>
             {
                 S2CViewFamilyRanking reply = new S2CViewFamilyRanking();
-                foreach (IGrouping<int, Player> guild in server.Players().Where(player => player.GuildId > 0).GroupBy(player => player.GuildId)
-                    .OrderByDescending(guild => guild.Sum(player => player.Trophy)))
+                foreach (Guild guild in server.Guilds.OrderByDescending(guild => guild.Score))
                 {
                     reply.familyRankInfo.Add(new FamilyRankInfo
                     {
-                        familyId = guild.Key.ToString(), name = string.Empty, num = guild.Count(), trophy = guild.Sum(player => player.Trophy),
+                        familyId = guild.Id.ToString(), name = guild.Name, num = guild.Members.Count, trophy = guild.Score, familyIcon = guild.Icon,
                     });
                 }
                 return reply;

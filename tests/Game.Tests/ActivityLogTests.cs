@@ -30,19 +30,26 @@ public class ActivityLogTests
     }
 
     /// <summary>
+    /// The number of the log's row of the battle against that enemy (for "#N"), 0 if none.
+    /// </summary>
+    public static int RowNumber(string enemy)
+    {
+        for (int i = 1; Program.FindActive(Rows + "#" + i) != null; i++)
+        {
+            if (Program.FindActive(Rows + "#" + i).transform.Find("_enemySlot/_iconCompList/Name").GetComponent<UILabel>().text == enemy)
+            {
+                return i;
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
     /// The log's row of the battle against that enemy.
     /// </summary>
     private static UnityEngine.Transform Row(string enemy)
     {
-        for (int i = 1; Program.FindActive(Rows + "#" + i) != null; i++)
-        {
-            UnityEngine.Transform row = Program.FindActive(Rows + "#" + i).transform;
-            if (row.Find("_enemySlot/_iconCompList/Name").GetComponent<UILabel>().text == enemy)
-            {
-                return row;
-            }
-        }
-        return null;
+        return 0 == RowNumber(enemy) ? null : Program.FindActive(Rows + "#" + RowNumber(enemy)).transform;
     }
 
     private static string Text(UnityEngine.Transform row, string label)

@@ -41,6 +41,19 @@ public class GuildTests
         Assert.True(Session.RunUntil(() => Session.Text("_goldLabel") == gold.ToString()));
     }
 
+    /// <summary>
+    /// Sets the tester's level on the server (the activity log opens at 2); the client fetches it again.
+    /// </summary>
+    private static void SetLevel(int level)
+    {
+        lock (Session.Server)
+        {
+            Session.Player.Level = level;
+        }
+        HttpProtocol.Send_C2SPlayerProperty();
+        Assert.True(Session.RunUntil(() => Session.Text("_levelLabel") == level.ToString()));
+    }
+
     private static CardInfo Common(GameServer.Player player)
     {
         return player.Cards.Find(c => Tables.Instance.Card(c.cardTId).Rarity == 1);
@@ -51,6 +64,8 @@ public class GuildTests
     {
         Session.EnsureLobby();
         GameServer.Player me = Session.Player;
+        int level = me.Level;
+        SetLevel(System.Math.Max(level, 2));
         SetGold(1500);
         Session.Do("click _guildBtn", () => Active("Guild_RecommandBoard(Clone)"));
         Session.Do("click CreateArea/CreateBtn", () => Active("Guild_CreateSettingBoard(Clone)"));
@@ -71,6 +86,16 @@ public class GuildTests
         Session.Do("click requestSample(Clone)/btn_donation", () => Session.Text("requestSample(Clone)/lb_gotCount") == "1/10" && Session.Text("_goldLabel") == "505");
         Assert.Equal(copies + 1, bob.Cards.Find(c => c.cardId == card.cardId).cardNum);
         Assert.Equal(mine - 1, card.cardNum);
+        // The activity log's donation tab shows it.
+        Session.Do("click btn_close", () => !UIMgr.IsOpen(UIBoardType.GuildChatBoard));
+        Session.Do("click _subMenuBtn", () => Active("LobbySubMenuBoard(Clone)/_activityBtn"));
+        Session.Do("click LobbySubMenuBoard(Clone)/_activityBtn", () => Active("DonationTab"));
+        string line = "_allItemRoot/_template(Clone)/_contentRoot/_template(Clone)/_contentLabel";
+        Session.Do("click DonationTab", () => Active(line));
+        Assert.Contains("向 bob 捐赠了", Session.Text(line));
+        Assert.Contains(GameMgr.Instance.GetCardData(card.cardId).TCardName + "[-] x1 (1/10)", Session.Text(line));
+        Session.Do("click ActivityLogBoard(Clone)/_closeBtn", () => !UIMgr.IsOpen(UIBoardType.ActivityLogBoard));
+        Session.Do("click _guildBtn", () => Active("GuildChatBoard(Clone)"));
 
         // bob asks for a friendly battle; the tester takes it (after a training battle, say): a battle of
         // type 2, which moves no trophies.
@@ -110,6 +135,50 @@ public class GuildTests
         Assert.Null(me.Guild);
         Assert.Equal(GuildMemberLv.LEADER, bob.GuildLv);
         Session.EnsureLobby();
+        // The other tests find the tester's donation log empty and the level as it was.
+        lock (Session.Server)
+        {
+            me.DonateLog.Clear();
+        }
+        SetLevel(level);
+    }
+
+    [Fact]
+    public void ABattleSharedFromTheLogShowsInTheGuildChatAndOpensTheVersusBoard()
+    {
+        Session.EnsureLobby();
+        GameServer.Player me = Session.Player;
+        int level = me.Level;
+        SetLevel(System.Math.Max(level, 2));
+        Guild guild;
+        lock (Session.Server)
+        {
+            guild = Create(Member("share-lead"), "Sharers");
+        }
+        SingletonObserver<GuildManager>.Instance.TryToJoinGuild(guild.Id);
+        Assert.True(Session.RunUntil(() => GameMgr.Instance.QueryInt(DataType.GuildID_I) == guild.Id));
+        ActivityLogTests.AddBattle(3, 0, 30, "shared-bot");
+        HttpProtocol.Send_C2SRecordTitleData();
+        Session.Do("click _subMenuBtn", () => Active("LobbySubMenuBoard(Clone)/_activityBtn"));
+        Session.Do("click LobbySubMenuBoard(Clone)/_activityBtn", () => ActivityLogTests.RowNumber("shared-bot") > 0);
+        Session.Do("click _logItemRoot/_template(Clone)/btn_share#" + ActivityLogTests.RowNumber("shared-bot"), () => Active("VideoShareBoard(Clone)/input_content"));
+        Program.Run("input input_content good game");
+        Session.Do("click VideoShareBoard(Clone)/btn_share", () => !UIMgr.IsOpen(UIBoardType.VideoShareBoard));
+        Session.Do("click ActivityLogBoard(Clone)/_closeBtn", () => !UIMgr.IsOpen(UIBoardType.ActivityLogBoard));
+        Session.Do("click _guildBtn", () => Session.Text("videoSample(Clone)/sb_main/_iconCompList/Desc") == "good game");
+        Assert.Equal("shared-bot", Session.Text("videoSample(Clone)/_enemySlot/_iconCompList/Name"));
+        Session.Do("click videoSample(Clone)/btn_info", () => Session.Text("VersusResultBoard(Clone)/_guestSlot/_iconCompList/Name") == "shared-bot");
+        Assert.Equal("3", Session.Text("VersusResultBoard(Clone)/_ownerSlot/_iconCompList/Crowns"));
+        Session.Do("click VersusResultBoard(Clone)/btn_close", () => !UIMgr.IsOpen(UIBoardType.VersusResultBoard));
+        Session.Do("click btn_close", () => !UIMgr.IsOpen(UIBoardType.GuildChatBoard));
+        lock (Session.Server)
+        {
+            guild.Leave(me);
+            me.GuildDaily.leavelTime = 0;
+            me.Records.RemoveAll(r => r.fighters[1].uname == "shared-bot");
+        }
+        Assert.True(Session.RunUntil(() => GameMgr.Instance.QueryInt(DataType.GuildID_I) == 0));
+        SetLevel(level);
     }
 
     [Fact]
@@ -219,6 +288,11 @@ public class GuildTests
             Assert.Equal(6, given.cardNum);
             Assert.Equal(copies + 4, asked.cardNum);
             Assert.Equal(4, a.GuildDaily.donated);
+            // Each donation in the log of both, the donor's own count on the request.
+            Assert.Equal(4, a.DonateLog.Count);
+            Assert.Same(a.DonateLog[3], b.DonateLog[3]);
+            Assert.Equal(a.PId, a.DonateLog[3].pId);
+            Assert.Equal(4, a.DonateLog[3].donateNum);
 
             // At the day's points, or within the wait after a leave, no donation.
             c.Cards.Find(card => card.cardId == asked.cardId).cardNum = 5;
@@ -263,6 +337,29 @@ public class GuildTests
             List<int> indexes = guild.SysInfos.ConvertAll(s => s.index);
             indexes.Add(guild.Chats[0].index);
             Assert.Equal(indexes.Count, indexes.Distinct().Count());
+        }
+    }
+
+    [Fact]
+    public void AGuildMailReachesEachMemberAndAnAgreedInvitationJoins()
+    {
+        GameServer.Player a = Member("mail-a"), b = Member("mail-b"), c = Member("mail-c");
+        lock (Session.Server)
+        {
+            Guild guild = Create(a, "Postmen");
+            guild.Apply(b);
+            // A member may not mail the guild.
+            guild.Mail(b, "no", "no");
+            guild.Mail(a, "War", "At noon");
+            Assert.Equal(2, new[] { a, b }.Count(p => p.Mails.Exists(m => m.mailType == MailType.GroupMail && m.title == "War" && m.pushPerson == "mail-a")));
+            Assert.DoesNotContain(b.Mails, m => m.title == "no");
+            Assert.Equal(0, guild.Invite(b, c).result);
+            Assert.Equal(1, guild.Invite(a, c).result);
+            MailInfo invite = c.Mails.Find(m => m.mailType == MailType.InviteMail);
+            Assert.Equal(guild.Id, invite.familyId);
+            Assert.IsType<S2COperMail>(Guild.AnswerInvite(Session.Server, c, invite, true));
+            Assert.Same(guild, c.Guild);
+            Assert.DoesNotContain(invite, c.Mails);
         }
     }
 

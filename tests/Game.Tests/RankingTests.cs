@@ -2,6 +2,21 @@ using Xunit;
 
 public class RankingTests
 {
+    /// <summary>
+    /// The number of the list's row that shows the name, 0 if none.
+    /// </summary>
+    private static int Row(string name, string list = "_playerListRoot", string label = "_playerNameLabel")
+    {
+        for (int i = 1; Program.FindActive(list + "/Row" + i) != null; i++)
+        {
+            if (Session.Text(list + "/Row" + i + "/" + label) == name)
+            {
+                return i;
+            }
+        }
+        return 0;
+    }
+
     [Fact]
     public void PlayersAreRankedByTrophiesWithTheOwnRowMarkedAndTheGuildTabListsGuilds()
     {
@@ -11,7 +26,8 @@ public class RankingTests
         {
             rival.Name = "rival";
             rival.Trophy = Session.Player.Trophy + 10;
-            rival.GuildId = 7;
+            rival.Gold = 1000;
+            GameServer.Guild.Create(Session.Server, rival, new DortaZo.C2SGuildCreate { name = "Rivals" });
         }
         Session.Do("click _subMenuBtn", () => Program.FindActive("_rankingBtn") != null);
         Session.Do("click _rankingBtn", () => Session.Text("_playerListRoot/Row2/_playerNameLabel") == Session.Account);
@@ -21,15 +37,16 @@ public class RankingTests
         Assert.NotNull(Program.FindActive("_playerListRoot/Row2/_mySprite"));
 
         // A guild without a last-season rank shows no change.
-        Session.Do("click GuildTab", () => Program.FindActive("_guildListRoot/Row1") != null);
-        Assert.Equal("1/50", Session.Text("_guildListRoot/Row1/_familyNumLabel"));
-        Assert.Null(Program.FindActive("_guildListRoot/Row1/_changeRankLabel"));
-        Assert.Null(Program.FindActive("_guildListRoot/Row2"));
+        Session.Do("click GuildTab", () => Row("Rivals", "_guildListRoot", "_familyNameLabel") > 0);
+        string row = "_guildListRoot/Row" + Row("Rivals", "_guildListRoot", "_familyNameLabel");
+        Assert.Equal("1/50", Session.Text(row + "/_familyNumLabel"));
+        Assert.Equal(rival.Trophy.ToString(), Session.Text(row + "/_cupLabel"));
+        Assert.Null(Program.FindActive(row + "/_changeRankLabel"));
 
         Session.Do("click RankingBoard(Clone)/_closeBtn", () => Program.FindActive("RankingBoard(Clone)") == null);
         lock (Session.Server)
         {
-            rival.GuildId = 0;
+            rival.Guild.Leave(rival);
         }
     }
 }
