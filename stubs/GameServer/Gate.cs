@@ -34,10 +34,17 @@ namespace GameServer
             {
                 if (id == MsgCmdDef.MSGID_TOKEN_REG)
                 {
-                    // The token names a player who logged in over HTTP; 0: go to the lobby.
-                    connection.Player = GetPlayer(ProtoBuf.Serializer.Deserialize<C2STokenData>(new MemoryStream(body)).token);
-                    connection.Player.Connection = connection;
-                    connection.Send(MsgCmdDef.MSGID_TOKEN_RESPONSE, new S2CTokenResult { gameflag = 0 });
+                    // The token names a player who logged in over HTTP; 0: go to the lobby, 1: the player's battle
+                    // runs on, which a client new since the login (no connection yet) gets again from its start.
+                    Player player = connection.Player = GetPlayer(ProtoBuf.Serializer.Deserialize<C2STokenData>(new MemoryStream(body)).token);
+                    bool newClient = player.Connection == null;
+                    player.Connection = connection;
+                    bool battle = player.Match != null && player.Match.Started;
+                    connection.Send(MsgCmdDef.MSGID_TOKEN_RESPONSE, new S2CTokenResult { gameflag = battle ? 1 : 0 });
+                    if (battle && newClient)
+                    {
+                        player.Push(MsgCmdDef.MSGID_S2C_GAME_START, player.Match.Snapshot());
+                    }
                     return;
                 }
                 Action<Player, byte[]> handler;

@@ -37,6 +37,8 @@ namespace GameServer
                 reply.mallGems.AddRange(Player.MallPacks(ItemDropType.Gems));
                 reply.mallGold.AddRange(Player.MallPacks(ItemDropType.Gold));
                 p.FirstLogin = false;
+                // A new login is a new client, whose gate connection is still to come.
+                p.Connection = null;
                 return reply;
             });
             server.On<C2SPlayerProperty>(MsgCmdDef.HTTP_GET_PLAYER_PROPERTY, (p, req) =>

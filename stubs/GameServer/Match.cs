@@ -273,13 +273,28 @@ namespace GameServer
         private void Start()
         {
             Started = true;
-            S2CGameStartData start = new S2CGameStartData { maplv = MapLevel, type = Type, countdown = Countdown, powerinctime = _powerIncTime };
+            Send(MsgCmdDef.MSGID_S2C_GAME_START, Snapshot());
+        }
+
+        /// <summary>
+        /// GAME_START as the battle stands: each side's energy and its cards from the hand on, the towers
+        /// and units there are, the clock's time left. A client that comes back into the battle gets it again.
+        /// </summary>
+        public S2CGameStartData Snapshot()
+        {
+            S2CGameStartData start = new S2CGameStartData { maplv = MapLevel, type = Type, countdown = ReadyAt < 0 ? Countdown : Countdown - (int)((Now - ReadyAt) * 1000), powerinctime = _powerIncTime };
             foreach (Side side in Sides)
             {
-                start.chars.Add(side.Info);
+                GameChaData info = ProtoBuf.Serializer.DeepClone(side.Info);
+                info.power = (int)side.Energy;
+                info.cards.Clear();
+                info.cards.AddRange(side.Hand);
+                info.cards.AddRange(side.Queue);
+                start.chars.Add(info);
             }
             start.towers.AddRange(Towers);
-            Send(MsgCmdDef.MSGID_S2C_GAME_START, start);
+            start.monsts.AddRange(Units.ConvertAll(unit => unit.Data));
+            return start;
         }
 
         /// <summary>
