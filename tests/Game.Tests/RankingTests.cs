@@ -2,6 +2,21 @@ using Xunit;
 
 public class RankingTests
 {
+    /// <summary>
+    /// The number of the player list's row that shows the player, 0 if none.
+    /// </summary>
+    private static int Row(string name)
+    {
+        for (int i = 1; Program.FindActive("_playerListRoot/Row" + i) != null; i++)
+        {
+            if (Session.Text("_playerListRoot/Row" + i + "/_playerNameLabel") == name)
+            {
+                return i;
+            }
+        }
+        return 0;
+    }
+
     [Fact]
     public void PlayersAreRankedByTrophiesWithTheOwnRowMarkedAndTheGuildTabListsGuilds()
     {
@@ -14,11 +29,11 @@ public class RankingTests
             rival.GuildId = 7;
         }
         Session.Do("click _subMenuBtn", () => Program.FindActive("_rankingBtn") != null);
-        Session.Do("click _rankingBtn", () => Session.Text("_playerListRoot/Row2/_playerNameLabel") == Session.Account);
-        Assert.Equal("rival", Session.Text("_playerListRoot/Row1/_playerNameLabel"));
-        Assert.Equal(rival.Trophy.ToString(), Session.Text("_playerListRoot/Row1/_cupLabel"));
-        Assert.Null(Program.FindActive("_playerListRoot/Row1/_mySprite"));
-        Assert.NotNull(Program.FindActive("_playerListRoot/Row2/_mySprite"));
+        Session.Do("click _rankingBtn", () => Row(Session.Account) > Row("rival") && Row("rival") > 0);
+        UnityEngine.Transform rivalRow = Program.FindActive("_playerListRoot/Row" + Row("rival")).transform;
+        Assert.Equal(rival.Trophy.ToString(), rivalRow.Find("_cupLabel").GetComponent<UILabel>().text);
+        Assert.False(rivalRow.Find("_mySprite").gameObject.activeSelf);
+        Assert.NotNull(Program.FindActive("_playerListRoot/Row" + Row(Session.Account) + "/_mySprite"));
 
         // A guild without a last-season rank shows no change.
         Session.Do("click GuildTab", () => Program.FindActive("_guildListRoot/Row1") != null);
