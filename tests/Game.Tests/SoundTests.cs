@@ -30,7 +30,7 @@ public class SoundTests
     {
         Session.EnsureLobby();
         AudioSource music = SingletonMonoBehaviour<BGMManager>.Instance.GetComponent<AudioSource>();
-        Assert.True(music.isPlaying);
+        Assert.True(Session.RunUntil(() => music.isPlaying && music.clip.name.StartsWith("BGM_Main_0")));
         Assert.StartsWith("BGM_Main_0", music.clip.name);
         Assert.Equal(0.8f * GameTools.BGMSoundVolume, music.volume, 3);
 
