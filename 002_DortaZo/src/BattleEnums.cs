@@ -80,12 +80,12 @@ public enum BuffAttr
 }
 
 /// <summary>
-/// 新手引导在服务器键值表中的键。与引导组ID（表中的GroupId）共用一张表，所以取不会与之相同的值
+/// 新手引导在服务器键值表中的键。与引导组ID（表中的GroupId）共用一张表，组ID不可取这些值
 /// </summary>
 public enum NoviceGuideActionID
 {
     /// <summary>
-    /// 已完成的新手战斗场数
+    /// 已完成的新手战斗场数，即引导事件AddBattleCount写入的键（KeyType.BattleCount）
     /// </summary>
-    BattleNumber = 10000,
+    BattleNumber = (int)KeyType.BattleCount,
 }

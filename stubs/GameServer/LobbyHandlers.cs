@@ -15,9 +15,9 @@ namespace GameServer
         {
             server.On<C2SUnlocking>(MsgCmdDef.HTTP_UNLOCKING, (p, req) =>
             {
-                // The tutorial is switched off; the other functions open by player level.
+                // The tutorial is switched by the player's setting; the other functions open by player level.
                 S2CUnlocking reply = new S2CUnlocking();
-                reply.unlocking.Add(new Unlocking { id = "Tutor_Switch", switchFlag = false, conditions = string.Empty, lockedTips = string.Empty });
+                reply.unlocking.Add(new Unlocking { id = "Tutor_Switch", switchFlag = p.Tutorial, conditions = string.Empty, lockedTips = string.Empty });
                 foreach (TD_CommonConfigData row in Tables.Instance.TD_CommonConfigDataList)
                 {
                     if (row.Key.StartsWith(UnlockingPrefix))

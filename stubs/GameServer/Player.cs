@@ -12,6 +12,7 @@ namespace GameServer
             PId = pId;
             Token = token;
             Server = server;
+            Tutorial = server.Tutorial;
             StartCollection();
         }
 

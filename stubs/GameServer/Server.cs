@@ -19,6 +19,12 @@ namespace GameServer
         private readonly Dictionary<MsgCmdDef, Func<Player, byte[], object>> _handlers = new Dictionary<MsgCmdDef, Func<Player, byte[], object>>();
         private readonly Dictionary<string, Player> _players = new Dictionary<string, Player>();
 
+        /// <summary>
+        /// Whether new players start with the tutorial switched on (Player.Tutorial); off unless the program
+        /// is started with "tutorial".
+        /// </summary>
+        public bool Tutorial;
+
         public int HttpPort { get; private set; }
         public int GatePort { get; private set; }
 
