@@ -37,6 +37,8 @@ namespace GameServer
                 reply.mallGems.AddRange(Player.MallPacks(ItemDropType.Gems));
                 reply.mallGold.AddRange(Player.MallPacks(ItemDropType.Gold));
                 p.FirstLogin = false;
+                // A new login is a new client, whose gate connection is still to come.
+                p.Connection = null;
                 return reply;
             });
             server.On<C2SPlayerProperty>(MsgCmdDef.HTTP_GET_PLAYER_PROPERTY, (p, req) =>
@@ -54,15 +56,13 @@ namespace GameServer
                 }
                 return KeyValues(p);
             });
-            server.On<C2SAchievementList>(MsgCmdDef.HTTP_ACHIEVEMENT_OPEN, (p, req) => new S2CAchievementList());
-            server.On<C2SQuestList>(MsgCmdDef.HTTP_REQUEST_LIST, (p, req) => new S2CQuestList());
             server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
             server.On<C2STickInfo>(MsgCmdDef.HTTP_PLAY_TICK, (p, req) =>
             {
                 S2CTickInfo reply = new S2CTickInfo();
                 foreach (TickType type in req.tickTypes)
                 {
-                    reply.tickObjects.Add(new TickObject { tickType = type, num = 0 });
+                    reply.tickObjects.Add(new TickObject { tickType = type, num = p.TickCount(type) });
                 }
                 return reply;
             });
@@ -73,13 +73,16 @@ namespace GameServer
                 reply.iconInfos.Add(new PlayerIconInfo { id = p.Icon, isNew = false });
                 return reply;
             });
-            server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
             ChestHandlers.Register(server);
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
             BattleHandlers.Register(server);
+            MailHandlers.Register(server);
+            RankingHandlers.Register(server);
+            AchievementHandlers.Register(server);
+            LogHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

@@ -77,6 +77,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The players so far.
+        /// </summary>
+        public List<Player> Players()
+        {
+            lock (_players)
+            {
+                return new List<Player>(_players.Values);
+            }
+        }
+
         private void ServeHttp()
         {
             while (_http.IsListening)
@@ -136,9 +147,15 @@ namespace GameServer
             else
             {
                 string token = id == MsgCmdDef.HTTP_SDK_CHECK ? null : ProtoBuf.Serializer.Deserialize<C2STokenData>(new MemoryStream(body)).token;
+                Player player = null;
+                lock (_players)
+                {
+                    _players.TryGetValue(token ?? string.Empty, out player);
+                }
                 lock (this)
                 {
-                    reply = handler(token == null ? null : GetPlayer(token), body);
+                    // A token this server did not issue (a restart forgets them all) sends the client back to login.
+                    reply = token != null && player == null ? ErrorCode.LOGIN : handler(player, body);
                 }
             }
             if (reply is ErrorCode)
