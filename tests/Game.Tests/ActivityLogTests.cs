@@ -19,7 +19,7 @@ public class ActivityLogTests
         }
     }
 
-    private static void SetLevel(int level)
+    internal static void SetLevel(int level)
     {
         lock (Session.Server)
         {

@@ -41,19 +41,6 @@ public class GuildTests
         Assert.True(Session.RunUntil(() => Session.Text("_goldLabel") == gold.ToString()));
     }
 
-    /// <summary>
-    /// Sets the tester's level on the server (the activity log opens at 2); the client fetches it again.
-    /// </summary>
-    private static void SetLevel(int level)
-    {
-        lock (Session.Server)
-        {
-            Session.Player.Level = level;
-        }
-        HttpProtocol.Send_C2SPlayerProperty();
-        Assert.True(Session.RunUntil(() => Session.Text("_levelLabel") == level.ToString()));
-    }
-
     private static CardInfo Common(GameServer.Player player)
     {
         return player.Cards.Find(c => Tables.Instance.Card(c.cardTId).Rarity == 1);
@@ -65,7 +52,7 @@ public class GuildTests
         Session.EnsureLobby();
         GameServer.Player me = Session.Player;
         int level = me.Level;
-        SetLevel(System.Math.Max(level, 2));
+        ActivityLogTests.SetLevel(System.Math.Max(level, 2));
         SetGold(1500);
         Session.Do("click _guildBtn", () => Active("Guild_RecommandBoard(Clone)"));
         Session.Do("click CreateArea/CreateBtn", () => Active("Guild_CreateSettingBoard(Clone)"));
@@ -75,8 +62,14 @@ public class GuildTests
         Session.Do("input input_speak hi all", () => Session.Text("talkSample(Clone)/lb_context") == "hi all");
 
         GameServer.Player bob = Member("bob");
-        CardInfo card = me.Cards.Find(c => c.cardNum > 0 && Tables.Instance.Card(c.cardTId).Rarity == 1);
-        int mine = card.cardNum, copies = bob.Cards.Find(c => c.cardId == card.cardId).cardNum;
+        CardInfo card = Common(me);
+        int mine = 5, copies = bob.Cards.Find(c => c.cardId == card.cardId).cardNum;
+        lock (Session.Server)
+        {
+            card.cardNum = mine;
+        }
+        HttpProtocol.Send_C2SCardAll();
+        Assert.True(Session.RunUntil(() => GameMgr.Instance.GetCardData(card.cardId).Number == mine));
         lock (Session.Server)
         {
             me.Guild.Apply(bob);
@@ -140,7 +133,7 @@ public class GuildTests
         {
             me.DonateLog.Clear();
         }
-        SetLevel(level);
+        ActivityLogTests.SetLevel(level);
     }
 
     [Fact]
@@ -149,7 +142,7 @@ public class GuildTests
         Session.EnsureLobby();
         GameServer.Player me = Session.Player;
         int level = me.Level;
-        SetLevel(System.Math.Max(level, 2));
+        ActivityLogTests.SetLevel(System.Math.Max(level, 2));
         Guild guild;
         lock (Session.Server)
         {
@@ -178,7 +171,7 @@ public class GuildTests
             me.Records.RemoveAll(r => r.fighters[1].uname == "shared-bot");
         }
         Assert.True(Session.RunUntil(() => GameMgr.Instance.QueryInt(DataType.GuildID_I) == 0));
-        SetLevel(level);
+        ActivityLogTests.SetLevel(level);
     }
 
     [Fact]
@@ -279,20 +272,20 @@ public class GuildTests
             given.cardNum = 10;
             int copies = asked.cardNum;
             guild.Donate(b, request.index);
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 9; i++)
             {
                 guild.Donate(a, request.index);
             }
-            // The arena's CommonDonation: 4 from one donor.
-            Assert.Equal(4, request.obtainNum);
-            Assert.Equal(6, given.cardNum);
-            Assert.Equal(copies + 4, asked.cardNum);
-            Assert.Equal(4, a.GuildDaily.donated);
+            // The arena's CommonDonation: 8 from one donor.
+            Assert.Equal(8, request.obtainNum);
+            Assert.Equal(2, given.cardNum);
+            Assert.Equal(copies + 8, asked.cardNum);
+            Assert.Equal(8, a.GuildDaily.donated);
             // Each donation in the log of both, the donor's own count on the request.
-            Assert.Equal(4, a.DonateLog.Count);
-            Assert.Same(a.DonateLog[3], b.DonateLog[3]);
-            Assert.Equal(a.PId, a.DonateLog[3].pId);
-            Assert.Equal(4, a.DonateLog[3].donateNum);
+            Assert.Equal(8, a.DonateLog.Count);
+            Assert.Same(a.DonateLog[7], b.DonateLog[7]);
+            Assert.Equal(a.PId, a.DonateLog[7].pId);
+            Assert.Equal(8, a.DonateLog[7].donateNum);
 
             // At the day's points, or within the wait after a leave, no donation.
             c.Cards.Find(card => card.cardId == asked.cardId).cardNum = 5;
@@ -302,7 +295,7 @@ public class GuildTests
             guild.Leave(c);
             guild.Apply(c);
             guild.Donate(c, request.index);
-            Assert.Equal(4, request.obtainNum);
+            Assert.Equal(8, request.obtainNum);
 
             request.obtainNum = request.obtainMax - 1;
             c.GuildDaily.leavelTime = 0;

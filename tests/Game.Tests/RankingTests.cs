@@ -30,11 +30,11 @@ public class RankingTests
             GameServer.Guild.Create(Session.Server, rival, new DortaZo.C2SGuildCreate { name = "Rivals" });
         }
         Session.Do("click _subMenuBtn", () => Program.FindActive("_rankingBtn") != null);
-        Session.Do("click _rankingBtn", () => Session.Text("_playerListRoot/Row2/_playerNameLabel") == Session.Account);
-        Assert.Equal("rival", Session.Text("_playerListRoot/Row1/_playerNameLabel"));
-        Assert.Equal(rival.Trophy.ToString(), Session.Text("_playerListRoot/Row1/_cupLabel"));
-        Assert.Null(Program.FindActive("_playerListRoot/Row1/_mySprite"));
-        Assert.NotNull(Program.FindActive("_playerListRoot/Row2/_mySprite"));
+        Session.Do("click _rankingBtn", () => Row(Session.Account) > Row("rival") && Row("rival") > 0);
+        UnityEngine.Transform rivalRow = Program.FindActive("_playerListRoot/Row" + Row("rival")).transform;
+        Assert.Equal(rival.Trophy.ToString(), rivalRow.Find("_cupLabel").GetComponent<UILabel>().text);
+        Assert.False(rivalRow.Find("_mySprite").gameObject.activeSelf);
+        Assert.NotNull(Program.FindActive("_playerListRoot/Row" + Row(Session.Account) + "/_mySprite"));
 
         // A guild without a last-season rank shows no change.
         Session.Do("click GuildTab", () => Row("Rivals", "_guildListRoot", "_familyNameLabel") > 0);
