@@ -25,7 +25,7 @@ namespace GameServer
                     gews = p.Gems, arena = p.Arena, arenaMax = p.Arena, deck = p.Deck, icon = p.Icon, guildId = p.GuildId,
                     timer = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
                     gateip = "127.0.0.1", gateport = server.GatePort, openChestType = CHANGETYPE.GEMS, firstLogin = p.FirstLogin,
-                    hero1 = p.DeckHeroes[0], hero2 = p.DeckHeroes[1], hero3 = p.DeckHeroes[2],
+                    hero1 = p.DeckHeroes[0], hero2 = p.DeckHeroes[1], hero3 = p.DeckHeroes[2], setNameNum = p.SetNameNum,
                 };
                 reply.cards.AddRange(p.Cards);
                 reply.cardDeck1.AddRange(p.Decks[0]);
@@ -56,7 +56,6 @@ namespace GameServer
             });
             server.On<C2SAchievementList>(MsgCmdDef.HTTP_ACHIEVEMENT_OPEN, (p, req) => new S2CAchievementList());
             server.On<C2SQuestList>(MsgCmdDef.HTTP_REQUEST_LIST, (p, req) => new S2CQuestList());
-            server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
             server.On<C2STickInfo>(MsgCmdDef.HTTP_PLAY_TICK, (p, req) =>
             {
                 S2CTickInfo reply = new S2CTickInfo();
@@ -66,13 +65,6 @@ namespace GameServer
                 }
                 return reply;
             });
-            server.On<C2SISNEWICON>(MsgCmdDef.HTTP_PLAYERICON_ISNEW, (p, req) => new S2CISNEWICON { flag = false });
-            server.On<C2SOPENICONLIST>(MsgCmdDef.HTTP_VIEW_PERSONICONLIST, (p, req) =>
-            {
-                S2COPENICONLIST reply = new S2COPENICONLIST();
-                reply.iconInfos.Add(new PlayerIconInfo { id = p.Icon, isNew = false });
-                return reply;
-            });
             server.On<C2SRecordTitleListReqData>(MsgCmdDef.HTTP_RECORD_GET_USER_TITLES, (p, req) => new S2CRecordTitleListData { userid = p.PId });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
             server.On<C2SGuildList>(MsgCmdDef.HTTP_GUILD_LIST, (p, req) => new S2CGuildList());
@@ -80,6 +72,8 @@ namespace GameServer
             ShopHandlers.Register(server);
             LobbyHandlers.Register(server);
             BattleHandlers.Register(server);
+            ActivityHandlers.Register(server);
+            ProfileHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)

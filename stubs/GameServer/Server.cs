@@ -23,6 +23,11 @@ namespace GameServer
         public int GatePort { get; private set; }
 
         /// <summary>
+        /// The notice that the version file carries (its line breaks written as \n), shown in the lobby.
+        /// </summary>
+        public string Notice = "欢迎来到游戏！\\n七日登录活动进行中，每天登录都可领取奖励。";
+
+        /// <summary>
         /// Serves HTTP on 127.0.0.1:port and the gate on port + 1.
         /// </summary>
         public static Server Start(int port)
@@ -112,7 +117,7 @@ namespace GameServer
         private string VersionFile()
         {
             return "mini_versions|0\nmax_versions|99\nres_versions|0\nres_url|\napp_download_url|\n" +
-                "game_url|http://127.0.0.1:" + HttpPort + "/\ntalkingdataappid|\ngame_server_state|0\nnotice_txt|\n";
+                "game_url|http://127.0.0.1:" + HttpPort + "/\ntalkingdataappid|\ngame_server_state|0\nnotice_txt|" + Notice + "\n";
         }
 
         private byte[] Answer(byte[] request)

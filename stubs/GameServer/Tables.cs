@@ -18,6 +18,7 @@ namespace GameServer
         public List<TD_LevelData> TD_LevelDataList = new List<TD_LevelData>();
         public List<TD_UnitData> TD_UnitDataList = new List<TD_UnitData>();
         public List<TD_CompetitiveLevelData> TD_CompetitiveLevelDataList = new List<TD_CompetitiveLevelData>();
+        public List<TD_HeadPortraitData> TD_HeadPortraitDataList = new List<TD_HeadPortraitData>();
 
         private static Tables _instance;
 
@@ -28,7 +29,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData", "TD_HeadPortraitData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
