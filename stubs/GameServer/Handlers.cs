@@ -9,12 +9,15 @@ namespace GameServer
     {
         public static void Register(Server server)
         {
-            // The account check makes the token from the account; a new account is a new player.
+            // The account check makes the token from the account; a new account is a new player, named after it.
             server.On<C2SSDKCheck>(MsgCmdDef.HTTP_SDK_CHECK, (none, req) =>
             {
                 Player player = server.GetPlayer("token-" + req.accessId);
                 bool isNew = player.Name.Length == 0;
-                player.Name = req.username;
+                if (isNew)
+                {
+                    player.Name = req.username;
+                }
                 return new S2CSDKCheck { token = player.Token, resFlag = isNew ? 1 : 0 };
             });
             server.On<C2SLogin>(MsgCmdDef.HTTP_LOGIN, (p, req) =>

@@ -48,11 +48,19 @@ public static class Session
             _started = true;
             GameServer.Server server = Server;
             Scene.Load();
-            Assert.True(RunUntil(() => Program.FindActive("_loginBtn") != null));
-            Program.Run("input _accountInput " + Account);
-            Program.Run("click _loginBtn");
+            LogIn();
         }
         Assert.True(RunUntil(() => GameLogic.LogicState == GameState.Lobby && Program.FindActive("_goldLabel") != null));
+    }
+
+    /// <summary>
+    /// Logs in as the tester once the login board shows (after the start, or after the game went back to login).
+    /// </summary>
+    public static void LogIn()
+    {
+        Assert.True(RunUntil(() => Program.FindActive("_loginBtn") != null));
+        Program.Run("input _accountInput " + Account);
+        Program.Run("click _loginBtn");
     }
 
     /// <summary>
