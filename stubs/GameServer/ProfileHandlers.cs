@@ -5,20 +5,6 @@ using DortaZo;
 
 namespace GameServer
 {
-    public partial class Server
-    {
-        /// <summary>
-        /// The player of a player id, or null.
-        /// </summary>
-        public Player PlayerById(int pId)
-        {
-            lock (_players)
-            {
-                return _players.Values.FirstOrDefault(p => p.PId == pId);
-            }
-        }
-    }
-
     public static class ProfileHandlers
     {
         public static void Register(Server server)
@@ -26,7 +12,7 @@ namespace GameServer
             server.On<C2SPlayerInfo>(MsgCmdDef.HTTP_PLAYER_INFO, (p, req) =>
             {
                 int pId;
-                Player player = int.TryParse(req.selPId, out pId) ? server.PlayerById(pId) : null;
+                Player player = int.TryParse(req.selPId, out pId) ? server.Players().Find(pl => pl.PId == pId) : null;
                 return player == null ? (object)ErrorCode.ITEM_FAIL : player.Profile();
             });
             // The name's length within TD_CommonConfig Player_NameMin and Player_NameMax; renames after
