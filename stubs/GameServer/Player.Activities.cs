@@ -71,13 +71,5 @@ namespace GameServer
                 : open && count >= target ? ActivityState.FININSH : ActivityState.UNFININSH;
             return new SevenLoginItem { activityIdSub = sub, state = state, desc = desc, completeCount = count, targetCount = target, rewards = rewards };
         }
-
-        /// <summary>
-        /// Gives a reward string ("type:id:num;...", as the client reads it) through the drop roller.
-        /// </summary>
-        public List<ChangeItem> GiveRewards(string rewards)
-        {
-            return ActivityHandlers.Rewards(rewards).ConvertAll(item => Drops.Give(this, item));
-        }
     }
 }
