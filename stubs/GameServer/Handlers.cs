@@ -9,12 +9,15 @@ namespace GameServer
     {
         public static void Register(Server server)
         {
-            // The account check makes the token from the account; a new account is a new player.
+            // The account check makes the token from the account; a new account is a new player, named after it.
             server.On<C2SSDKCheck>(MsgCmdDef.HTTP_SDK_CHECK, (none, req) =>
             {
                 Player player = server.GetPlayer("token-" + req.accessId);
                 bool isNew = player.Name.Length == 0;
-                player.Name = req.username;
+                if (isNew)
+                {
+                    player.Name = req.username;
+                }
                 return new S2CSDKCheck { token = player.Token, resFlag = isNew ? 1 : 0 };
             });
             server.On<C2SLogin>(MsgCmdDef.HTTP_LOGIN, (p, req) =>
@@ -25,7 +28,7 @@ namespace GameServer
                     gews = p.Gems, arena = p.Arena, arenaMax = p.Arena, deck = p.Deck, icon = p.Icon, guildId = p.GuildId,
                     timer = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime },
                     gateip = "127.0.0.1", gateport = server.GatePort, openChestType = CHANGETYPE.GEMS, firstLogin = p.FirstLogin,
-                    hero1 = p.DeckHeroes[0], hero2 = p.DeckHeroes[1], hero3 = p.DeckHeroes[2],
+                    hero1 = p.DeckHeroes[0], hero2 = p.DeckHeroes[1], hero3 = p.DeckHeroes[2], setNameNum = p.SetNameNum,
                 };
                 reply.cards.AddRange(p.Cards);
                 reply.cardDeck1.AddRange(p.Decks[0]);
@@ -56,7 +59,6 @@ namespace GameServer
                 }
                 return KeyValues(p);
             });
-            server.On<C2SActivityTotal>(MsgCmdDef.HTTP_ACTIVITY_TOTAL, (p, req) => new S2CActivityTotal());
             server.On<C2STickInfo>(MsgCmdDef.HTTP_PLAY_TICK, (p, req) =>
             {
                 S2CTickInfo reply = new S2CTickInfo();
@@ -64,13 +66,6 @@ namespace GameServer
                 {
                     reply.tickObjects.Add(new TickObject { tickType = type, num = p.TickCount(type) });
                 }
-                return reply;
-            });
-            server.On<C2SISNEWICON>(MsgCmdDef.HTTP_PLAYERICON_ISNEW, (p, req) => new S2CISNEWICON { flag = false });
-            server.On<C2SOPENICONLIST>(MsgCmdDef.HTTP_VIEW_PERSONICONLIST, (p, req) =>
-            {
-                S2COPENICONLIST reply = new S2COPENICONLIST();
-                reply.iconInfos.Add(new PlayerIconInfo { id = p.Icon, isNew = false });
                 return reply;
             });
             server.On<C2SPveDataList>(MsgCmdDef.HTTP_VIEW_PVELIST, (p, req) => new S2CPveDataList());
@@ -83,6 +78,8 @@ namespace GameServer
             RankingHandlers.Register(server);
             AchievementHandlers.Register(server);
             LogHandlers.Register(server);
+            ActivityHandlers.Register(server);
+            ProfileHandlers.Register(server);
         }
 
         private static S2CChangeKeyValueList KeyValues(Player p)
