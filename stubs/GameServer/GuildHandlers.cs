@@ -41,25 +41,6 @@ namespace GameServer
             // After an application was accepted: 1 when the player is in a guild.
             server.On<C2SGuildEnterHttp>(MsgCmdDef.HTTP_GUILD_ENTRY, (p, req) => new S2CGuildEnterHttp { result = p.Guild == null ? 0 : 1 });
             server.On<C2SGuildInvite>(MsgCmdDef.HTTP_GUILD_INVITE, (p, req) => p.Guild == null ? (object)ErrorCode.GUILD_NOT_EXIST : p.Guild.Invite(p, server.PlayerById(req.invitePId)));
-            // A player's profile, as a guild member's row opens it.
-            server.On<C2SPlayerInfo>(MsgCmdDef.HTTP_PLAYER_INFO, (p, req) =>
-            {
-                int pId;
-                Player player = int.TryParse(req.selPId, out pId) ? server.PlayerById(pId) : null;
-                if (player == null)
-                {
-                    return ErrorCode.ITEM_FAIL;
-                }
-                S2CPlayerInfo reply = new S2CPlayerInfo
-                {
-                    name = player.Name, level = player.Level, arean = player.Arena, trophy = player.Trophy, guildId = player.GuildId, guildLv = player.GuildLv,
-                    guildName = player.Guild == null ? string.Empty : player.Guild.Name, guildIcon = player.Guild == null ? 0 : player.Guild.Icon,
-                    state = new PlayerState { cardSum = player.Cards.Count, donateCardSum = player.DonatedCards },
-                    hero = player.DeckHeroes[player.Deck - 1], heroLv = 1, playerTag = player.PId.ToString(), icon = player.Icon,
-                };
-                reply.cardDeck.AddRange(Match.Character(player, 1).cards);
-                return reply;
-            });
 
             server.OnSocket<C2STokenData>(MsgCmdDef.MSGID_TOKEN_GUILD_REQ, (p, req) => InGuild(p, g => g.Enter(p)));
             server.OnSocket<C2SGuildChat>(MsgCmdDef.MSGID_C2S_GUILD_CHAT, (p, req) => InGuild(p, g => g.Chat(p, req.chatStr)));
