@@ -571,7 +571,7 @@ namespace GameServer
         /// <summary>
         /// A member as a battle character of the guild.
         /// </summary>
-        private GameChaData Fighter(Player player, int side)
+        public GameChaData Fighter(Player player, int side)
         {
             GameChaData info = Match.Character(player, side);
             info.guildid = Id;

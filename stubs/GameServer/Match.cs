@@ -67,7 +67,7 @@ namespace GameServer
             GameChaData bot = Character(player, 2);
             bot.userid = 0;
             bot.name = "Bot";
-            return new Match(server, 1, player.Arena, new[] { new Side { Player = player, Info = Character(player, 1) }, new Side { Info = bot } });
+            return new Match(server, 1, player.Arena, new[] { new Side { Player = player, Info = player.Guild == null ? Character(player, 1) : player.Guild.Fighter(player, 1) }, new Side { Info = bot } });
         }
 
         public Match(Server server, int type, int mapLevel, Side[] sides)
