@@ -83,7 +83,7 @@ public class CardsTests
         int slot = deck.FindLastIndex(id => Card(id).TCost != Card(cardId).TCost);
         Session.Do("click _hasCardItemTemplate(Clone)", () => Program.FindActive("_downBtn") != null);
         Session.Do("click _downBtn", () => Program.FindActive("_useItem") != null);
-        Session.Do("click Slot" + (slot + 1), () => deck[slot] == cardId);
+        Session.Do("click Slot" + (slot + 1), () => deck[slot] == cardId && HttpMessageManager.IsHttpMsgEmpty());
         Assert.Equal(Card(cardId).TCardName, SlotName(slot + 1));
         Assert.NotEqual(averageCost, Session.Text("_averageCostLabel"));
         CloseCardBoard();
