@@ -138,10 +138,8 @@ namespace GameServer
         public List<ChangeItem> GiveRewards(string rewards)
         {
             List<ChangeItem> items = new List<ChangeItem>();
-            foreach (string reward in rewards.Split(';'))
+            foreach (ChangeItem item in ActivityHandlers.Rewards(rewards))
             {
-                string[] parts = reward.Split(':');
-                ChangeItem item = new ChangeItem { type = (CHANGETYPE)int.Parse(parts[0]), id = int.Parse(parts[1]), num = int.Parse(parts[2]) };
                 if (item.type == CHANGETYPE.CHEST)
                 {
                     items.AddRange(Drops.Roll(this, item.id));

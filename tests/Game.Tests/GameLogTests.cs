@@ -5,11 +5,11 @@ using Xunit;
 
 public class GameLogTests
 {
-    private static string Capture(Action action)
+    internal static string Capture(Action action)
     {
         TextWriter old = Console.Out;
         StringWriter writer = new StringWriter();
-        Console.SetOut(writer);
+        Console.SetOut(TextWriter.Synchronized(writer));
         try
         {
             action();

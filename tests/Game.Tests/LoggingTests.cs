@@ -5,31 +5,15 @@ using Xunit;
 
 public class LoggingTests
 {
-    private static string Capture(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter writer = new StringWriter();
-        Console.SetOut(writer);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return writer.ToString();
-    }
-
     [Fact]
     public void TheShippedMaskShowsErrorsUnderTheNameTheCallerGaveAndHidesOtherCategories()
     {
         Session.EnsureLobby();
         GameLog shipped = SingletonMonoBehaviour<ResourceManager>.Instance.LoadAsset<GameObject>("Config/GameLogPrefab", "GameLogPrefab").GetComponent<GameLog>();
-        Assert.Contains("Error: GameLogType=Error broken", Capture(() => shipped.ShowLog(GameLog.LogType.Error, GameLog.GameLogType.Error, "broken")));
-        Assert.Contains("Error: GameLogType=ERROR broken", Capture(() => shipped.ShowLog(GameLog.LogType.Error, GameLog.GameLogType.ERROR, "broken")));
-        Assert.Contains("GameLogType=Login signed in", Capture(() => shipped.ShowLog(GameLog.LogType.Log, GameLog.GameLogType.Login, "signed in")));
-        Assert.Equal("", Capture(() => shipped.ShowLog(GameLog.LogType.Log, GameLog.GameLogType.Battle, "hidden")));
+        Assert.Contains("Error: GameLogType=Error broken", GameLogTests.Capture(() => shipped.ShowLog(GameLog.LogType.Error, GameLog.GameLogType.Error, "broken")));
+        Assert.Contains("Error: GameLogType=ERROR broken", GameLogTests.Capture(() => shipped.ShowLog(GameLog.LogType.Error, GameLog.GameLogType.ERROR, "broken")));
+        Assert.Contains("GameLogType=Login signed in", GameLogTests.Capture(() => shipped.ShowLog(GameLog.LogType.Log, GameLog.GameLogType.Login, "signed in")));
+        Assert.Equal("", GameLogTests.Capture(() => shipped.ShowLog(GameLog.LogType.Log, GameLog.GameLogType.Battle, "hidden")));
     }
 
     [Fact]

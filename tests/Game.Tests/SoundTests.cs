@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -10,19 +9,11 @@ public class SoundTests
     /// </summary>
     public static string Capture(string command)
     {
-        TextWriter old = Console.Out;
-        StringWriter writer = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(writer));
-        try
+        return GameLogTests.Capture(() =>
         {
             Program.Run(command);
             PlayerLoop.RunFrame();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return writer.ToString();
+        });
     }
 
     [Fact]
