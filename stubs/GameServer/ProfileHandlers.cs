@@ -12,7 +12,7 @@ namespace GameServer
             server.On<C2SPlayerInfo>(MsgCmdDef.HTTP_PLAYER_INFO, (p, req) =>
             {
                 int pId;
-                Player player = int.TryParse(req.selPId, out pId) ? server.Players().Find(pl => pl.PId == pId) : null;
+                Player player = int.TryParse(req.selPId, out pId) ? server.PlayerById(pId) : null;
                 return player == null ? (object)ErrorCode.ITEM_FAIL : player.Profile();
             });
             // The name's length within TD_CommonConfig Player_NameMin and Player_NameMax; renames after
