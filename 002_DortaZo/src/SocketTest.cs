@@ -12,14 +12,14 @@ public class SocketTest : MonoBehaviour
 	void Awake()
     {
         SocketServer.Instance.Start();
-        // The client's socket connects to the local server, which answers each message with a token packet.
-        SocketClient.Instance.AsynConnect(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 8887));
 	}
 	
 	void OnGUI ()
     {
 	    if(GUI.Button(new Rect(0, 0, 100, 50), "Connect"))
         {
+            // The client's socket connects to the local server, which answers each message with a token packet.
+            SocketClient.Instance.AsynConnect(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 8887));
         }
 
         if(GUI.Button(new Rect(0, 100, 100, 50), "ServerSend"))

@@ -23,6 +23,10 @@ namespace GameServer
         public static readonly int[] FundLevels = { 2, 3, 4, 5 };
         public static readonly string[] FundRewards = { "2:0:40", "2:0:60", "2:0:80", "2:0:100" };
 
+        /// <summary>
+        /// The month card's price in money (RMB) and its daily rewards.
+        /// </summary>
+        public const int MonthCardPrice = 30;
         public const string MonthCardRewards = "2:0:30";
         public const string FirstRechargeRewards = "2:0:100;1:0:2000";
 
@@ -99,7 +103,7 @@ namespace GameServer
                 S2CMonthlyPackage reply = new S2CMonthlyPackage
                 {
                     activityId = MonthCard, duration = 0, desc = string.Empty, receive = ActivityState.UNFININSH,
-                    mallMonthly = new ItemShow { name = string.Empty, icon = string.Empty, effect = string.Empty, cost = new ChangeItem(), dropShow = string.Empty, ArtsResources = string.Empty },
+                    mallMonthly = new ItemShow { name = string.Empty, icon = string.Empty, effect = string.Empty, cost = new ChangeItem { type = CHANGETYPE.RMB, num = MonthCardPrice }, dropShow = string.Empty, ArtsResources = string.Empty },
                 };
                 reply.items.AddRange(Rewards(MonthCardRewards));
                 return reply;

@@ -187,6 +187,10 @@ namespace GameServer
             if (played)
             {
                 side.Energy -= card.Cost;
+                if (side.Player != null)
+                {
+                    side.Player.CardsPlayed[put.itemid] = side.Player.CardsPlayed.GetValueOrDefault(put.itemid) + 1;
+                }
                 side.Hand.Remove(put.itemid);
                 side.Queue.Add(put.itemid);
                 side.Hand.Add(side.Queue[0]);

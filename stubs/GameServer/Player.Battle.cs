@@ -25,6 +25,11 @@ namespace GameServer
         public readonly List<RecordTitleData> Records = new List<RecordTitleData>();
 
         /// <summary>
+        /// The cards (TD_Cards ids) the player played in battles on the gate, each with the times played.
+        /// </summary>
+        public readonly Dictionary<int, int> CardsPlayed = new Dictionary<int, int>();
+
+        /// <summary>
         /// Takes a battle's end into the state: the trophies (win 1, draw 0, loss -1), on a win the
         /// arena's gold (TD_CompetitiveLevel VictoryGold, "type:amount") and its silver chest into a free
         /// slot (none when all are full), the arena the trophies reach and the record. Returns GAME_FINISH.

@@ -35,8 +35,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The profile others see: level, arena, trophies, guild, stats from the battle records, hero and
-        /// the current deck's cards (table ids at their levels).
+        /// The profile others see: level, arena, trophies, guild (the no-guild badge without one), stats
+        /// from the battle records, the card played most, hero and the current deck's cards (table ids at
+        /// their levels).
         /// </summary>
         public S2CPlayerInfo Profile()
         {
@@ -51,10 +52,17 @@ namespace GameServer
             S2CPlayerInfo info = new S2CPlayerInfo
             {
                 name = Name, level = Level, arean = Arena, trophy = Trophy, guildId = GuildId, guildLv = GuildLv,
-                guildName = Guild == null ? string.Empty : Guild.Name, guildIcon = Guild == null ? 0 : Guild.Icon,
+                guildName = Guild == null ? string.Empty : Guild.Name, guildIcon = Guild == null ? (int)Tables.Instance.Config("Guild_Badge_NoGuild") : Guild.Icon,
                 state = new PlayerState { win = wins, cardSum = Cards.Count, winThree = threeCrowns, trophyMax = trophyMax, donateCardSum = DonatedCards },
                 hero = hero.id, heroLv = hero.lv, heroExp = hero.exp, playerTag = PId.ToString(), icon = Icon,
             };
+            foreach (KeyValuePair<int, int> played in CardsPlayed)
+            {
+                if (played.Value > CardsPlayed.GetValueOrDefault(info.alwaysUsedCard))
+                {
+                    info.alwaysUsedCard = played.Key;
+                }
+            }
             foreach (int cardId in Decks[Deck - 1])
             {
                 info.cardDeck.Add(Cards.Find(c => c.cardId == cardId).cardTId);

@@ -167,12 +167,22 @@ namespace GameServer
             return items;
         }
 
+        /// <summary>
+        /// The key-values the client keeps on the server; a player outside the tutorial has the novice
+        /// guide complete (TD_CommonConfig's NoviceGuide_Complete, "key_value"), a tutorial player what
+        /// the guide wrote.
+        /// </summary>
         public List<KeyValueStruct> KeyValueList()
         {
             List<KeyValueStruct> list = new List<KeyValueStruct>();
             foreach (KeyValuePair<int, int> pair in KeyValues)
             {
                 list.Add(new KeyValueStruct { key = pair.Key, value = pair.Value });
+            }
+            string[] complete = Tables.Instance.TD_CommonConfigDataList.Find(row => row.Key == "NoviceGuide_Complete").Value.Split('_');
+            if (!Tutorial && !KeyValues.ContainsKey(int.Parse(complete[0])))
+            {
+                list.Add(new KeyValueStruct { key = int.Parse(complete[0]), value = int.Parse(complete[1]) });
             }
             return list;
         }

@@ -24,6 +24,11 @@ namespace GameServer
                 S2CMallCardRefresh reply = new S2CMallCardRefresh { time = new DortaZo.Timer { cur = Player.Now, mall = Player.MallRefreshTime }, refreshFlag = p.MallCardNew };
                 reply.mallCard.AddRange(p.MallOffers(req.type == 2));
                 reply.refreshParam = p.MallRefreshParam();
+                // The month card's own offer, one copy of the day's rarest card, which only a holder of
+                // the month card may buy (isBuy); the month card costs money and is never paid here.
+                MallCardShow rarest = p.MallOffers()[p.MallOffers().Count - 1];
+                reply.mallMonthCard.Add(new MallCardShow { cardId = rarest.cardId, cardTId = rarest.cardTId, price = rarest.price, buyNum = 0, beLeftNum = 1, beLeftNumMax = 1, priceAll = rarest.price });
+                reply.isBuy = false;
                 return reply;
             });
             // Type 2 buys all that is left of the offer, else one card; gold pays.

@@ -21,10 +21,11 @@ namespace UnityEngine
     /// "$root": the root's component type(s), space-separated, in place of the class named like N;
     /// "$children": path -> component type(s) ("" for none, engine types too); a segment naming a serialized
     ///   field is that field's object; what is placed is furnished as above; array and List fields of engine
-    ///   objects are filled, in order, from the children of the object named after the field;
+    ///   objects are filled, in order, from the children of the object named after the field (the component's
+    ///   child, else the first so named further down);
     /// "$values": path ("" for the root) -> serialized fields (or public properties, such as a Transform's
     ///   localPosition as [x, y, z]) of the components there; a string for an engine-object field is the path
-    ///   of its object from the root;
+    ///   of its object from the root (the child furnished for the field then goes);
     /// "$tags": path -> tag; "$inactive": the paths that start inactive;
     /// "$clips": the clips of the root's Animation, name -> { "length": seconds, "event": message sent at the end };
     /// and, under any other key, the root components' serialized fields, as JsonUtility reads them.
@@ -216,7 +217,7 @@ namespace UnityEngine
             {
                 Type element = Serialization.ElementType(f.FieldType);
                 if (element == null || !typeof(Object).IsAssignableFrom(element)) continue;
-                Transform holder = component.transform.Find(f.Name);
+                Transform holder = Descendant(component.transform, f.Name);
                 if (holder == null) continue;
                 IList list = f.FieldType.IsArray ? Array.CreateInstance(element, holder.childCount) : (IList)Activator.CreateInstance(f.FieldType);
                 for (int i = 0; i < holder.childCount; i++)
@@ -227,6 +228,14 @@ namespace UnityEngine
                 }
                 f.SetValue(component, list);
             }
+        }
+
+        /// <summary>The child so named, else the first one so named further down (a panel's buttons).</summary>
+        private static Transform Descendant(Transform parent, string name)
+        {
+            Transform found = parent.Find(name);
+            for (int i = 0; found == null && i < parent.childCount; i++) found = Descendant(parent.GetChild(i), name);
+            return found;
         }
 
         /// <summary>The object, or its component of the type (added where missing and the type is not abstract).</summary>
@@ -248,15 +257,25 @@ namespace UnityEngine
                     FieldInfo field = Array.Find(Serialization.Fields(c.GetType()), f => f.Name == value.Name);
                     if (field != null)
                     {
+                        GameObject made = Holder(field.GetValue(c));
                         field.SetValue(c, typeof(Object).IsAssignableFrom(field.FieldType)
                             ? Element(Node(prefab, value.Value.GetString()), field.FieldType)
                             : JsonUtility.Read(value.Value, field.FieldType, field.GetValue(c)));
+                        // The child furnished for the field goes once the field points at another object.
+                        if (made != null && made.name == field.Name && made.transform.parent == c.transform && made != Holder(field.GetValue(c))) Object.DestroyImmediate(made);
                         continue;
                     }
                     PropertyInfo property = c.GetType().GetProperty(value.Name, BindingFlags.Instance | BindingFlags.Public);
                     if (property != null && property.CanWrite) property.SetValue(c, JsonUtility.Read(value.Value, property.PropertyType, property.GetValue(c)));
                 }
             }
+        }
+
+        /// <summary>The engine object's GameObject (null for other values).</summary>
+        private static GameObject Holder(object value)
+        {
+            Component component = value as Component;
+            return component != null ? component.gameObject : value as GameObject;
         }
 
         /// <summary>The component types named in a space-separated list.</summary>

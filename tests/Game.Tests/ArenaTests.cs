@@ -19,7 +19,9 @@ public class ArenaTests
         Transform mine = Program.FindActive("lb_yourArena").transform.parent;
         Assert.Equal(GameTools.ToLanguage(arena.Name), mine.Find("lb_ArenaName").GetComponent<UILabel>().text);
 
-        Program.Run("click btn_chestAndDonationInfo#" + (arena.Level + 1));
+        // Arena 0 (the training camp) has no info, and no button for it.
+        Assert.False(Program.FindActive("ArenaBoard(Clone)/gridRoot").transform.GetChild(0).Find("lb_chestAndDonationInfo/btn_chestAndDonationInfo").gameObject.activeInHierarchy);
+        Program.Run("click btn_chestAndDonationInfo#" + arena.Level);
         Assert.True(Session.RunUntil(() => Active("ArenaInfoBoard(Clone)/lb_goldReward")));
         Assert.Equal(arena.VictoryGold.Split(':')[1], Session.Text("ArenaInfoBoard(Clone)/lb_goldReward"));
         // The gold chest's drop "1:150;11:10;12:2": 10 cards on the chest, 150 gold and 2 rare cards on its info.

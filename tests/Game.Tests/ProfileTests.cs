@@ -10,7 +10,9 @@ public class ProfileTests
     [Fact]
     public void TheProfileShowsTheServersNameIdAndCurrentDeck()
     {
-        GameServer.Player player = OpenProfile();
+        GameServer.Player player = Session.Player;
+        // Without a guild, the no-guild badge, which has its row.
+        Assert.DoesNotContain("No Head Data", GameLogTests.Capture(() => OpenProfile()));
         Assert.Equal(player.Name, Session.Text("_playerNameLabel"));
         Assert.Equal("#" + player.PId, Session.Text("_playerIDLabel"));
         List<int> deck = player.Decks[player.Deck - 1];

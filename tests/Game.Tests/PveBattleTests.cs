@@ -77,7 +77,9 @@ public class PveBattleTests
     {
         Session.EnsureLobby();
         GameServer.Player player = Session.Player;
+        // A tutorial player's guide is not complete (key 13) until the guide says so.
         player.Tutorial = true;
+        player.KeyValues[13] = 0;
         Session.Do("click _pveBtn", () => Active("BattlePveCloseBoard(Clone)/_closeBtn"));
         Program.Run("click BattlePveCloseBoard(Clone)/_closeBtn");
         Session.Do("click MessageBoard(Clone)/_confirmBtn", () => GameLogic.LogicState == GameState.Lobby && GuideTappable());
@@ -106,6 +108,7 @@ public class PveBattleTests
         WinWithAUnit();
         Assert.True(Session.RunUntil(() => GameManager.Instance.NoviceGuideBattleBtnContext.CurrentBattleCount == 2));
         player.Tutorial = false;
+        player.KeyValues.Remove(13);
         Program.Run("click BattleEndPveBoard(Clone)/_closeBtn");
         Session.EnsureLobby();
         Assert.False(Singleton<FunctionOpenManager>.Instance.GetFunctionIsOpen("Tutor_Switch"));

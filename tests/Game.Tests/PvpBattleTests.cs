@@ -42,6 +42,7 @@ public class PvpBattleTests
         GameServer.Player player = Session.Player;
         int trophies = player.Trophy;
         int emptySlots = System.Array.FindAll(player.BattleChests, chest => chest.chestId == 0).Length;
+        player.CardsPlayed.Clear();
         Session.Do("click _startBattleBtn", () => Active("BattleStartReadyBoard(Clone)"));
         Assert.True(Session.RunUntil(() => GameLogic.LogicState == GameState.Battle && Session.Text("_cardSlot/3/_costLbl") != ""));
         // The fourth card's arrival takes a few frames more.
@@ -60,7 +61,11 @@ public class PvpBattleTests
         Assert.Contains("_GROUND_", mine.GetChild(units).name);
         Assert.True(int.Parse(Session.Text("_eneray")) < energy);
 
+        // The faces stand in the chat panel, which its button opens and a face's click closes.
+        Assert.False(Active("_faceBtn/1"));
+        Session.Do("click _chatOpenBtn", () => Active("_faceBtn/1"));
         Session.Do("click _faceBtn/1", () => Active("_myPlayerChatFaceRoot/HeroChatFace_1(Clone)/Face_2"));
+        Assert.False(Active("_chatBtnRoot"));
         Assert.True(Session.RunUntil(() => Active("_enemyChatFaceRoot/HeroChatFace_1(Clone)/Face_2")));
 
         Assert.True(Session.RunUntil(() => Active("BattleEndBoard(Clone)/_closeBtn")));
@@ -72,6 +77,12 @@ public class PvpBattleTests
         Assert.Equal(emptySlots > 0 ? emptySlots - 1 : 0, System.Array.FindAll(player.BattleChests, chest => chest.chestId == 0).Length);
         Assert.Equal(3, player.Records[0].fighters[0].winstar);
         Assert.Null(player.Match);
+
+        // The card played most is the profile's favourite.
+        int played = Assert.Single(player.CardsPlayed).Key;
+        ProfileTests.OpenProfile();
+        Assert.Equal(GameTools.ToLanguage(TD_CardsDataManage.Instance.GetTD_CardsData(played).Name), Session.Text("_favoriteCardLabel"));
+        Session.Do("click PlayerProfileBoard(Clone)/_closeBtn", () => !Active("PlayerProfileBoard(Clone)"));
     }
 
     [Fact]

@@ -14,6 +14,17 @@ public class QuestTests
         return found == null ? null : found.GetComponent<UILabel>().text;
     }
 
+    /// <summary>
+    /// The tester is not in the tutorial, so the server has its novice guide complete.
+    /// </summary>
+    [Fact]
+    public void TheFirstLobbyOfAPlayerWithTheGuideCompleteOpensTheDailyQuests()
+    {
+        Session.EnsureLobby();
+        Assert.True(SingletonMonoBehaviour<NoviceGuideManager>.Instance.IsNoviceGuideFinish());
+        Assert.True(Session.QuestsOpenedFirst);
+    }
+
     [Fact]
     public void AFinishedQuestGivesItsRewardAndChangingAFinishedQuestAsksFirst()
     {

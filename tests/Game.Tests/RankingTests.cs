@@ -33,6 +33,7 @@ public class RankingTests
         Session.Do("click _rankingBtn", () => Row(Session.Account) > Row("rival") && Row("rival") > 0);
         UnityEngine.Transform rivalRow = Program.FindActive("_playerListRoot/Row" + Row("rival")).transform;
         Assert.Equal(rival.Trophy.ToString(), rivalRow.Find("_cupLabel").GetComponent<UILabel>().text);
+        Assert.Equal("Rivals", rivalRow.Find("_unionNameLabel").GetComponent<UILabel>().text);
         Assert.False(rivalRow.Find("_mySprite").gameObject.activeSelf);
         Assert.NotNull(Program.FindActive("_playerListRoot/Row" + Row(Session.Account) + "/_mySprite"));
 

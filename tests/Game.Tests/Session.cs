@@ -17,6 +17,11 @@ public static class Session
     private static GameServer.Server _server;
     private static bool _started;
 
+    /// <summary>
+    /// Whether the game's first lobby opened the daily quests by itself.
+    /// </summary>
+    public static bool QuestsOpenedFirst;
+
     public static GameServer.Server Server
     {
         get
@@ -49,6 +54,7 @@ public static class Session
             GameServer.Server server = Server;
             Scene.Load();
             LogIn();
+            QuestsOpenedFirst = RunUntil(() => GameLogic.LogicState == GameState.Lobby && Program.FindActive("QusetBoard(Clone)") != null);
         }
         Assert.True(RunUntil(() => GameLogic.LogicState == GameState.Lobby && Program.FindActive("_goldLabel") != null));
     }

@@ -48,6 +48,10 @@ public class ShopTests
         Session.Do("click _gemsItemTemplate(Clone)", () => Program.FindActive("ShoppingBoxBoard(Clone)/_buyBtn") != null);
         Program.Run("click ShoppingBoxBoard(Clone)/_buyBtn");
         Assert.Contains("宝石需用真实货币购买，没有完成支付", ChestsTests.Dismiss());
+        // The month card's row shows its card offer; the month card too stays unpaid.
+        Assert.NotEmpty(Session.Text("_monthlyPackageItemTemplate(Clone)/_monthlyCardSlot/_iconCompList/Name"));
+        Program.Run("click _monthlyPackageItemTemplate(Clone)/_buyBtn");
+        Assert.Contains("月卡需用真实货币购买，没有完成支付", ChestsTests.Dismiss());
         Config.Instance.IfUseSDK = true;
         try
         {

@@ -23,8 +23,11 @@ public class SocketTestTests
         PlayerLoop.RunFrame();
         try
         {
-            // The tool's server answers the client's token registration with a packet of that id.
+            // Connect joins the client to the tool's server, which answers its token registration with a
+            // packet of that id.
             Program.Run("add SocketTest SocketTest");
+            PlayerLoop.RunFrame();
+            Program.Run("click Connect");
             Assert.True(Session.RunUntil(() => packets() == 1));
             Program.Run("click ServerSend");
             PlayerLoop.RunFrame();
