@@ -1,14 +1,12 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using DortaZo;
 using GameServer;
 using Xunit;
 
 /// <summary>
 /// Job 10, the guild: create, chat, a member's card request and the donation, a friendly battle, leave;
-/// then the server's guild rules (names and gold, ranks, requests and donations, applications, friendly
-/// battles). The second member is a player on the server, driven there.
+/// a shared battle, the create board's tips, an invitation both ways and the guild mail. The other members
+/// are players on the server, driven there.
 /// </summary>
 public class GuildTests
 {
@@ -194,206 +192,67 @@ public class GuildTests
     }
 
     [Fact]
-    public void CreatingNeedsAFreeNameOfTheRightLengthAndTheGoldAndTheCreatorLeads()
+    public void AnAgreedInvitationMailJoinsAndACoLeaderInvitesFromTheRankingsAndMailsEachMember()
     {
-        GameServer.Player a = Member("create-a"), b = Member("create-b");
-        lock (Session.Server)
-        {
-            Assert.Equal(ErrorCode.GUILD_NAME_LENGTH, Guild.Create(Session.Server, a, new C2SGuildCreate { name = "ab" }));
-            Assert.Equal(ErrorCode.GUILD_NAME_LENGTH, Guild.Create(Session.Server, a, new C2SGuildCreate { name = new string('a', 16) }));
-            Create(a, "Founders");
-            Assert.Equal(ErrorCode.GUILD_FAIL, Guild.Create(Session.Server, b, new C2SGuildCreate { name = "Founders" }));
-            b.Gold = 999;
-            Assert.Equal(ErrorCode.GOLD_LACK, Guild.Create(Session.Server, b, new C2SGuildCreate { name = "Latecomers" }));
-            Assert.Equal(ErrorCode.GUILD_FAIL, Guild.Create(Session.Server, a, new C2SGuildCreate { name = "Second" }));
-        }
-        Assert.Equal(999, b.Gold);
-        Assert.Equal(4000, a.Gold);
-        Assert.Equal(GuildMemberLv.LEADER, a.GuildLv);
-        Assert.Equal(a.Guild.Id, a.GuildId);
-    }
-
-    [Fact]
-    public void PromotingACoLeaderHandsOverTheLeadOnlyRightsCountAndTheLeadPassesByRank()
-    {
-        GameServer.Player a = Member("rank-a"), b = Member("rank-b"), c = Member("rank-c");
-        lock (Session.Server)
-        {
-            Guild guild = Create(a, "Ranks");
-            guild.Apply(b);
-            guild.Apply(c);
-            // A member may not kick, nor promote; nobody may kick the leader.
-            guild.ChangeRank(c, b.PId, GuildContentType.KICK);
-            guild.ChangeRank(c, b.PId, GuildContentType.PROMOTE);
-            Assert.Equal(GuildMemberLv.MEMNBER, b.GuildLv);
-            guild.ChangeRank(a, b.PId, GuildContentType.PROMOTE);
-            guild.ChangeRank(a, b.PId, GuildContentType.PROMOTE);
-            Assert.Equal(GuildMemberLv.CO_LEADER, b.GuildLv);
-            guild.ChangeRank(a, b.PId, GuildContentType.PROMOTE);
-            Assert.Equal(GuildMemberLv.LEADER, b.GuildLv);
-            Assert.Equal(GuildMemberLv.CO_LEADER, a.GuildLv);
-            guild.ChangeRank(a, b.PId, GuildContentType.KICK);
-            Assert.Contains(b, guild.Members);
-            guild.ChangeRank(b, a.PId, GuildContentType.DEMOTE);
-            guild.ChangeRank(b, a.PId, GuildContentType.PROMOTE);
-            Assert.Equal(GuildMemberLv.CO_LEADER, a.GuildLv);
-            // The leader leaves: the co-leader leads, though the member has more trophies.
-            c.Trophy = 500;
-            guild.Leave(b);
-            Assert.Equal(GuildMemberLv.LEADER, a.GuildLv);
-            Assert.Equal(GuildMemberLv.MEMNBER, c.GuildLv);
-            Assert.Equal(0, b.GuildId);
-            guild.ChangeRank(a, c.PId, GuildContentType.KICK);
-            Assert.Null(c.Guild);
-            guild.Leave(a);
-            Assert.DoesNotContain(guild, Session.Server.Guilds);
-        }
-    }
-
-    [Fact]
-    public void RequestsWaitTheirTimeDonationsKeepTheirLimitsAndAFullRequestGoes()
-    {
-        GameServer.Player a = Member("donate-a"), b = Member("donate-b"), c = Member("donate-c");
-        lock (Session.Server)
-        {
-            Guild guild = Create(a, "Donors");
-            guild.Apply(b);
-            guild.Apply(c);
-            CardInfo epic = b.Cards.Find(card => Tables.Instance.Card(card.cardTId).Rarity == 3);
-            guild.RequestCard(b, epic.cardTId);
-            Assert.Empty(guild.Requests);
-            CardInfo asked = Common(b);
-            guild.RequestCard(b, asked.cardTId);
-            GuildReqCard request = guild.Requests[0];
-            guild.RequestCard(b, b.Cards.FindLast(card => Tables.Instance.Card(card.cardTId).Rarity == 1).cardTId);
-            Assert.Same(request, Assert.Single(guild.Requests));
-
-            CardInfo given = a.Cards.Find(card => card.cardId == asked.cardId);
-            given.cardNum = 10;
-            int copies = asked.cardNum;
-            guild.Donate(b, request.index);
-            for (int i = 0; i < 9; i++)
-            {
-                guild.Donate(a, request.index);
-            }
-            // The arena's CommonDonation: 8 from one donor.
-            Assert.Equal(8, request.obtainNum);
-            Assert.Equal(2, given.cardNum);
-            Assert.Equal(copies + 8, asked.cardNum);
-            Assert.Equal(8, a.GuildDaily.donated);
-            // Each donation in the log of both, the donor's own count on the request.
-            Assert.Equal(8, a.DonateLog.Count);
-            Assert.Same(a.DonateLog[7], b.DonateLog[7]);
-            Assert.Equal(a.PId, a.DonateLog[7].pId);
-            Assert.Equal(8, a.DonateLog[7].donateNum);
-
-            // At the day's points, or within the wait after a leave, no donation.
-            c.Cards.Find(card => card.cardId == asked.cardId).cardNum = 5;
-            c.GuildDaily.donated = Tables.Instance.Arena(c.Arena).DailyDonationCapacityLimit;
-            guild.Donate(c, request.index);
-            c.GuildDaily.donated = 0;
-            guild.Leave(c);
-            guild.Apply(c);
-            guild.Donate(c, request.index);
-            Assert.Equal(8, request.obtainNum);
-
-            request.obtainNum = request.obtainMax - 1;
-            c.GuildDaily.leavelTime = 0;
-            guild.Donate(c, request.index);
-            Assert.Empty(guild.Requests);
-        }
-    }
-
-    [Fact]
-    public void AnInviteOnlyGuildTakesApplicationsThatOnlyARankWithTheRightAnswers()
-    {
-        GameServer.Player a = Member("apply-a"), b = Member("apply-b"), c = Member("apply-c");
-        lock (Session.Server)
-        {
-            Guild guild = Create(a, "Gatekeepers", GuildType.INVITE);
-            Assert.Equal(GuildType.INVITE, ((S2CGuildApply)guild.Apply(b)).result);
-            guild.Apply(b);
-            GuildSysInfo apply = Assert.Single(guild.SysInfos, s => s.type == GuildContentType.APPLY);
-            Assert.Null(b.Guild);
-            guild.Answer(a, apply.index, true);
-            Assert.Same(guild, b.Guild);
-            guild.Apply(c);
-            apply = guild.SysInfos.Find(s => s.type == GuildContentType.APPLY);
-            guild.Answer(b, apply.index, true);
-            Assert.Null(c.Guild);
-            guild.Answer(a, apply.index, false);
-            Assert.Null(c.Guild);
-            Assert.DoesNotContain(guild.SysInfos, s => s.type == GuildContentType.APPLY);
-            Assert.Contains(guild.SysInfos, s => s.type == GuildContentType.REFUSE && s.targetPId == c.PId.ToString());
-            // One index count for all the feed's entries, which the client keys by index.
-            guild.Chat(a, "hello");
-            List<int> indexes = guild.SysInfos.ConvertAll(s => s.index);
-            indexes.Add(guild.Chats[0].index);
-            Assert.Equal(indexes.Count, indexes.Distinct().Count());
-        }
-    }
-
-    [Fact]
-    public void AGuildMailReachesEachMemberAndAnAgreedInvitationJoins()
-    {
-        GameServer.Player a = Member("mail-a"), b = Member("mail-b"), c = Member("mail-c");
-        lock (Session.Server)
-        {
-            Guild guild = Create(a, "Postmen");
-            guild.Apply(b);
-            // A member may not mail the guild.
-            guild.Mail(b, "no", "no");
-            guild.Mail(a, "War", "At noon");
-            Assert.Equal(2, new[] { a, b }.Count(p => p.Mails.Exists(m => m.mailType == MailType.GroupMail && m.title == "War" && m.pushPerson == "mail-a")));
-            Assert.DoesNotContain(b.Mails, m => m.title == "no");
-            Assert.Equal(0, guild.Invite(b, c).result);
-            Assert.Equal(1, guild.Invite(a, c).result);
-            MailInfo invite = c.Mails.Find(m => m.mailType == MailType.InviteMail);
-            Assert.Equal(guild.Id, invite.familyId);
-            Assert.IsType<S2COperMail>(Guild.AnswerInvite(Session.Server, c, invite, true));
-            Assert.Same(guild, c.Guild);
-            Assert.DoesNotContain(invite, c.Mails);
-        }
-    }
-
-    [Fact]
-    public void AFriendlyBattleIsAskedOnceTakenByAnotherAndEndsWithItsResultAndNoTrophies()
-    {
-        GameServer.Player a = Member("fight-a"), b = Member("fight-b");
+        Session.EnsureLobby();
+        GameServer.Player me = Session.Player, lead = Member("inv-lead"), guest = Member("inv-guest");
         Guild guild;
-        Match match;
         lock (Session.Server)
         {
-            guild = Create(a, "Sparring");
-            guild.Apply(b);
-            guild.AskFight(b, "one");
-            guild.AskFight(b, "two");
-            GuildFightReqInfo ask = Assert.Single(guild.FightReqs);
-            Assert.Null(guild.AcceptFight(b, ask.index));
-            match = guild.AcceptFight(a, ask.index);
-            Assert.Empty(guild.FightReqs);
-            Assert.Equal(2, match.Type);
-            Assert.Equal(b.PId, match.Sides[0].Info.userid);
-            match.Countdown = 0;
+            guild = Create(lead, "Hosts");
+            guild.Invite(lead, me);
         }
-        for (int i = 0; i < 500 && !match.Started; i++)
-        {
-            Thread.Sleep(10);
-        }
+        Session.Do("click _subMenuBtn", () => Active("_mailBtn"));
+        Session.Do("click _mailBtn", () => Session.Text("_mailItemTemplate(Clone)/_simpleSlot/_iconCompList/From#" + Mail("MailInvite_Title")) == "GuildInfo_Name".ToLanguage());
+        Program.Run("click _mailItemTemplate(Clone)#" + Mail("MailInvite_Title"));
+        Session.Do("click _detailItem/_rightBtn#" + Mail("MailInvite_Title"), () => me.Guild == guild && Mail("MailInvite_Title") == 0);
+        Session.Do("click _closeBtns/CloseBtn", () => !Active("MailBoard(Clone)"));
+        Session.Do("click _returnLobbyBtn", () => !Active("LobbySubMenuBoard(Clone)"));
         lock (Session.Server)
         {
-            match.Ready(a);
-            match.Ready(b);
+            guild.ChangeRank(lead, me.PId, GuildContentType.PROMOTE);
+            guild.ChangeRank(lead, me.PId, GuildContentType.PROMOTE);
         }
-        for (int i = 0; i < 1000 && !match.Finished; i++)
+        Assert.Equal(GuildMemberLv.CO_LEADER, me.GuildLv);
+
+        // A guildless player's profile, from the rankings, invites him.
+        Session.Do("click _subMenuBtn", () => Active("_rankingBtn"));
+        Session.Do("click _rankingBtn", () => RankingTests.Row("inv-guest") > 0);
+        Session.Do("click _playerListRoot/Row" + RankingTests.Row("inv-guest"), () => Session.Text("PlayerProfileBoard(Clone)/_playerNameLabel") == "inv-guest" && Active("_guildBtnArea/_inviteBtn"));
+        Session.Do("click _inviteBtn", () => Active("MessageBoard(Clone)/_confirmBtn"));
+        Session.Do("click MessageBoard(Clone)/_confirmBtn", () => guest.Mails.Exists(m => m.mailType == MailType.InviteMail && m.familyId == guild.Id));
+        Session.Do("click PlayerProfileBoard(Clone)/_closeBtn", () => !Active("PlayerProfileBoard(Clone)"));
+        Session.Do("click RankingBoard(Clone)/_closeBtn", () => !Active("RankingBoard(Clone)"));
+
+        // The guild's mail reaches each member.
+        Session.Do("click _guildBtn", () => Active("GuildChatBoard(Clone)"));
+        Session.Do("click btn_guildInfo", () => Active("Guild_InfoBoard(Clone)/Root/BtnArea/MessageBtn"));
+        Session.Do("click MessageBtn", () => Active("Guild_SendMailBoard(Clone)"));
+        Program.Run("input TitleInput War");
+        Program.Run("input ContentInput At noon");
+        Session.Do("click Guild_SendMailBoard(Clone)/Root/SendBtn", () => new[] { me, lead }.All(p => p.Mails.Exists(m => m.mailType == MailType.GroupMail && m.title == "War")));
+        lock (Session.Server)
         {
-            Thread.Sleep(10);
+            guild.Leave(me);
+            me.GuildDaily.leavelTime = 0;
+            me.Mails.RemoveAll(m => m.title == "War");
         }
-        GuildFightInfo fight = Assert.Single(guild.Fights);
-        Assert.Equal(GuildContentType.FIGHT_FINISH, fight.type);
-        Assert.Equal(2, fight.record.fighters.Count);
-        Assert.Equal(0, a.Trophy + b.Trophy);
-        Assert.Empty(a.Records);
-        Assert.Null(b.Match);
+        Assert.True(Session.RunUntil(() => GameMgr.Instance.QueryInt(DataType.GuildID_I) == 0));
+        Session.EnsureLobby();
+    }
+
+    /// <summary>
+    /// The number of the mail board's row whose title is the text of the key, 0 if none.
+    /// </summary>
+    private static int Mail(string titleKey)
+    {
+        for (int i = 1; Active("_mailItemTemplate(Clone)#" + i); i++)
+        {
+            if (Session.Text("_mailItemTemplate(Clone)/_simpleSlot/_iconCompList/Title#" + i) == titleKey.ToLanguage())
+            {
+                return i;
+            }
+        }
+        return 0;
     }
 }

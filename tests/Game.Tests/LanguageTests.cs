@@ -27,6 +27,11 @@ public class LanguageTests
             ProfileTests.OpenProfile();
             Assert.Equal("Wins", Session.Text("_winCountTitleLabel"));
             Session.Do("click PlayerProfileBoard(Clone)/_closeBtn", () => Program.FindActive("PlayerProfileBoard(Clone)") == null);
+            // The guild's boards too.
+            Session.Do("click _guildBtn", () => Program.FindActive("CreateArea/CreateBtn") != null);
+            Session.Do("click CreateArea/CreateBtn", () => Session.Text("Guild_CreateSettingBoard(Clone)/Root/TitleLabel") == "Create clan");
+            Session.Do("click Guild_CreateSettingBoard(Clone)/Root/CloseBtn", () => Program.FindActive("Guild_CreateSettingBoard(Clone)") == null);
+            Session.Do("click CloseArea/CloseBtn", () => Program.FindActive("Guild_RecommandBoard(Clone)") == null);
             Choose("Item1");
             Session.LogIn();
             ProfileTests.OpenProfile();

@@ -5,7 +5,7 @@ public class RankingTests
     /// <summary>
     /// The number of the list's row that shows the name, 0 if none.
     /// </summary>
-    private static int Row(string name, string list = "_playerListRoot", string label = "_playerNameLabel")
+    internal static int Row(string name, string list = "_playerListRoot", string label = "_playerNameLabel")
     {
         for (int i = 1; Program.FindActive(list + "/Row" + i) != null; i++)
         {
