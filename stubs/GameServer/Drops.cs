@@ -13,13 +13,15 @@ namespace GameServer
         /// <summary>
         /// Rolls an item's drop (TD_Item DropShow, "type:count;..." by ItemDropType) into the player's
         /// state: gold, gems, exp and trophies as listed; Card (11) that many cards in all, drawn at
-        /// random from the cards the player's arena opens, of which Rare_Card, Epic_Card, Tale_Card
-        /// (12-14) at least that many of rarity 2, 3, 4. Returns the change items the replies carry
+        /// random from the cards the player's arena (or the chest's, CompetitiveLevel, if higher) opens,
+        /// of which Rare_Card, Epic_Card, Tale_Card (12-14) at least that many of rarity 2, 3, 4, cards
+        /// the player lacks first. Returns the change items the replies carry
         /// (a card's id is the table id of the player's card at its level, num the copies won).
         /// </summary>
         public static List<ChangeItem> Roll(Player player, int itemId)
         {
             Dictionary<int, int> counts = new Dictionary<int, int>();
+            int arena = Math.Max(player.Arena, Tables.Instance.Item(itemId).CompetitiveLevel);
             foreach (string entry in Tables.Instance.Item(itemId).DropShow.Split(';'))
             {
                 string[] pair = entry.Split(':');
@@ -37,14 +39,14 @@ namespace GameServer
                 else if (pair.Key > (int)ItemDropType.Card && pair.Key <= (int)ItemDropType.Tale_Card)
                 {
                     anyRarity -= pair.Value;
-                    Draw(player, pair.Key - (int)ItemDropType.Card + 1, pair.Value, cards);
+                    Draw(player, arena, pair.Key - (int)ItemDropType.Card + 1, pair.Value, cards);
                 }
                 else
                 {
                     items.Add(Give(player, new ChangeItem { type = (CHANGETYPE)pair.Key, num = pair.Value }));
                 }
             }
-            Draw(player, 0, anyRarity, cards);
+            Draw(player, arena, 0, anyRarity, cards);
             // One change item a card, with all its copies.
             foreach (int cardTId in cards)
             {
@@ -112,13 +114,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Draws count cards (level-1 table ids) of a rarity (0: any) among those the player's arena
-        /// opens.
+        /// Draws count cards (level-1 table ids) of a rarity (0: any) among those the arena opens; of a
+        /// rarity, those the player lacks while there are any.
         /// </summary>
-        private static void Draw(Player player, int rarity, int count, List<int> cards)
+        private static void Draw(Player player, int arena, int rarity, int count, List<int> cards)
         {
             List<TD_CardsData> pool = Tables.Instance.TD_CardsDataList.FindAll(row =>
-                row.IsUse && row.Level == 1 && row.AreaUnlock <= player.Arena && (rarity == 0 || row.Rarity == rarity));
+                row.IsUse && row.Level == 1 && row.AreaUnlock <= arena && (rarity == 0 || row.Rarity == rarity));
+            List<TD_CardsData> lacking = pool.FindAll(row => !player.Cards.Exists(card => card.cardId == row.CardGroupID));
+            if (rarity > 0 && lacking.Count > 0)
+            {
+                pool = lacking;
+            }
             for (int i = 0; i < count && pool.Count > 0; i++)
             {
                 cards.Add(pool[Rng.Next(pool.Count)].CardID);

@@ -9,12 +9,13 @@ namespace GameServer
     {
         public static void Register(Server server)
         {
-            // The account check makes the token from the account; a new account is a new player, named after it.
+            // The account check makes the token from the account; a new account is a new player, named after it
+            // unless in the tutorial, whose novice guide names the player.
             server.On<C2SSDKCheck>(MsgCmdDef.HTTP_SDK_CHECK, (none, req) =>
             {
                 Player player = server.GetPlayer("token-" + req.accessId);
-                bool isNew = player.Name.Length == 0;
-                if (isNew)
+                bool isNew = player.FirstLogin;
+                if (isNew && !player.Tutorial)
                 {
                     player.Name = req.username;
                 }
@@ -56,6 +57,10 @@ namespace GameServer
                 foreach (KeyValueStruct pair in req.list)
                 {
                     p.KeyValues[pair.key] = pair.value;
+                    if (pair.key == Player.NoviceBattleKey)
+                    {
+                        p.PutNoviceBattleChest(pair.value);
+                    }
                 }
                 return KeyValues(p);
             });

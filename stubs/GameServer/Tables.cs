@@ -22,6 +22,7 @@ namespace GameServer
         public List<TD_AchievementsData> TD_AchievementsDataList = new List<TD_AchievementsData>();
         public List<TD_TaskData> TD_TaskDataList = new List<TD_TaskData>();
         public List<TD_HeadPortraitData> TD_HeadPortraitDataList = new List<TD_HeadPortraitData>();
+        public List<TD_NoviceBattleData> TD_NoviceBattleDataList = new List<TD_NoviceBattleData>();
 
         private static Tables _instance;
 
@@ -32,7 +33,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData", "TD_AchievementsData", "TD_TaskData", "TD_HeadPortraitData", "TD_GuildData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData", "TD_AchievementsData", "TD_TaskData", "TD_HeadPortraitData", "TD_GuildData", "TD_NoviceBattleData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -27,11 +28,13 @@ public class PveBattleTests
 
     /// <summary>
     /// Brings the AI's towers down to 1 hp (the client runs the fight), deploys the first card into the left
-    /// lane (the novice AI plays in the right one) and runs until the end board is up: the unit takes the
-    /// lane's tower, then the king.
+    /// lane and runs until the end board is up (the unit takes the lane's tower, then the king, unless the
+    /// AI's units take the player's first), then until the end board has counted the battle (key 148 on the
+    /// server), and closes it.
     /// </summary>
-    private static void WinWithAUnit()
+    private static void EndNoviceBattle(GameServer.Player player, int number)
     {
+        WaitForCards();
         Assert.True(Session.RunUntil(() => SingletonMonoBehaviour<BattleManager>.Instance.State == BattleState.Fight));
         foreach (UBaseData tower in Singleton<UDataManage>.Instance.EnemyAllTowerDataList())
         {
@@ -39,7 +42,8 @@ public class PveBattleTests
         }
         Program.Run("drag _cardSlot/0 520 250");
         Assert.True(Session.RunUntil(() => Active("BattleEndPveBoard(Clone)/_closeBtn")));
-        Assert.True(Active("BattleEndPveBoard(Clone)/_playerWinner"));
+        Assert.True(Session.RunUntil(() => player.KeyValues.GetValueOrDefault(GameServer.Player.NoviceBattleKey) == number));
+        Program.Run("click BattleEndPveBoard(Clone)/_closeBtn");
     }
 
     [Fact]
@@ -67,50 +71,112 @@ public class PveBattleTests
     }
 
     /// <summary>
-    /// The tester's own tutorial switch, on for this test only: the next lobby shows the guide's first dialog,
-    /// whose tap starts novice battle 1 (after the energy guide); its end counts the battle (key 148) and the
-    /// start button then starts battle 2. The switch is off again before battle 2's end board returns to the
-    /// lobby, which reads it anew.
+    /// Whether the guide shows the dialog of the key and takes a tap.
+    /// </summary>
+    private static bool Dialog(string key)
+    {
+        return GuideTappable() && Session.Text("NoviceGuideBoard(Clone)/_dialogContent") == GameTools.ToLanguage(key);
+    }
+
+    /// <summary>
+    /// Waits for the guide's dialog, taps it, then runs until the condition holds.
+    /// </summary>
+    private static void Tap(string dialog, System.Func<bool> until)
+    {
+        Assert.True(Session.RunUntil(() => Dialog(dialog)), dialog);
+        Session.Do("click NoviceGuideBoard(Clone)/_responseAreaBtn", until);
+    }
+
+    /// <summary>
+    /// Ends the game, as the relogin board's confirm does, and logs in with the account.
+    /// </summary>
+    private static void LogInAs(string account)
+    {
+        Summoner.Messenger<GameInputType>.Broadcast(GameTools.ToName(MsgName.GameFSMInputEvent), GameInputType.ToEndGame);
+        Assert.True(Session.RunUntil(() => Active("_loginBtn")));
+        Program.Run("input _accountInput " + account);
+        Session.Do("click _loginBtn", () => GameLogic.LogicState == GameState.Lobby && Active("_goldLabel"));
+    }
+
+    /// <summary>
+    /// A new account of a server that puts new players into the tutorial (the tester's game goes back to
+    /// login for it): the guide takes it through the novice battles (the energy, then the towers, each over
+    /// the loaded battle), the name, the chest the third battle gave, a card's upgrade, the hero and an epic
+    /// card, and ends complete (key 13 at -1): the next login shows no guide.
     /// </summary>
     [Fact]
-    public void WithTheTutorialOnTheFirstDialogStartsNoviceBattleOneAndTheNextStartIsBattleTwo()
+    public void ANewTutorialPlayerIsGuidedFromTheNoviceBattlesToAnEpicCardUntilTheGuideIsComplete()
     {
         Session.EnsureLobby();
-        GameServer.Player player = Session.Player;
-        // A tutorial player's guide is not complete (key 13) until the guide says so.
-        player.Tutorial = true;
-        player.KeyValues[13] = 0;
-        Session.Do("click _pveBtn", () => Active("BattlePveCloseBoard(Clone)/_closeBtn"));
-        Program.Run("click BattlePveCloseBoard(Clone)/_closeBtn");
-        Session.Do("click MessageBoard(Clone)/_confirmBtn", () => GameLogic.LogicState == GameState.Lobby && GuideTappable());
-        Assert.Equal(GameTools.ToLanguage("NoviceGuide_Dialog_1"), Session.Text("NoviceGuideBoard(Clone)/_dialogContent"));
-
-        Session.Do("click NoviceGuideBoard(Clone)/_responseAreaBtn", () => GameLogic.LogicState == GameState.PVEBattle);
-        WaitForCards();
-        Assert.Equal(GameTools.ToLanguage("NoviceGuide_NPC_1"), Session.Text("LeftArea/Root/EnemyName"));
-        Assert.False(Active("BattlePveCloseBoard(Clone)"));
-        // The energy guide pauses the battle until its tap opens the energy board, which closes by itself.
-        Assert.True(Session.RunUntil(() => Session.Text("NoviceGuideBoard(Clone)/_dialogContent") == GameTools.ToLanguage("NoviceGuide_Dialog_Energy") && GuideTappable()));
+        Session.Server.Tutorial = true;
+        try
+        {
+            LogInAs("novice");
+        }
+        finally
+        {
+            Session.Server.Tutorial = false;
+        }
+        GameServer.Player player = Session.Server.GetPlayer("token-novice");
+        Tap("NoviceGuide_Dialog_1", () => GameLogic.LogicState == GameState.PVEBattle);
+        string log = GameLogTests.Capture(() => Assert.True(Session.RunUntil(() => Dialog("NoviceGuide_Dialog_Energy"))));
+        Assert.DoesNotContain("couldn't be started", log);
+        Assert.Equal(3, Program.FindActive("Player_A").transform.childCount);
+        Assert.Equal(3, Program.FindActive("Player_B").transform.childCount);
+        Assert.False(Active("LoadingBoard(Clone)"));
         Assert.True(SingletonMonoBehaviour<BattleManager>.Instance.Pause);
-        Session.Do("click NoviceGuideBoard(Clone)/_responseAreaBtn", () => Active("OpenGuideEnergyBoard(Clone)"));
-        Assert.True(Session.RunUntil(() => !Active("OpenGuideEnergyBoard(Clone)") && !Active("NoviceGuideBoard(Clone)")));
-        Assert.False(SingletonMonoBehaviour<BattleManager>.Instance.Pause);
+        Tap("NoviceGuide_Dialog_Energy", () => Active("OpenGuideEnergyBoard(Clone)"));
+        Assert.True(Session.RunUntil(() => !Active("OpenGuideEnergyBoard(Clone)") && !SingletonMonoBehaviour<BattleManager>.Instance.Pause));
+        Assert.Equal("Badge_50002", Program.FindActive("LeftArea/Root/GuildIcon").GetComponent<UISprite>().spriteName);
+        EndNoviceBattle(player, 1);
 
-        WinWithAUnit();
-        Assert.True(Session.RunUntil(() => player.KeyValues.ContainsKey(148) && GameManager.Instance.NoviceGuideBattleBtnContext.CurrentBattleCount == 1));
-        Assert.Equal(1, player.KeyValues[148]);
-        Program.Run("click BattleEndPveBoard(Clone)/_closeBtn");
-        Session.EnsureLobby();
+        // The name box refuses an empty name and takes one of the player's own.
+        Tap("NoviceGuide_Dialog_Name", () => Active("InputBoxBoard(Clone)/_input"));
+        Tap("NoviceGuide_Dialog_NameConfirm", () => Session.Text("_tipsLabel") == GameTools.ToLanguage("GENERAL_ENTER_YOUR_NAME"));
+        Program.Run("input InputBoxBoard(Clone)/_input Nova");
+        Session.Do("click InputBoxBoard(Clone)/_confirmBtn", () => Session.Text("_nameLabel") == "Nova" && player.Name == "Nova");
+        Tap("NoviceGuide_Dialog_Battle2", () => GameLogic.LogicState == GameState.PVEBattle);
+        Tap("NoviceGuide_Dialog_Tower", () => Active("BattleTowerNoviceGuideBoard(Clone)"));
+        Tap("NoviceGuide_Dialog_TowerContinue", () => !Active("BattleTowerNoviceGuideBoard(Clone)") && !SingletonMonoBehaviour<BattleManager>.Instance.Pause);
+        EndNoviceBattle(player, 2);
+        Tap("NoviceGuide_Dialog_Battle3", () => GameLogic.LogicState == GameState.PVEBattle);
+        EndNoviceBattle(player, 3);
 
-        Session.Do("click _startBattleBtn", () => GameLogic.LogicState == GameState.PVEBattle);
-        WaitForCards();
-        Assert.Equal(GameTools.ToLanguage("NoviceGuide_NPC_2"), Session.Text("LeftArea/Root/EnemyName"));
-        WinWithAUnit();
-        Assert.True(Session.RunUntil(() => GameManager.Instance.NoviceGuideBattleBtnContext.CurrentBattleCount == 2));
-        player.Tutorial = false;
-        player.KeyValues.Remove(13);
-        Program.Run("click BattleEndPveBoard(Clone)/_closeBtn");
-        Session.EnsureLobby();
-        Assert.False(Singleton<FunctionOpenManager>.Instance.GetFunctionIsOpen("Tutor_Switch"));
+        // The third battle's chest: unlocked, then opened once its countdown (the wall clock's on the
+        // server, which the tests' frames outrun) has ended.
+        Tap("NoviceGuide_Dialog_Chest", () => Active("ChestInfoBoard(Clone)"));
+        Tap("NoviceGuide_Dialog_ChestUnlock", () => player.BattleChests[0].openTime > 0);
+        lock (Session.Server)
+        {
+            player.BattleChests[0].openTime = GameServer.Player.Now;
+        }
+        Tap("NoviceGuide_Dialog_ChestOpen", () => Active("OpenChestBoard(Clone)/_getCountLabel") && HttpMessageManager.IsHttpMsgEmpty() && player.BattleChests[0].chestId == 0);
+        Session.Do("click OpenChestBoard(Clone)/_closeBtn", () => !Active("OpenChestBoard(Clone)"));
+
+        Tap("NoviceGuide_Dialog_Card", () => Active("LobbyCardBoard(Clone)"));
+        Tap("NoviceGuide_Dialog_CardSelect", () => true);
+        Tap("NoviceGuide_Dialog_CardInfo", () => Active("CardInfoBoard(Clone)"));
+        Tap("NoviceGuide_Dialog_CardUpgrade", () => Active("CardUpgradeBoard(Clone)/btn_close") && player.Cards[0].cardLv == 2);
+        // The first click skips the upgrade's animation, the next closes its board.
+        Program.Run("click CardUpgradeBoard(Clone)/btn_close");
+        Session.Do("click CardUpgradeBoard(Clone)/btn_close", () => Active("PlayerLevelUpBoard(Clone)/_nextBtn"));
+        Session.Do("click _nextBtn", () => !Active("PlayerLevelUpBoard(Clone)"));
+
+        Tap("NoviceGuide_Dialog_Hero", () => true);
+        Tap("NoviceGuide_Dialog_HeroInfo", () => Active("HeroInfoBoard(Clone)"));
+        Tap("NoviceGuide_Dialog_HeroUse", () => player.DeckHeroes[0] == 2 && !Active("HeroInfoBoard(Clone)"));
+        Tap("NoviceGuide_Dialog_Epic", () => true);
+        Tap("NoviceGuide_Dialog_EpicSelect", () => true);
+        Tap("NoviceGuide_Dialog_EpicUse", () => true);
+        int epic = player.Cards.Find(card => GameServer.Tables.Instance.Card(card.cardTId).Rarity == 3 && !player.Decks[0].Contains(card.cardId)).cardId;
+        Tap("NoviceGuide_Dialog_EpicChange", () => player.Decks[0][6] == epic && !Active("NoviceGuideBoard(Clone)"));
+        Assert.True(Session.RunUntil(() => player.KeyValues.GetValueOrDefault(13) == -1));
+        Assert.True(SingletonMonoBehaviour<NoviceGuideManager>.Instance.IsNoviceGuideFinish());
+
+        LogInAs("novice");
+        Session.RunUntil(HttpMessageManager.IsHttpMsgEmpty);
+        Assert.False(Active("NoviceGuideBoard(Clone)"));
+        Assert.Equal("Nova", Session.Text("_nameLabel"));
+        LogInAs(Session.Account);
     }
 }
