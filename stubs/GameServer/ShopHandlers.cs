@@ -26,7 +26,7 @@ namespace GameServer
                 reply.refreshParam = p.MallRefreshParam();
                 // The month card's own offer, one copy of the day's rarest card, which only a holder of
                 // the month card may buy (isBuy); the month card costs money and is never paid here.
-                MallCardShow rarest = p.MallOffers()[p.MallOffers().Count - 1];
+                MallCardShow rarest = reply.mallCard[reply.mallCard.Count - 1];
                 reply.mallMonthCard.Add(new MallCardShow { cardId = rarest.cardId, cardTId = rarest.cardTId, price = rarest.price, buyNum = 0, beLeftNum = 1, beLeftNumMax = 1, priceAll = rarest.price });
                 reply.isBuy = false;
                 return reply;
