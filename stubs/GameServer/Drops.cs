@@ -21,8 +21,9 @@ namespace GameServer
         public static List<ChangeItem> Roll(Player player, int itemId)
         {
             Dictionary<int, int> counts = new Dictionary<int, int>();
-            int arena = Math.Max(player.Arena, Tables.Instance.Item(itemId).CompetitiveLevel);
-            foreach (string entry in Tables.Instance.Item(itemId).DropShow.Split(';'))
+            TD_ItemData drop = Tables.Instance.Item(itemId);
+            int arena = Math.Max(player.Arena, drop.CompetitiveLevel);
+            foreach (string entry in drop.DropShow.Split(';'))
             {
                 string[] pair = entry.Split(':');
                 counts[int.Parse(pair[0])] = int.Parse(pair[1]);

@@ -12,6 +12,14 @@ namespace GameServer
         /// </summary>
         public Guild Guild;
 
+        /// <summary>
+        /// The guild's name, empty without one.
+        /// </summary>
+        public string GuildName
+        {
+            get { return Guild == null ? string.Empty : Guild.Name; }
+        }
+
         public GuildMemberLv GuildLv;
 
         /// <summary>

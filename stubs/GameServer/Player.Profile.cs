@@ -52,7 +52,7 @@ namespace GameServer
             S2CPlayerInfo info = new S2CPlayerInfo
             {
                 name = Name, level = Level, arean = Arena, trophy = Trophy, guildId = GuildId, guildLv = GuildLv,
-                guildName = Guild == null ? string.Empty : Guild.Name, guildIcon = Guild == null ? (int)Tables.Instance.Config("Guild_Badge_NoGuild") : Guild.Icon,
+                guildName = GuildName, guildIcon = Guild == null ? (int)Tables.Instance.Config("Guild_Badge_NoGuild") : Guild.Icon,
                 state = new PlayerState { win = wins, cardSum = Cards.Count, winThree = threeCrowns, trophyMax = trophyMax, donateCardSum = DonatedCards },
                 hero = hero.id, heroLv = hero.lv, heroExp = hero.exp, playerTag = PId.ToString(), icon = Icon,
             };

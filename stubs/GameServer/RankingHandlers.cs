@@ -32,7 +32,7 @@ namespace GameServer
                     string playId = player.PId.ToString();
                     reply.playerRankInfo.Add(new PlayerRankInfo
                     {
-                        playId = playId, name = player.Name, level = player.Level, trophy = player.Trophy, familyName = player.Guild == null ? string.Empty : player.Guild.Name,
+                        playId = playId, name = player.Name, level = player.Level, trophy = player.Trophy, familyName = player.GuildName,
                         lastRanking = LastSeason.FindIndex(last => last.playId == playId) + 1, iconId = player.Icon,
                     });
                 }
@@ -78,7 +78,7 @@ namespace GameServer
             LastSeason.Clear();
             foreach (Player player in ByTrophies(server))
             {
-                LastSeason.Add(new LastRacePlayerRankInfo { playId = player.PId.ToString(), name = player.Name, level = player.Level, trophy = player.Trophy, familyName = player.Guild == null ? string.Empty : player.Guild.Name });
+                LastSeason.Add(new LastRacePlayerRankInfo { playId = player.PId.ToString(), name = player.Name, level = player.Level, trophy = player.Trophy, familyName = player.GuildName });
             }
         }
     }

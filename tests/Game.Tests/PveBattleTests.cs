@@ -93,9 +93,8 @@ public class PveBattleTests
     private static void LogInAs(string account)
     {
         Summoner.Messenger<GameInputType>.Broadcast(GameTools.ToName(MsgName.GameFSMInputEvent), GameInputType.ToEndGame);
-        Assert.True(Session.RunUntil(() => Active("_loginBtn")));
-        Program.Run("input _accountInput " + account);
-        Session.Do("click _loginBtn", () => GameLogic.LogicState == GameState.Lobby && Active("_goldLabel"));
+        Session.LogIn(account);
+        Assert.True(Session.RunUntil(() => GameLogic.LogicState == GameState.Lobby && Active("_goldLabel")));
     }
 
     /// <summary>

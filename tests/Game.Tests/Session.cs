@@ -60,12 +60,13 @@ public static class Session
     }
 
     /// <summary>
-    /// Logs in as the tester once the login board shows (after the start, or after the game went back to login).
+    /// Logs in (as the tester unless another account is named) once the login board shows (after the start,
+    /// or after the game went back to login).
     /// </summary>
-    public static void LogIn()
+    public static void LogIn(string account = Account)
     {
         Assert.True(RunUntil(() => Program.FindActive("_loginBtn") != null));
-        Program.Run("input _accountInput " + Account);
+        Program.Run("input _accountInput " + account);
         Program.Run("click _loginBtn");
     }
 
