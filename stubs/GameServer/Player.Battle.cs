@@ -32,7 +32,8 @@ namespace GameServer
         /// <summary>
         /// Takes a battle's end into the state: the trophies (win 1, draw 0, loss -1), on a win the
         /// arena's gold (TD_CompetitiveLevel VictoryGold, "type:amount") and its silver chest into a free
-        /// slot (none when all are full), the arena the trophies reach and the record. Returns GAME_FINISH.
+        /// slot (none when all are full), the deck's hero (HeroWin), the arena the trophies reach and the
+        /// record. Returns GAME_FINISH.
         /// </summary>
         public S2CGameFinish FinishBattle(int win, int crowns, int lostCrowns, List<RecordUserData> fighters)
         {
@@ -46,6 +47,11 @@ namespace GameServer
                 finish.randomGiveItems.Add(Drops.Give(this, new ChangeItem { type = (CHANGETYPE)int.Parse(gold[0]), num = int.Parse(gold[1]) }));
                 finish.chestid = PutChest(arena.SilverChest) >= 0 ? arena.SilverChest : 0;
             }
+            HeroInfo hero = Heroes.Find(h => h.id == DeckHeroes[Deck - 1]);
+            finish.giveitems.AddRange(HeroWin(hero, win == 1));
+            finish.heroid = hero.id;
+            finish.herolv = hero.lv;
+            finish.heroexp = hero.exp;
             Arena = Tables.Instance.TD_CompetitiveLevelDataList.FindLast(row => row.TrophyLimit <= Trophy).Level;
             finish.arenaLevel = Arena;
             RecordTitleData record = new RecordTitleData { id = PId + "_" + Records.Count, stamp = Now, gettropy = score };
@@ -54,6 +60,23 @@ namespace GameServer
             record.fighters[0].tropy = Trophy;
             Records.Insert(0, record);
             return finish;
+        }
+
+        /// <summary>
+        /// A win counts toward the hero's exp; while the exp reaches its level's TotalWin (TD_HeroLevel, a
+        /// running count of wins) and a next level exists, the hero rises and the reached level's reward
+        /// for the hero goes into the state. Returns those rewards.
+        /// </summary>
+        private List<ChangeItem> HeroWin(HeroInfo hero, bool won)
+        {
+            List<ChangeItem> rewards = new List<ChangeItem>();
+            hero.exp += won ? 1 : 0;
+            while (Tables.Instance.HeroLevel(hero.lv + 1) != null && hero.exp >= Tables.Instance.HeroLevel(hero.lv).TotalWin)
+            {
+                hero.lv++;
+                Tables.Instance.HeroLevel(hero.lv).GetHeroLevelUpRewards(hero.id).ForEach(item => rewards.Add(Drops.Give(this, item)));
+            }
+            return rewards;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace GameServer
 
         /// <summary>
         /// Adds experience; the player levels up while it reaches the level row's Exp (cumulative)
-        /// and a next level exists.
+        /// and a next level exists, and takes the hero that a level reached unlocks (ActiveHeroId).
         /// </summary>
         public void AddExp(int exp)
         {
@@ -29,6 +29,11 @@ namespace GameServer
             while (tables.Level(Level + 1) != null && Exp >= tables.Level(Level).Exp)
             {
                 Level++;
+                int heroId = tables.Level(Level).ActiveHeroId;
+                if (heroId > 0 && !Heroes.Exists(h => h.id == heroId))
+                {
+                    Heroes.Add(new HeroInfo { id = heroId, lv = 1, exp = 0, newCheck = true });
+                }
             }
         }
 

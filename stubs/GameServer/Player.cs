@@ -63,8 +63,9 @@ namespace GameServer
         /// <summary>
         /// A new player's collection: one copy of each card that the card table opens in the player's
         /// arena, at level 1 (the card id is the group id, the table id that of the group's row at the
-        /// card's level), the first with the copies its upgrade asks for; the hero table's heroes; deck i
-        /// (from 0) holds a deck's worth of those cards from the i-th on, and the first hero.
+        /// card's level), the first with the copies its upgrade asks for; the hero table's heroes that no
+        /// later level unlocks (TD_Level ActiveHeroId); deck i (from 0) holds a deck's worth of those cards
+        /// from the i-th on, and the first hero.
         /// </summary>
         private void StartCollection()
         {
@@ -78,7 +79,10 @@ namespace GameServer
                     Cards.Add(new CardInfo { cardId = row.CardGroupID, cardLv = 1, cardNum = Cards.Count == 0 ? levelNum : 1, cardTId = row.CardID, newCheck = false, levelNum = levelNum });
                 }
             }
-            tables.TD_HeroDataList.ForEach(hero => Heroes.Add(new HeroInfo { id = hero.id, lv = 1, exp = 0, newCheck = false }));
+            foreach (TD_HeroData hero in tables.TD_HeroDataList.FindAll(hero => !tables.TD_LevelDataList.Exists(row => row.ActiveHeroId == hero.id && row.lv > Level)))
+            {
+                Heroes.Add(new HeroInfo { id = hero.id, lv = 1, exp = 0, newCheck = false });
+            }
             for (int i = 0; i < Decks.Length; i++)
             {
                 for (int j = 0; j < DeckSize && j < Cards.Count; j++)

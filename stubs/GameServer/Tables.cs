@@ -23,6 +23,7 @@ namespace GameServer
         public List<TD_TaskData> TD_TaskDataList = new List<TD_TaskData>();
         public List<TD_HeadPortraitData> TD_HeadPortraitDataList = new List<TD_HeadPortraitData>();
         public List<TD_NoviceBattleData> TD_NoviceBattleDataList = new List<TD_NoviceBattleData>();
+        public List<TD_HeroLevelData> TD_HeroLevelDataList = new List<TD_HeroLevelData>();
 
         private static Tables _instance;
 
@@ -33,7 +34,7 @@ namespace GameServer
                 if (_instance == null)
                 {
                     Tables tables = new Tables();
-                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData", "TD_AchievementsData", "TD_TaskData", "TD_HeadPortraitData", "TD_GuildData", "TD_NoviceBattleData" })
+                    foreach (string name in new[] { "TD_CardsData", "TD_RarityData", "TD_ItemData", "TD_HeroData", "TD_CommonConfigData", "TD_GoodsData", "TD_LevelData", "TD_UnitData", "TD_CompetitiveLevelData", "TD_AchievementsData", "TD_TaskData", "TD_HeadPortraitData", "TD_GuildData", "TD_NoviceBattleData", "TD_HeroLevelData" })
                     {
                         // Each file fills its own list field, named like the client's manager field.
                         string path = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", "DataManage", name + "ManagePrefab.json");
@@ -61,6 +62,11 @@ namespace GameServer
         public TD_LevelData Level(int lv)
         {
             return TD_LevelDataList.Find(row => row.lv == lv);
+        }
+
+        public TD_HeroLevelData HeroLevel(int lv)
+        {
+            return TD_HeroLevelDataList.Find(row => row.lv == lv);
         }
 
         /// <summary>

@@ -99,8 +99,8 @@ namespace UnityEngine
     #region Animation
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
-    /// <summary>Plays the clips it holds (a prefab JSON's "$clips": name, length, the message sent at the end;
-    /// Resources adds them through AddClip), drawing nothing. Play starts a clip at once, PlayQueued lines one
+    /// <summary>Plays the clips it holds (a prefab JSON's "$clips": name, length, the message sent at the end, the
+    /// objects it turns active; Resources adds them through AddClip), drawing nothing. Play starts a clip at once, PlayQueued lines one
     /// up behind the playing ones; each frame after Update the player loop ends the clips whose time is up and
     /// sends their end messages to the object, as animation events do.</summary>
     public class Animation : Behaviour
@@ -111,6 +111,7 @@ namespace UnityEngine
             public string name;
             public float length;
             public string endMessage;
+            public List<string> shown;
         }
 
         /// <summary>The seconds an Animator state or a particle system plays.</summary>
@@ -122,9 +123,9 @@ namespace UnityEngine
         private Clip _current;
         private double _end;
 
-        internal void AddClip(string name, float length, string endMessage)
+        internal void AddClip(string name, float length, string endMessage, List<string> shown)
         {
-            _clips.Add(new Clip { name = name, length = length, endMessage = endMessage });
+            _clips.Add(new Clip { name = name, length = length, endMessage = endMessage, shown = shown });
         }
 
         public bool isPlaying { get { return _current != null; } }
@@ -157,6 +158,7 @@ namespace UnityEngine
         {
             _current = clip;
             _end = start + clip.length;
+            foreach (string path in clip.shown) transform.Find(path).gameObject.SetActive(true);
             if (!Playing.Contains(this)) Playing.Add(this);
         }
 

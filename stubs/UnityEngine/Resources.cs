@@ -27,7 +27,8 @@ namespace UnityEngine
     ///   localPosition as [x, y, z]) of the components there; a string for an engine-object field is the path
     ///   of its object from the root (the child furnished for the field then goes);
     /// "$tags": path -> tag; "$inactive": the paths that start inactive;
-    /// "$clips": the clips of the root's Animation, name -> { "length": seconds, "event": message sent at the end };
+    /// "$clips": the clips of the root's Animation, name -> { "length": seconds, "event": message sent at the end,
+    ///   "show": the paths, from the root, of the objects the clip turns active as it starts };
     /// and, under any other key, the root components' serialized fields, as JsonUtility reads them.
     /// Any other asset type is a blank placeholder named N. Assets are not in the scene; the same path gives the same asset.
     /// </summary>
@@ -128,9 +129,11 @@ namespace UnityEngine
                 Animation animation = prefab.GetComponent<Animation>() ?? (Animation)Part(prefab, typeof(Animation));
                 foreach (JsonProperty clip in section.EnumerateObject())
                 {
-                    JsonElement length, message;
+                    JsonElement length, message, show;
+                    List<string> shown = new List<string>();
+                    if (clip.Value.TryGetProperty("show", out show)) foreach (JsonElement path in show.EnumerateArray()) shown.Add(path.GetString());
                     animation.AddClip(clip.Name, clip.Value.TryGetProperty("length", out length) ? length.GetSingle() : 1f,
-                        clip.Value.TryGetProperty("event", out message) ? message.GetString() : null);
+                        clip.Value.TryGetProperty("event", out message) ? message.GetString() : null, shown);
                 }
             }
             string text = json.GetRawText();
@@ -252,7 +255,7 @@ namespace UnityEngine
         {
             foreach (JsonProperty value in values.EnumerateObject())
             {
-                foreach (Component c in node.components)
+                foreach (Component c in node.components.ToArray())
                 {
                     FieldInfo field = Array.Find(Serialization.Fields(c.GetType()), f => f.Name == value.Name);
                     if (field != null)

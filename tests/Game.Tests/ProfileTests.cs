@@ -75,7 +75,7 @@ public class ProfileTests
         CardsTests.OpenCardBoard();
         Session.Do("click HeroArea/_currentHeroSlot", () => Program.FindActive("HeroInfoBoard(Clone)") != null);
         Assert.Equal("守卫队长", Session.Text("_heroTowerInfo/_heroSlot/_iconCompList/Name"));
-        Assert.Equal("英雄已达最高等级", Session.Text("_nextDropLabel"));
+        Assert.StartsWith(GameTools.ToLanguage("GENERAL_NEXT_DROP"), Session.Text("_nextDropLabel"));
         Session.Do("click HeroInfoBoard(Clone)/_closeBtn", () => Program.FindActive("HeroInfoBoard(Clone)") == null);
         CardsTests.CloseCardBoard();
     }

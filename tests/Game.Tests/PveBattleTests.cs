@@ -117,6 +117,7 @@ public class PveBattleTests
             Session.Server.Tutorial = false;
         }
         GameServer.Player player = Session.Server.GetPlayer("token-novice");
+        Assert.Single(player.Heroes);
         Tap("NoviceGuide_Dialog_1", () => GameLogic.LogicState == GameState.PVEBattle);
         string log = GameLogTests.Capture(() => Assert.True(Session.RunUntil(() => Dialog("NoviceGuide_Dialog_Energy"))));
         Assert.DoesNotContain("couldn't be started", log);
@@ -155,7 +156,9 @@ public class PveBattleTests
         Tap("NoviceGuide_Dialog_Card", () => Active("LobbyCardBoard(Clone)"));
         Tap("NoviceGuide_Dialog_CardSelect", () => true);
         Tap("NoviceGuide_Dialog_CardInfo", () => Active("CardInfoBoard(Clone)"));
-        Tap("NoviceGuide_Dialog_CardUpgrade", () => Active("CardUpgradeBoard(Clone)/btn_close") && player.Cards[0].cardLv == 2);
+        // The level-up to 2 brings the second hero (the card board's resync), whose step starts as the level-up board closes.
+        Tap("NoviceGuide_Dialog_CardUpgrade", () => Active("CardUpgradeBoard(Clone)/btn_close") && player.Cards[0].cardLv == 2 && HttpMessageManager.IsHttpMsgEmpty());
+        Assert.Equal(2, SingletonMonoBehaviour<GameMgr>.Instance.GetUnlockHeroIDList().Count);
         // The first click skips the upgrade's animation, the next closes its board.
         Program.Run("click CardUpgradeBoard(Clone)/btn_close");
         Session.Do("click CardUpgradeBoard(Clone)/btn_close", () => Active("PlayerLevelUpBoard(Clone)/_nextBtn"));

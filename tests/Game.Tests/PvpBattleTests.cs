@@ -29,6 +29,14 @@ public class PvpBattleTests
         int trophies = player.Trophy;
         int emptySlots = System.Array.FindAll(player.BattleChests, chest => chest.chestId == 0).Length;
         player.CardsPlayed.Clear();
+        // The deck's hero one win short of its level 2.
+        HeroInfo hero = player.Heroes.Find(h => h.id == player.DeckHeroes[player.Deck - 1]);
+        lock (Session.Server)
+        {
+            hero.lv = 1;
+            hero.exp = TD_HeroLevelDataManage.Instance.GetTD_HeroLevelData(1).TotalWin - 1;
+        }
+        int gold = player.Gold;
         Session.Do("click _startBattleBtn", () => Active("BattleStartReadyBoard(Clone)"));
         Assert.True(Session.RunUntil(() => GameLogic.LogicState == GameState.Battle && Session.Text("_cardSlot/3/_costLbl") != ""));
         // The fourth card's arrival takes a few frames more.
@@ -57,12 +65,25 @@ public class PvpBattleTests
         Assert.True(Session.RunUntil(() => Active("BattleEndBoard(Clone)/_closeBtn")));
         Assert.True(Active("BattleEndBoard(Clone)/_playerWinner"));
         Assert.Equal(GameServer.Player.WinTrophies.ToString(), Session.Text("_playerCupLab"));
+        // The win raises the hero to level 2, whose reward the end board shows and the state takes.
+        ChangeItem reward = TD_HeroLevelDataManage.Instance.GetTD_HeroLevelData(2).GetHeroLevelUpRewards(hero.id)[0];
+        Assert.Equal("x" + reward.num, Session.Text("_heroLvUpItemIcon/Count"));
+        Assert.Equal(gold + reward.num + int.Parse(Session.Text("BattleEndBoard(Clone)/_goldLabel")), player.Gold);
         Program.Run("click BattleEndBoard(Clone)/_closeBtn");
         Session.EnsureLobby();
         Assert.True(Session.RunUntil(() => Session.Text("_trophyLabel") == (trophies + GameServer.Player.WinTrophies).ToString()));
         Assert.Equal(emptySlots > 0 ? emptySlots - 1 : 0, System.Array.FindAll(player.BattleChests, chest => chest.chestId == 0).Length);
         Assert.Equal(3, player.Records[0].fighters[0].winstar);
         Assert.Null(player.Match);
+        Assert.True(Session.RunUntil(() => Session.Text("_goldLabel") == player.Gold.ToString()));
+
+        // The hero's info counts the win from its new level.
+        CardsTests.OpenCardBoard();
+        Session.Do("click HeroArea/_currentHeroSlot", () => Active("HeroInfoBoard(Clone)"));
+        Assert.Equal(string.Format(LocalizationManager.Text_LevelSpace, 2), Session.Text("_heroSlot/_iconCompList/Level"));
+        Assert.Equal("0/3", Session.Text("_heroSlot/_iconCompList/Wins"));
+        Session.Do("click HeroInfoBoard(Clone)/_closeBtn", () => !Active("HeroInfoBoard(Clone)"));
+        CardsTests.CloseCardBoard();
 
         // The card played most is the profile's favourite.
         int played = Assert.Single(player.CardsPlayed).Key;
