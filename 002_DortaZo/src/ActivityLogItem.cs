@@ -93,6 +93,10 @@ public class ActivityLogItem : MonoBehaviour
 
     void SetPlayerBattleTeamList()
     {
+        if (_activityLogData.PlayerRecordUser == null)
+        {
+            return;
+        }
         // Cards are read from the recorded user's ObjectData_List; tapping one opens the card info
         // for its TID.
         _playerBattleTeamCardCollection.SetItemInfo(_activityLogData.PlayerRecordUser.QueryList<ObjectData>(GameTools.ToName(DisplayType.ObjectData_List)), delegate(MonoBehaviour slot, object data, int index)
@@ -110,6 +114,10 @@ public class ActivityLogItem : MonoBehaviour
     }
     void SetEnemyBattleTeamList()
     {
+        if (_activityLogData.EnemyRecordUser == null)
+        {
+            return;
+        }
         _enemyBattleTeamCardCollection.SetItemInfo(_activityLogData.EnemyRecordUser.QueryList<ObjectData>(GameTools.ToName(DisplayType.ObjectData_List)), delegate(MonoBehaviour slot, object data, int index)
         {
             SlotBase item = slot.GetComponent<SlotBase>();
