@@ -754,12 +754,15 @@ public class Guild_Board: MonoBehaviour
         _requestCardBtn.Value = timeSpan.TotalSeconds <= 1;
         if (!_requestCardBtn.Value)
         {
-            // The countdown label clears itself at zero. The button's Value is not changed again
-            // here, so it stays disabled until SetInfo runs again.
+            // The countdown label clears itself at zero, and the button is enabled again then.
             NewTimer.Timer.AddTimer(RequestCardCountDownTimeName, timeSpan.TotalSeconds, delegate(double timeRemaining)
             {
                 int timeRemainingInt = (int)timeRemaining;
                 _timeLabel.text = (timeRemaining <= 0)? string.Empty : GameTools.GetTimeBySec(timeRemainingInt, false);
+                if (timeRemaining <= 0)
+                {
+                    _requestCardBtn.Value = true;
+                }
             });
         }
         else
