@@ -11,6 +11,9 @@ public class BGMManager : SingletonMonoBehaviour<BGMManager>
 		set {
 			// Any positive volume restarts the current clip from the start; the value itself is
 			// not stored.
+			if (null == SingletonMonoBehaviour<BGMManager>.Instance.aSource) {
+				return;
+			}
 			if (value > 0.0f) {
 				SingletonMonoBehaviour<BGMManager>.Instance.aSource.Play();
 			} else {
