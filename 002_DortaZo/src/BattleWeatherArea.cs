@@ -50,14 +50,14 @@ public class BattleWeatherArea : CUIFrame.UIMonoBehaviour
     {
         _tipsLabel.text = string.Empty;
         _timerLabel.text = string.Empty;
+        // Runs before the replay below, so the icon is shown again when weather is restored.
+        _weatherIcon.gameObject.SetActive(false);
         EventsData data = Singleton<EventsDataManage>.Instance.LastEventData;
         if (data != null)
         {
             // Replays the last known weather so a board opened mid-match shows it.
             WeatherChangeAddEvent(data);
         }
-        // Runs after the replay above, so the icon ends up hidden even when weather was restored.
-        _weatherIcon.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -134,6 +134,10 @@ public class BattleWeatherArea : CUIFrame.UIMonoBehaviour
 
     private void Update()
     {
+        if (!_isUpdate)
+        {
+            return;
+        }
         // Below 1 second the display is cleared instead of showing "0".
         if (_timer < 1 && _isUpdate)
         {
