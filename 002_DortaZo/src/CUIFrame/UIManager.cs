@@ -440,7 +440,12 @@ namespace CUIFrame
             // The board's depth follows its index in the layer list; if the type was already
             // listed it keeps its old slot but gets the depth of the top slot, e.g. 3 entries give
             // 20.
-            return Open<T>(boardType, (uiBoardTypeList.Count - 1) * UISPACE);
+            T board = Open<T>(boardType, (uiBoardTypeList.Count - 1) * UISPACE);
+            if (null == board && !_curOpenBoards.ContainsKey(boardType))
+            {
+                uiBoardTypeList.Remove(boardType);
+            }
+            return board;
         }
 
         private T Open<T>(Enum boardType, int depth) where T : UIBase
@@ -499,6 +504,10 @@ namespace CUIFrame
         public static T LoadPrefab<T>(string _path, string boardName) where T : UnityEngine.Component
         {
             GameObject prefabResource = SingletonMonoBehaviour<ResourceManager>.Instance.LoadAsset<GameObject>(_path, boardName);
+            if (null == prefabResource)
+            {
+                return null;
+            }
             GameObject prefab = UnityEngine.Object.Instantiate(prefabResource) as GameObject;
             T t = prefab.GetComponent<T>();
             return t;
