@@ -163,8 +163,10 @@ public class RequestCardContainer : ChatContainer
     {
         if (cardData == null)
         {
-            lb_haveCount.text = "[cc66bb]0[-]/" + cardData.UpgradeNumger;
-            sp_icon.spriteName = cardData.TIcon;
+            CardData tData = GameMgr.Instance.GetCardDataByTID(cardTID);
+            lb_haveCount.text = "[cc66bb]0[-]" + (tData != null ? "/" + tData.UpgradeNumger : string.Empty);
+            if (tData != null)
+                sp_icon.spriteName = tData.TIcon;
 
             UIEventListener.Get(sp_icon.gameObject).onClick = delegate
             {
