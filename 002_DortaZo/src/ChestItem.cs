@@ -93,6 +93,7 @@ public class ChestItem : MonoBehaviour
         }
         GetComponent<BoxCollider>().enabled = true;
         _battleChestData = data;
+        _refreshTargetTime = float.MaxValue;
         _chestModel.gameObject.SetActive(true);
         _chestModel.SetChestInfo(_battleChestData.ItemData.Model, ChestAnimationState.Complete_Shop);
         RefreshItemState();
@@ -271,8 +272,8 @@ public class ChestItem : MonoBehaviour
     /// </summary>
     public void RefreshTimerLabel(float timeRemaining)
     {
-        // _refreshTargetTime only ever falls; a later, larger remaining time is ignored until it
-        // drops below the last target.
+        // _refreshTargetTime only falls until SetInfo resets it; a later, larger remaining time is
+        // ignored until it drops below the last target.
         if (timeRemaining > _refreshTargetTime)
             return;
         _refreshTargetTime = timeRemaining - 1f;
