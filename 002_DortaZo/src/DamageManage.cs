@@ -141,21 +141,21 @@ public class DamageManage
             int factDamage = 0;
             if (skillTimesFunc == 0)
             {
-                // Integer division: harmRate below 100 gives 0 damage, 150 gives 1x. Tiers: up to
+                // Damage is scaled by harmRate as a percent. Tiers: up to
                 // 5 casts 1x, 6 to 10 casts 3.75x, over 10 casts 20x.
-                factDamage = damage * (harmRate / 100);
+                factDamage = damage * harmRate / 100;
             }
             else if (currentSkillTimes >= 1 && currentSkillTimes <= 5)
             {
-                factDamage = damage * (harmRate / 100);
+                factDamage = damage * harmRate / 100;
             }
             else if (currentSkillTimes > 5 && currentSkillTimes <= 10)
             {
-                factDamage = (int)(damage * (harmRate / 100) * 3.75f);
+                factDamage = (int)(damage * harmRate / 100f * 3.75f);
             }
             else
             {
-                factDamage = damage * (harmRate / 100) * 20;
+                factDamage = damage * harmRate * 20 / 100;
             }
             if (damageType == (int)UnitDamageType.Magic)
             {
