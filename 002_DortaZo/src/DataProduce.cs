@@ -158,8 +158,8 @@ public class DataProduce : DataManageBase
 		writer.WriteLine("\tprivate static " + DataManageClassName + " instance;");
 		writer.WriteLine("\tpublic int Count = 0;");
 		writer.WriteLine("\tpublic List<" + DataClassName + "> " + DataClassName + "List = new List<" + DataClassName + ">();");
-		// With no fields there is no key type, so the manager gets only the list and Count, and no
-		// Instance, List property or lookup.
+		// With no fields there is no key type, so the manager gets only the list, Count and the List
+		// property, and no Instance or lookup.
 		if(DataStructList.Count > 0)
 		{
 			//the first field is the lookup key
@@ -215,6 +215,20 @@ public class DataProduce : DataManageBase
 			// value stop the fill at the second one.
 			writer.WriteLine("\t\t\t\t" + DataClassName + "sDictionary.Add(data." + key.DataName + ", data);");
 			writer.WriteLine("\t\t\t}");
+			writer.WriteLine("\t\t}");
+			writer.WriteLine("\t}");
+		}
+		else
+		{
+			writer.WriteLine("\tpublic List<" + DataClassName + "> List");
+			writer.WriteLine("\t{");
+			writer.WriteLine("\t\tget");
+			writer.WriteLine("\t\t{");
+			writer.WriteLine("\t\t\treturn " + DataClassName + "List;");
+			writer.WriteLine("\t\t}");
+			writer.WriteLine("\t\tset");
+			writer.WriteLine("\t\t{");
+			writer.WriteLine("\t\t\t" + DataClassName + "List = value;");
 			writer.WriteLine("\t\t}");
 			writer.WriteLine("\t}");
 		}
@@ -448,7 +462,7 @@ public class DataProduce : DataManageBase
 		writer.WriteLine("\t\t//add node");
 		writer.WriteLine("\t\tif(_target.Count > tempList.Count)");
 		writer.WriteLine("\t\t{");
-		writer.WriteLine("\t\t\tfor (int i = 0; i < _target.Count - tempList.Count; i++)");
+		writer.WriteLine("\t\t\tfor (int i = tempList.Count; i < _target.Count; i++)");
 		writer.WriteLine("\t\t\t{");
 		writer.WriteLine("\t\t\t\t" + DataClassName + " temp;");
 		writer.WriteLine("\t\t\t\t" + DataClassName + " last = null;");
@@ -500,9 +514,9 @@ public class DataProduce : DataManageBase
 		writer.WriteLine("\t\t\t\tEditorGUI.indentLevel = 0;");
 		writer.WriteLine("\t\t\t\tEditorGUILayout.BeginHorizontal();");
 		writer.WriteLine(string.Empty);
-		// The foldout label is the key field's value, turned into a string by the + "". This line
-		// needs at least one field.
-		writer.WriteLine("\t\t\t\titem.ShowPosition = EditorGUILayout.Foldout(item.ShowPosition, item." + DataStructList[0].DataName + " + \"\");");
+		// The foldout label is the key field's value, turned into a string by the + "". With no
+		// fields the label is empty.
+		writer.WriteLine("\t\t\t\titem.ShowPosition = EditorGUILayout.Foldout(item.ShowPosition, " + (DataStructList.Count > 0 ? "item." + DataStructList[0].DataName + " + \"\"" : "\"\"") + ");");
 		writer.WriteLine(string.Empty);
 		writer.WriteLine("\t\t\t\tif(GUILayout.Button(\"插入\", GUILayout.Width(32), GUILayout.Height(16)))");
 		writer.WriteLine("\t\t\t\t{");

@@ -10,16 +10,26 @@ public class DataProduceTests
     [Fact]
     public void CreateCodeFileWritesATwoColumnTableWhoseClassesCompileAgainstTheGame()
     {
+        Produce("ProduceSample", new DataStruct { DataName = "ID", Note = "编号", Type = DataTypeName.Int_Type }, new DataStruct { DataName = "Name", Note = "名字", Type = DataTypeName.String_Type });
+    }
+
+    [Fact]
+    public void CreateCodeFileWritesATableWithNoFieldsWhoseClassesCompileAgainstTheGame()
+    {
+        Produce("ProduceEmpty");
+    }
+
+    static void Produce(string name, params DataStruct[] fields)
+    {
         DataProduce produce = new GameObject("DataProduce").AddComponent<DataProduce>();
-        produce.DataName = "ProduceSample";
-        produce.List.Add(new DataStruct { DataName = "ID", Note = "编号", Type = DataTypeName.Int_Type });
-        produce.List.Add(new DataStruct { DataName = "Name", Note = "名字", Type = DataTypeName.String_Type });
+        produce.DataName = name;
+        produce.List.AddRange(fields);
         produce.CreateCodeFile();
         Object.Destroy(produce.gameObject);
 
-        string dir = Path.Combine(Application.dataPath, "Scripts/Data/ProduceSample");
-        Assert.True(File.Exists(Path.Combine(dir, "Editor/TD_ProduceSampleDataManageEditor.cs")));
-        string[] files = { "TD_ProduceSampleData.cs", "TD_ProduceSampleDataManage.cs", "TD_ProduceSampleDataManage_Import.cs", "TD_ProduceSampleDataManage_Export.cs" };
+        string dir = Path.Combine(Application.dataPath, "Scripts/Data/" + name);
+        Assert.True(File.Exists(Path.Combine(dir, "Editor/TD_" + name + "DataManageEditor.cs")));
+        string[] files = { "TD_" + name + "Data.cs", "TD_" + name + "DataManage.cs", "TD_" + name + "DataManage_Import.cs", "TD_" + name + "DataManage_Export.cs" };
 
         // The SDK's own C# compiler, against the game's assemblies and the running framework's.
         string runtime = RuntimeEnvironment.GetRuntimeDirectory();
