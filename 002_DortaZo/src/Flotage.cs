@@ -27,6 +27,7 @@ public class Flotage : MonoBehaviour
     /// </summary>
     private IEnumerator UpThis()
     {
+        if (null == _widget) { _widget = GetComponentInChildren<UIWidget>(); }
         float time = 0;
         float playTime = 0.5f;
         while (time < playTime)
