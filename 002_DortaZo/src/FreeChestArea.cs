@@ -40,6 +40,7 @@ public class FreeChestArea : MonoBehaviour {
     private void Init(int id = 0)
     {
         _freeChestList = Manager.FreeChestDataList;
+        _refreshTargetTime = float.MaxValue;
         RefreshLabelAndSprite();
         SetBtnEvent();
         RefreshDisplay();
@@ -65,10 +66,12 @@ public class FreeChestArea : MonoBehaviour {
 
     private void RefreshTimerLabel(int index, float timeRemaining)
     {
+        if (index != 0)
+            return;
         if (timeRemaining > _refreshTargetTime)
             return;
         _refreshTargetTime = timeRemaining - 1f;
-        // Only the first chest drives the label, though every tick still moves _refreshTargetTime.
+        // Only the first chest drives the label and moves _refreshTargetTime.
         if(index == 0)
         {
             _timerLabel.text = GameTools.GetTimeStr(timeRemaining + 1);
