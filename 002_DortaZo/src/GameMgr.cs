@@ -247,7 +247,8 @@ public class GameMgr : SingletonMonoBehaviour<GameMgr> {
         case DortaZo.CHANGETYPE.CARD:
             // Cards are looked up by template ID; an existing card gains copies, an unknown one is
             // stored as a new card with that count.
-            CardData cardData = GetCardDataByTID(item.id);
+            TD_CardsData tdCard = TD_CardsDataManage.Instance.GetTD_CardsData(item.id);
+            CardData cardData = tdCard != null ? GetCardData(tdCard.CardGroupID) : null;
             if (cardData != null)
                 cardData.AddNumber(item.num);
             else {
