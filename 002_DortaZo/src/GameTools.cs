@@ -1246,13 +1246,12 @@ public static class GameTools
             return string.Format(LocalizationManager.GENERAL_COUNT_DAY, day + 1);
 
         }
-        if (hour >= 1)//1小时
+        if (hour >= 1 || min > 10)//1小时
         {
             return string.Format(LocalizationManager.GENERAL_COUNT_HOUR, hour + 1);
 
         }
-        // Between 11 and 59 minutes none of these branches match, and the one-minute text is
-        // returned.
+        // Between 11 and 59 minutes the hour branch above applies, rounded up to one hour.
         if (min >= 1 && min <= 10)//10分钟~1分钟
         {
             return LocalizationManager.GENERAL_COUNT_MIN_TEN;
