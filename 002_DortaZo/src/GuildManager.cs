@@ -102,7 +102,7 @@ public class GuildManager : SingletonObserver<GuildManager>
             Debug.LogError("[Error]GuildManager :: GetDonateResetTime Data Error " + ex.ToString());
         }
         // 捐献次数上限time < 离会时间time，以捐献次数time为准。只要有一个满足了CD，即时间已经超过，即解除。
-        if ((donaResTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapTime) > leaderDonaTime)
+        if ((donaResTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapTime) > (leaderDonaTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapLeaveTime))
         {
             fianlRemainTime = donaResTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapTime;
         }
@@ -270,9 +270,9 @@ public class GuildManager : SingletonObserver<GuildManager>
     }
 
     /// <summary>
-    /// The oldest non-request item is looked up only when oldestIndex is -1, and oldestIndex is
-    /// never reset. After the first eviction the same index is removed again, which does nothing
-    /// once it is gone. Request items are never chosen, so card requests are not evicted.
+    /// The oldest non-request item is looked up when oldestIndex is -1, and oldestIndex is reset
+    /// after each removal, so every eviction looks up the current oldest item. Request items are
+    /// never chosen, so card requests are not evicted.
     /// </summary>
     void RemoveOldestOneData()
     {
@@ -289,6 +289,7 @@ public class GuildManager : SingletonObserver<GuildManager>
             }
         }
         RemoveChatData(oldestIndex);
+        oldestIndex = -1;
     }
 
     //收到请求卡牌成功的信息，需要判断是否之前已经有这个人对应的请求卡牌信息。如果是，先删除旧的，再添加新的。
@@ -1091,7 +1092,7 @@ public class GuildManager : SingletonObserver<GuildManager>
                 remainTime = leaderDonaTime - serverTime + gapLeaveTime;
             }
             // 捐献次数上限time < 离会时间time，以捐献次数time为准。只要有一个满足了CD，即时间已经超过，即解除。
-            else if (donaResTime - serverTime + gapTime > leaderDonaTime)
+            else if (donaResTime - serverTime + gapTime > leaderDonaTime - serverTime + gapLeaveTime)
             {
                 remainTime = donaResTime - serverTime + gapTime;
             }
