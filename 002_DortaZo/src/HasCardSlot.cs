@@ -69,6 +69,7 @@ public class HasCardSlot : MonoBehaviour
             if (state)
             {
                 // Press shows the card tip and release clears it.
+                if (_cardObjectData == null) return;
                 CardInfoTipsBoard.Show(transform.position, _cardObjectData.QueryInt(DisplayType.TID.ToName()), 58);
             }
             else
