@@ -131,6 +131,7 @@ public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>
                 }
 
                 HttpLoadingBoard.Hidden();
+                _currentReconnectionNumber = 0;
                 // The reply starts with a message ID of HttpProtocol.MsgIDLength bytes; the
                 // payload follows it.
                 ushort serverMsgID = HttpProtocol.Bytes2Short(http.WWW.bytes);
