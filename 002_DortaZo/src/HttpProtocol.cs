@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 using DortaZo;
 using System.Net;
@@ -1398,9 +1399,9 @@ public static class HttpProtocol
                 float[] posfloat = new float[3];
                 for (int j = 0; j < 3; j++)
                 {
-                    // float.Parse uses the current culture. A parse failure is logged and
+                    // float.Parse uses the invariant culture. A parse failure is logged and
                     // rethrown, so the battle does not start with partial positions.
-                    posfloat[j] = float.Parse(posStr[j]);
+                    posfloat[j] = float.Parse(posStr[j], CultureInfo.InvariantCulture);
                 }
                 posInfo.Add(new Vector3(posfloat[0], posfloat[1], posfloat[2]));
             }
@@ -2524,9 +2525,10 @@ public static class HttpProtocol
     public static void Send_C2S_RequestCard(int cardID)
     {
         var pak = new DortaZo.C2SGuildReqCard();
+        pak.cardTId = cardID;
         byte[] data = ProtobufHelper.Serialize(pak);
         byte[] useCardPak = AddMsgID(data, MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD, useCardPak, Msg_S2C_UseCard);
+        HttpMessageManager.Push(MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD, useCardPak, Msg_S2C_RequestCard);
     }
 
     private static void Msg_S2C_RequestCard(object data)
