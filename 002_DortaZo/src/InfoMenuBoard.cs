@@ -26,8 +26,8 @@ public class InfoMenuBoard : CUIFrame.UIBase
     private static InfoMenuBoard _infoMenuBoard;
 
     /// <summary>
-    /// Records with npc data get a profile button built from that data, and the guild button keeps
-    /// whatever handler it had before.
+    /// Records with npc data get a profile button built from that data, and the guild button searches
+    /// the record's guild id.
     /// </summary>
     public static void Open(Vector3 wPos, DortaZo.RecordUserData ruData, bool isRight)
     {
@@ -112,6 +112,11 @@ public class InfoMenuBoard : CUIFrame.UIBase
         {
             // Npc records have no real player id, so the profile is built from the record itself.
             PlayerProfileBoard.Show(Formatfactory.GetNpcInfo(ruData));
+            CloseEvent();
+        };
+        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject xx) =>
+        {
+            HttpProtocol.C2SGuildIDSearch(ruData.guildid);
             CloseEvent();
         };
     }
