@@ -45,9 +45,9 @@ public class InfoMenuPanel : MonoBehaviour {
         // An id of 0 hides the matching button.
         btn_playerInfo.SetActive(playerID == 0 ? false : true);
         btn_guildInfo.SetActive(guildID == 0 ? false : true);
-        // Background height fits the player button; with no guild it doubles the button height.
-        // Example: 40-high button, border 10, no guild gives 90.
-        bg.height = (btn_playerInfo.GetComponentInChildren<UISprite>().height * (guildID == 0 ? 2 : 1)) + borderHeight;
+        // Background height fits the player button; with a guild it doubles the button height.
+        // Example: 40-high button, border 10, no guild gives 50.
+        bg.height = (btn_playerInfo.GetComponentInChildren<UISprite>().height * (guildID == 0 ? 1 : 2)) + borderHeight;
         gameObject.SetActive(true);
 
     }
