@@ -57,6 +57,7 @@ public class ItemCollection : MonoBehaviour
 
         if (datas == null || datas.Count <= 0)
         {
+            StopCoroutine("SetInfo");
             HideAll();
             return;
         }
