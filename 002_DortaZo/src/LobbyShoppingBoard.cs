@@ -403,10 +403,11 @@ public class LobbyShoppingBoard : UIBase
     /// <param name="timeRemaining">Time remaining.</param>
     private void RefreshMallCardTimer(float timeRemaining)
     {
-        // Values above the target are skipped, so the label changes at most about once per second
+        // Values above the target but not above the last shown value are skipped, so the label
+        // changes at most about once per second
         // of countdown. Example: 59.7 is shown and the target becomes 58.7; 59.2 is skipped; 58.6
         // is shown.
-        if (timeRemaining > _refreshTargetTime)
+        if (timeRemaining > _refreshTargetTime && timeRemaining <= _refreshTargetTime + 1)
             return;
 
         _refreshTargetTime = timeRemaining - 1;
@@ -435,6 +436,7 @@ public class LobbyShoppingBoard : UIBase
             _shoppingCardRefreshRoot.gameObject.SetActive(false);
             return;
         }
+        _shoppingCardRefreshRoot.gameObject.SetActive(ShoppingCardItemList != null && ShoppingCardItemList.Count > 0);
 
         _cardRefreshCountLabel.text = string.Format(GameTools.ToLanguage("Shop_Renovat_Time"), cardRefreshData.num.ToString()); ;
         _cardRefreshCostLabel.text = cardRefreshData.cost.ToString();
@@ -674,6 +676,8 @@ public class LobbyShoppingBoard : UIBase
 
         if (ShoppingCardItemList != null && ShoppingCardItemList.Count > 0)
         {
+            _shoppingCardsRoot.gameObject.SetActive(true);
+            _shoppingCardRefreshRoot.gameObject.SetActive(LobbyShoppingBoardManager.Instance.MallCardRefreshData != null);
             pos.y = pos.y - (_title1Height + GameTools.ToRowCount(ShoppingCardItemList.Count
                 , _countLimit) * _height);
         }
@@ -687,6 +691,7 @@ public class LobbyShoppingBoard : UIBase
         if (MonthlyPackageItemList != null && MonthlyPackageItemList.Count > 0)
         {    
             // The monthly list has no title height; each entry takes _monthlyHeight.
+            _monthlyPackageRoot.gameObject.SetActive(true);
             _monthlyPackageRoot.localPosition = pos;
             pos.y = pos.y - MonthlyPackageItemList.Count * _monthlyHeight;
         }
@@ -697,6 +702,7 @@ public class LobbyShoppingBoard : UIBase
 
         if (ShoppingChestItemList != null && ShoppingChestItemList.Count > 0)
         {    
+            _shoppingChestsRoot.gameObject.SetActive(true);
             _shoppingChestsRoot.transform.localPosition = pos;
             pos.y = pos.y - ( _title2Height + GameTools.ToRowCount(ShoppingChestItemList.Count
                 , _countLimit) * _height);
@@ -709,6 +715,7 @@ public class LobbyShoppingBoard : UIBase
 
         if (GemsItemList != null && GemsItemList.Count > 0)
         {
+            _shoppingGemsRoot.gameObject.SetActive(true);
             _shoppingGemsRoot.transform.localPosition = pos;
             pos.y = pos.y - (_title3Height + GameTools.ToRowCount(GemsItemList.Count,_countLimit) * _height);
         }
@@ -720,6 +727,7 @@ public class LobbyShoppingBoard : UIBase
 
         if (GoldItemList != null && GoldItemList.Count > 0)
         {
+            _shoppingGoldRoot.gameObject.SetActive(true);
             _shoppingGoldRoot.transform.localPosition = pos;
             pos.y = pos.y - (_title4Height + GameTools.ToRowCount(GoldItemList.Count , _countLimit) * _height);
         }
