@@ -37,7 +37,7 @@ public class LocalProp
         {
             // Unchanged values are not written, which avoids PlayerPrefs writes. The setter also
             // marks the value loaded so a later get does not overwrite it.
-            if (mGlobalVolume != value)
+            if (SoundVolume != value)
             {
                 mLoaded = true;
                 mGlobalVolume = value;
