@@ -184,7 +184,7 @@ public class MailDetailItem : MonoBehaviour
         // The content area is at least five lines tall. For example, fontSize 20 and spacingY 4
         // give 120 minus the label's local y; only text taller than five lines grows it to label
         // height plus 10.
-        _contentBackground.height = _contentLabel.height / (_contentLabel.fontSize + _contentLabel.spacingY) > 5 ?
+        _contentBackground.height = _contentLabel.height > (_contentLabel.fontSize + _contentLabel.spacingY) * 5 ?
             _contentLabel.height + 10 - (int)_contentLabel.transform.localPosition.y :
             _contentLabel.fontSize * 5 + _contentLabel.spacingY * 5 - (int)_contentLabel.transform.localPosition.y;
         // Total height stacks content, buttons, a fixed 35, the reward row (only when shown) and
