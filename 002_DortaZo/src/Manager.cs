@@ -114,7 +114,9 @@ public class Manager
 
         if (null != ManagerRoot)
         {
+            ManagerRoot.SetActive(false);
             GameObject.Destroy(ManagerRoot);
+            _managerRoot = null;
         }
     }
 }
