@@ -45,10 +45,13 @@ public class MapPositionManager : SingletonMonoBehaviour<MapPositionManager> {
     public float GetSpeed(Vector3 nowPos, int serverSpeed, Vector3 serverStartPos, Vector3 serverEndPos) {
         // Squared distances are used, so the speed falls off with the square of the remaining
         // fraction. Halfway along the path gives a quarter of the full speed. If start and end are
-        // equal this divides by zero.
+        // equal the full speed is returned.
         var total = serverEndPos - serverStartPos;
         float totalDis = total.sqrMagnitude;
         float nowDis = (serverEndPos - nowPos).sqrMagnitude;
+        if (totalDis <= 0f) {
+            return (serverSpeed / 1000f) * ClientMapGridSize;
+        }
         return (serverSpeed / 1000f) * ClientMapGridSize * nowDis / totalDis;
     }
 
