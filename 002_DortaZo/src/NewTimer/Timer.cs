@@ -48,7 +48,9 @@ namespace NewTimer
 
             foreach (var name in _removeList)
             {
-                InnerRemoveTimer(name);
+                TimerItem flaggedItem = null;
+                if (_allTimerDict.TryGetValue(name, out flaggedItem) && flaggedItem.IsRemove)
+                    InnerRemoveTimer(name);
             }
             _removeList.Clear();
         }
