@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ObjectData : IWithID
 {
@@ -74,7 +75,7 @@ public class ObjectData : IWithID
                 // Entries are joined by ";" followed by a newline.
                 output += SplitChar1 + "\n";
             }
-            output += pair.Key + SplitChar2 + pair.Value.ToString ();
+            output += pair.Key + SplitChar2 + Convert.ToString (pair.Value);
         }
         return output;
     }
@@ -178,8 +179,8 @@ public class ObjectData : IWithID
         if (string.IsNullOrEmpty (data))
             return 0;
         float returnValue = 0;
-        // float.TryParse without a culture uses the current culture's decimal separator.
-        if (!float.TryParse (data, out returnValue)) {
+        // The invariant culture is tried first, then the current culture's decimal separator.
+        if (!float.TryParse (data, NumberStyles.Float, CultureInfo.InvariantCulture, out returnValue) && !float.TryParse (data, out returnValue)) {
             Debug.LogError ("[Error]ObjectData::QueryFloat. Try parse error! propName = " + propName + "\n value = " + data);
         }
         return returnValue;
