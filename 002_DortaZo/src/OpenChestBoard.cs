@@ -178,6 +178,10 @@ public class OpenChestBoard : UIBase
             if (item.type == CHANGETYPE.CARD)
             {
                 var cardData = SingletonMonoBehaviour< GameMgr>.Instance.GetCardDataByTID(item.id);
+                if (cardData == null)
+                {
+                    continue;
+                }
                 var fullCount = (cardData.CurrentLevelAllCount + item.num) - cardData.TdRarityData.MaxCardCount;
 
                 if (fullCount > 0)
