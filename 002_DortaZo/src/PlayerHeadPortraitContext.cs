@@ -149,8 +149,11 @@ public class PlayerHeadPortraitContext : Context
             HttpProtocol.Send_C2SPlayerHeadPortraitListClose(_ids);
         }
 
-        // Assumes an item is selected; sends the selection every time the board closes.
-        HttpProtocol.Send_C2SPlayerHeadPortraitSelect(HeadPortraitList.SelectedItem.ID);
+        // Sends the selection, if there is one, every time the board closes.
+        if (HeadPortraitList.SelectedItem != null)
+        {
+            HttpProtocol.Send_C2SPlayerHeadPortraitSelect(HeadPortraitList.SelectedItem.ID);
+        }
 
         IsHaveNewPortrait = false;
     }
