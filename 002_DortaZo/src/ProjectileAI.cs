@@ -180,7 +180,7 @@ public class ProjectileAI
 				// Heading is taken from the flat XZ step, so the rotation ignores the arc's rise
 				// and fall. A zero step keeps the previous angle, because LookRotation of zero is
 				// undefined.
-				Vector3 newDirection = newPosition - nowSelfPostion;
+				Vector3 newDirection = newSelfPostion - nowSelfPostion;
 				if (newDirection != Vector3.zero)
 				{
 					Angle = Quaternion.LookRotation( newDirection);
