@@ -110,6 +110,7 @@ public class ShoppingCardBoxBoard : UIBase
         _buyAllBtnTitleLabel.text = string.Format(GameTools.ToLanguage("Shop_Buy_Card_All"), cardballMax);
 
         _mallCardSlot.SetInfo(_mCardData);
+        RefreshPriceLabel();
     }
 
     private void SetBtnEvent(System.Action buyOneEvent, System.Action buyAllEvent)
@@ -122,7 +123,7 @@ public class ShoppingCardBoxBoard : UIBase
             // cancel closes this board.
             if (price > GameMgr.Instance.QueryInt(DataType.Gold_I) && cardball > 0)
             {
-                MessageMoneyBoxBoard.Show(price, () => { CloseEvent(); }, () => {  buyOneEvent(); });
+                MessageMoneyBoxBoard.Show(price, () => { CloseEvent(); }, () => { if (null != buyOneEvent) buyOneEvent(); });
                 return;
             }
             if (null != buyOneEvent && cardball > 0)

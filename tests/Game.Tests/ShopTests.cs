@@ -10,6 +10,7 @@ public class ShopTests
         int cards = player.Cards.Find(c => c.cardTId == player.MallOffers()[0].cardTId).cardNum;
         // The first offer is a common card at 20 gold.
         Session.Do("click _shoppingCardItemTemplate(Clone)", () => Program.FindActive("ShoppingCardBoxBoard(Clone)/_buyOneBtn") != null);
+        Assert.Contains("20", Session.Text("ShoppingCardBoxBoard(Clone)/_priceLabel"));
         Session.Do("click _buyOneBtn", () => HttpMessageManager.IsHttpMsgEmpty() && Session.Text("_goldLabel") == "980");
         Assert.Equal(980, player.Gold);
         Assert.Equal(cards + 1, player.Cards.Find(c => c.cardTId == player.MallOffers()[0].cardTId).cardNum);
