@@ -67,10 +67,11 @@ public class ShoppingCardItem : MonoBehaviour
         _countSprite.fillAmount = GameTools.SafeDivide01(cardData.Number, cardData.UpgradeNumger);
         int leftNum = objData.QueryInt(GameTools.ToName(DisplayType.BeLeftNum));
         Debug.LogError(leftNum);
-        // When none are left the price label is hidden, and nothing here shows it again, so a
-        // reused slot keeps it hidden.
+        // When none are left the price label is hidden; it is shown again when copies are
+        // left.
         if(leftNum > 0)
         {
+            _priceLabel.gameObject.SetActive(true);
             int price = objData.QueryInt(GameTools.ToName(DisplayType.Price_I));
             _priceLabel.text = price.ToString();
             _priceLabel.color = SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.Gold_I) < price ? Color.red : Color.white;
