@@ -202,9 +202,9 @@ public class SoundManage : SingletonMonoBehaviour<SoundManage>
         {
             audioSource = SingletonMonoBehaviour<SoundManage>.Instance.gameObject.AddComponent<AudioSource>();
         }
-        // Passing the clip that is already assigned returns early, even after StopBGM. It neither
-        // restarts playback nor applies new loop, volume or pitch.
-        if(audioSource.clip == audioClip)
+        // Passing the clip that is already assigned and playing returns early. It does not apply
+        // new loop, volume or pitch.
+        if(audioSource.clip == audioClip && audioSource.isPlaying)
         {
             GameLog.Log(GameLog.GameLogType.Thunder, "SoundManage PlayBGM audioSource.clip == audioClip");
             return;
@@ -231,7 +231,7 @@ public class SoundManage : SingletonMonoBehaviour<SoundManage>
         AudioSource audioSource = SingletonMonoBehaviour<SoundManage>.Instance.GetComponent<AudioSource>();
         if (audioSource != null)
         {
-            // Stop leaves the clip assigned, so a later PlayBGM with the same clip returns early.
+            // Stop leaves the clip assigned; a later PlayBGM with the same clip starts it again.
             audioSource.Stop();
         }
     }
