@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using UnityEngine;
 
@@ -354,7 +355,7 @@ public class TD_CommonConfigDataManage : DataManageBase
                 var valSplit = val.Split(';');
                 for(int i = 0, imax = valSplit.Length;i<imax;i++)
                 {
-                    list.Add(float.Parse(valSplit[i]));
+                    list.Add(float.Parse(valSplit[i], CultureInfo.InvariantCulture));
                 }
             }
         }
