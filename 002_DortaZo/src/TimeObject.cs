@@ -69,12 +69,12 @@ public class TimeObject
         float hour = (int)(_time / 3600) - day * 24;
         float min = (int)((_time % 3600) / 60);
         float sec = (int)(_time % 60);
-        if (hour == 0 && min == 0)
+        if (day == 0 && hour == 0 && min == 0)
         {
             string format = "{0}" + LocalizationManager.GENERAL_BTN_SEC;
             return string.Format(format, sec);
         }
-        else if (hour == 0 && min != 0)
+        else if (day == 0 && hour == 0 && min != 0)
         {
             string format = "{0}" + LocalizationManager.GENERAL_TIME_MIN + "{1}" + LocalizationManager.GENERAL_BTN_SEC;
             return string.Format(format, min, sec);
