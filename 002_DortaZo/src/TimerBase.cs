@@ -141,6 +141,7 @@ public class TimerBase : MonoBehaviour
         if (!string.IsNullOrEmpty(id))
         {
             TimerBaseDataDict.Remove(id);
+            AddList.RemoveAll(t => t.ID == id);
         }
     }
 
