@@ -31,7 +31,7 @@ public class TowerInfoItem : MonoBehaviour
         }
         else
         {
-            float tmpValue = float.Parse(info.AddValue);
+            float tmpValue = float.Parse(info.AddValue, System.Globalization.CultureInfo.InvariantCulture);
             bool flag = tmpValue > 0f;
             this._addValueLabel.text = !flag ? info.AddValue : ("+" + info.AddValue);
             this._addValueLabel.color = !flag ? Color.red : Color.green;
