@@ -587,6 +587,9 @@ public class UCommonAI : UBaseAI
         // Guards against running the death bookkeeping twice.
         if (_data.State == UnitState.Die)
             return;
+        // The life-time timer stops here, so a unit waiting in Disappear takes no more ticks and
+        // does not die again.
+        this.StartDurationTime = false;
         SetEnable(true);
         if (_data != null && _data.Mark != 0)
         {
