@@ -637,15 +637,18 @@ public class UDataManage : Singleton<UDataManage> {
 
                     float towerRadiuSqr = Mathf.Pow(tempData.BodyRadiu + disTempData.BodyRadiu, 2);
 
-                    // A squared distance of 0 enters this branch too; the force then divides by
-                    // zero, so coincident units receive a non-finite push.
+                    // A squared distance of 0 enters this branch too; coincident units then get
+                    // only the sideways push.
                     if (towerSqrDistance <= 0 || towerSqrDistance < towerRadiuSqr)
                     { //两点碰撞点在同一点上，强制计算。
                         if (tempData.TDUnitData.Type == BaseDataType.Town)
                         {
-                            // Counted only when the Town unit is the i side of the pair, so
-                            // overlap is missed when the town sits at index j.
+                            // Counted for whichever side of the pair is the Town unit.
                             disTempData.CollisionBuildingNum++;
+                        }
+                        if (disTempData.TDUnitData.Type == BaseDataType.Town)
+                        {
+                            tempData.CollisionBuildingNum++;
                         }
 
                         //若双方的速度都为0，则不做计算。
@@ -656,7 +659,7 @@ public class UDataManage : Singleton<UDataManage> {
 
                         // The repulsion falls off with the inverse square distance. At a distance
                         // of 0.5 the push is 4 times the unit direction.
-                        Vector3 headingForceTowerA = (tempData.Position - disTempData.Position).normalized / towerSqrDistance;
+                        Vector3 headingForceTowerA = towerSqrDistance > 0 ? (tempData.Position - disTempData.Position).normalized / towerSqrDistance : Vector3.zero;
                         Vector3 subDisForwardTowerB = (disTempData.GetFirstTargetPostion() - disTempData.Position);
                         Vector3 subHeadingForceTowerB = subDisForwardTowerB.normalized;
 
