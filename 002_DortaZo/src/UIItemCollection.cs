@@ -60,6 +60,7 @@ public class UIItemCollection : MonoBehaviour
 
         if (datas == null || datas.Count <= 0)
         {
+            StopCoroutine("SetInfo");
             HideAll();
             return;
         }
