@@ -19,9 +19,9 @@ public class UITabBtn : MonoBehaviour
 
     public void SetBtnName(string btnName)
     {
-        // Inactive children are skipped, so a label under whichever of _select and _normal is
-        // hidden keeps its old text.
-        UILabel[] labels = gameObject.GetComponentsInChildren<UILabel>();
+        // Inactive children are included, so labels under both _select and _normal get the
+        // new text.
+        UILabel[] labels = gameObject.GetComponentsInChildren<UILabel>(true);
         for (int i = 0; i < labels.Length; i++)
         {
             labels[i].text = btnName;
