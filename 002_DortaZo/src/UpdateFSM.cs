@@ -179,9 +179,21 @@ public class UpdateFSM : SingletonMonoBehaviour<UpdateFSM>
     #endregion
 
     #region Check Update Files
+    private volatile bool _checkNeedUpdateFilesFailed = false;
+
     void Create_CheckNeedUpdateFilesState()
     {
-        FSMState<UpdateResState> state = _updateFSM.CreateState(UpdateResState.CheckNeedUpdateFiles, null,
+        FSMState<UpdateResState> state = _updateFSM.CreateState(UpdateResState.CheckNeedUpdateFiles,
+            new ActionHandler(delegate ()
+            {
+                // The check runs on a worker thread; its failure is shown here, on the main thread.
+                if (_checkNeedUpdateFilesFailed)
+                {
+                    _checkNeedUpdateFilesFailed = false;
+                    ShowMessageBox(Config.GetText("GetCompareFileError"), Config.GetText("Retry"), Config.GetText("QuitGame"),
+                        DownloadFCFile, QuitGame);
+                }
+            }),
             new ActionHandler(delegate ()
             {
                 System.Threading.Thread threadCheckFile =
@@ -192,6 +204,10 @@ public class UpdateFSM : SingletonMonoBehaviour<UpdateFSM>
         state.AddTransition(
             new ConditionHandler(delegate () { return _updateStateInput == UpdateStateInput.CheckNeedUpdateFile_Finish; }),
             UpdateResState.WaitConfirmUpdate);
+        // Retry fetches the compare file again, then checks it again.
+        state.AddTransition(
+            new ConditionHandler(delegate () { return _updateStateInput == UpdateStateInput.DownloadFCFile_Finish; }),
+            UpdateResState.CheckNeedUpdateFiles);
     }
     
     private void CheckNeedUpdateFiles()
@@ -251,6 +267,7 @@ public class UpdateFSM : SingletonMonoBehaviour<UpdateFSM>
         catch (Exception e)
         {
             UnityEngine.Debug.LogError("[Error]UpdateMgr::CheckCheckNeedUpdateFiles" + e.StackTrace);
+            _checkNeedUpdateFilesFailed = true;
         }
     }
     #endregion
