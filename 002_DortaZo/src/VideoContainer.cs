@@ -72,6 +72,7 @@ public class VideoContainer : ChatContainer
         if ((DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.VIDEO)
         {
             VideoSet.SetActive(true);
+            FriendlySet.gameObject.SetActive(false);
             // Expects at least two entries, owner at index zero and guest at index one.
             List<ObjectData> datas = data.QueryList<ObjectData>(GameTools.ToName(DisplayType.ObjectData_List));
             ObjectData _ownerData = datas[0];
@@ -87,6 +88,7 @@ public class VideoContainer : ChatContainer
              || (DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.FIGHT
              || (DortaZo.GuildContentType)data.QueryInt(GameTools.ToName(DisplayType.GuildType)) == DortaZo.GuildContentType.FIGHT_FINISH)
         {
+            VideoSet.SetActive(false);
             FriendlySet.gameObject.SetActive(true);
             FriendlySet.SetInfo(data);
         }
