@@ -183,7 +183,7 @@ public class Timer: SingletonMonoBehaviour<Timer>
     static void InnerRemoveTimer(string timerName)
     {
         var item = InnerFindTimer(timerName);
-        if (item == null)
+        if (item == null || !item.isRemoved)
             return;
         allTimerList.Remove(item);
         allTimerDict.Remove(timerName);
