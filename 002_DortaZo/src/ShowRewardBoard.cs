@@ -130,6 +130,10 @@ public class ShowRewardBoard : CUIFrame.UIBase
             if (item.type == CHANGETYPE.CARD)
             {
                 CardData cardData = SingletonMonoBehaviour<GameMgr>.Instance.GetCardDataByTID(item.id);
+                if (cardData == null)
+                {
+                    continue;
+                }
                 // Example: 8 owned at the current level, 5 received, max 10 gives 3 excess, shown
                 // as ExchangeRate × 3 gold. Zero or less adds no tip.
                 int excessCount = cardData.CurrentLevelAllCount + item.num - cardData.TdRarityData.MaxCardCount;
