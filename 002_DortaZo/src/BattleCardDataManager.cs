@@ -677,7 +677,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		{
 			string s = array2[i];
 			float num2;
-			float.TryParse(s, out num2);
+			float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num2);
 			float num3 = Math.Abs(num2 - timer);
 			if (num3 < num)
 			{

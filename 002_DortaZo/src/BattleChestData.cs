@@ -169,8 +169,8 @@ public class BattleChestData : IWithID
 
     public float GetTimeCostGems()
     {
-        float cost = float.Parse(CostData.Value);
-        float time = float.Parse(TimeData.Value);
+        float cost = float.Parse(CostData.Value, System.Globalization.CultureInfo.InvariantCulture);
+        float time = float.Parse(TimeData.Value, System.Globalization.CultureInfo.InvariantCulture);
         float gems = 0;
         
 

@@ -197,9 +197,9 @@ public class MapPositionManager : SingletonMonoBehaviour<MapPositionManager> {
             return;
         }
         float num;
-        float.TryParse(strs[0], out num);
+        float.TryParse(strs[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num);
         float num2;
-        float.TryParse(strs[1], out num2);
+        float.TryParse(strs[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num2);
         if ((num <= 0) || (num2 <= 0)) {
             return;
         }

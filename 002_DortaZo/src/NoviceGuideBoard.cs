@@ -57,10 +57,10 @@ public class NoviceGuideBoard : CUIFrame.UIBase {
         if (!string.IsNullOrEmpty(posStrInfo)) {
             string[] xyArray = posStrInfo.Split(':');
             if (xyArray.Length > 0) {
-                float.TryParse(xyArray[0], out pos.x);
+                float.TryParse(xyArray[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pos.x);
             }
             if (xyArray.Length > 1) {
-                float.TryParse(xyArray[1], out pos.y);
+                float.TryParse(xyArray[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pos.y);
             }
         }
         return pos;
@@ -234,19 +234,19 @@ public class NoviceGuideBoard : CUIFrame.UIBase {
                 break;
             case "2":
                 float posX, posY;
-                float.TryParse(ii[1], out posX);
-                float.TryParse(ii[2], out posY);
+                float.TryParse(ii[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out posX);
+                float.TryParse(ii[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out posY);
                 pos.x = posX; pos.y = posY;
                 break;
             case "3":
                 float rz = 0;
-                float.TryParse(ii[1], out rz);
+                float.TryParse(ii[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rz);
                 rotate.z = rz;
                 break;
             case "4":
                 float width, height;
-                float.TryParse(ii[1], out width);
-                float.TryParse(ii[2], out height);
+                float.TryParse(ii[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out width);
+                float.TryParse(ii[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out height);
                 size.x = width; size.y = height;
                 break;
             }

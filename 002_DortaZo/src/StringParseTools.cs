@@ -66,7 +66,7 @@ public class StringParseTools
         if (!CheckIndex(index))
             return 0;
 
-        float.TryParse(str[index], out float result);
+        float.TryParse(str[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float result);
 
         return result;
     }

@@ -125,7 +125,7 @@ public class TD_FightObjectNPCData
                         var pos = new float[3];
                         for (int j = 0; j < 3; j++)
                         {
-                            pos[j] = float.Parse(posSplit[j]);
+                            pos[j] = float.Parse(posSplit[j], System.Globalization.CultureInfo.InvariantCulture);
                         }
                         _posInfo.Add(new Vector3(pos[0], pos[1], pos[2]));
                     }

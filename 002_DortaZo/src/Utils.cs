@@ -40,7 +40,7 @@ public static class Utils
     public static float AsFloat(this string valueStr, float defaultValue = 0)
     {
         float result;
-        if (!float.TryParse(valueStr, out result))
+        if (!float.TryParse(valueStr, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result))
         {
             return defaultValue;
         }
