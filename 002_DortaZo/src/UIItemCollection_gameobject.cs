@@ -61,6 +61,7 @@ public class UIItemCollection_GameObject : MonoBehaviour
 
         if (datas == null || datas.Count <= 0)
         {
+            StopCoroutine("SetInfo");
             HideAll();
             return;
         }
