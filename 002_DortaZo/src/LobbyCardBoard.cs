@@ -119,22 +119,22 @@ public class LobbyCardBoard : UIBase
         // Height is the header widget plus one row per _countLimit cards. With the defaults, 9
         // cards gives ToRowCount(9, 4) rows at 205 units each. An empty list returns 0, which
         // hides the area in RefreshPosition.
-        float single = (float)this._haveCardAreaRoot.height + GameTools.ToRowCount(this.HasCardItemList.Count, this._countLimit) * this._height;
+        float height = this._haveCardAreaRoot.height + GameTools.ToRowCount(this.HasCardItemList.Count, this._countLimit) * this._height;
         if (this.HasCardItemList.Count <= 0)
         {
-            single = 0f;
+            height = 0f;
         }
-        return single;
+        return height;
     }
 
     public float GetNotHaveCardAreaHeight()
     {
-        float single = (float)this._notHaveCardAreaRoot.height + GameTools.ToRowCount(this.NotFoundCardsItemList.Count, this._countLimit) * this._height;
+        float height = this._notHaveCardAreaRoot.height + GameTools.ToRowCount(this.NotFoundCardsItemList.Count, this._countLimit) * this._height;
         if (this.NotFoundCardsItemList.Count <= 0)
         {
-            single = 0f;
+            height = 0f;
         }
-        return single;
+        return height;
     }
 
     private void Init()
@@ -224,8 +224,8 @@ public class LobbyCardBoard : UIBase
             while (time < playTime)
             {
                 time += Time.deltaTime;
-                float single = time / playTime;
-                upItem.RootTransform.position = Vector3.Lerp(useItemPos, upPos, single);
+                float progress = time / playTime;
+                upItem.RootTransform.position = Vector3.Lerp(useItemPos, upPos, progress);
                 yield return 0;
             }
             upItem.RootTransform.position = upPos;
@@ -249,12 +249,12 @@ public class LobbyCardBoard : UIBase
             while (time < playTime)
             {
                 time += Time.deltaTime;
-                float single1 = time / playTime;
-                upItem.RootTransform.position = Vector3.Lerp(useItemPos, upPos, single1);
+                float progress = time / playTime;
+                upItem.RootTransform.position = Vector3.Lerp(useItemPos, upPos, progress);
                 // Both cards move over 0.35 seconds. The deck card travels from the use-item
                 // position into the deck slot, while the displaced card travels from the deck slot
                 // to its collection slot.
-                downItem.RootTransform.position = Vector3.Lerp(upPos, downPos, single1);
+                downItem.RootTransform.position = Vector3.Lerp(upPos, downPos, progress);
                 yield return 0;
             }
             upItem.RootTransform.position = upPos;
@@ -276,9 +276,9 @@ public class LobbyCardBoard : UIBase
         if (isUse)
         {
             CardData cardData = this.Manager.GetCardData(this.Manager.SelectUseCardID);
-            ObjectData objectDatum = new ObjectData();
-            Formatfactory.RefreshCardData(objectDatum, cardData.TID, cardData.Number, 0);
-            this._useItem.SetInfo(objectDatum, -1);
+            ObjectData objectData = new ObjectData();
+            Formatfactory.RefreshCardData(objectData, cardData.TID, cardData.Number, 0);
+            this._useItem.SetInfo(objectData, -1);
             this.PlayUseItemTween(this._selectCardBtn.transform);
         }
         // The flying card is hidden when use mode ends and shown only for a selected use card.
@@ -298,8 +298,8 @@ public class LobbyCardBoard : UIBase
         while (time < playTime)
         {
             time += Time.deltaTime;
-            float single = time / playTime;
-            this._cardsViewBar.value = 1f - single;
+            float progress = time / playTime;
+            this._cardsViewBar.value = 1f - progress;
             yield return 0;
         }
     }
@@ -317,8 +317,8 @@ public class LobbyCardBoard : UIBase
         while (time < playTime)
         {
             time += Time.deltaTime;
-            float single = time / playTime;
-            this._cardsViewBar.value = current - single;
+            float progress = time / playTime;
+            this._cardsViewBar.value = current - progress;
             yield return 0;
         }
     }
@@ -354,10 +354,10 @@ public class LobbyCardBoard : UIBase
 
     private void PlayRootTween(bool isForward)
     {
-        TweenAlpha component = this._haveCardAreaRoot.GetComponent<TweenAlpha>();
-        TweenAlpha tweenAlpha = this._notHaveCardAreaRoot.GetComponent<TweenAlpha>();
-        component.Play(isForward);
-        tweenAlpha.Play(isForward);
+        TweenAlpha haveTweenAlpha = this._haveCardAreaRoot.GetComponent<TweenAlpha>();
+        TweenAlpha notHaveTweenAlpha = this._notHaveCardAreaRoot.GetComponent<TweenAlpha>();
+        haveTweenAlpha.Play(isForward);
+        notHaveTweenAlpha.Play(isForward);
     }
 
     private void PlayUseItemTween(Transform from)
@@ -375,8 +375,8 @@ public class LobbyCardBoard : UIBase
 
     private void RefreshAverageCostInfo()
     {
-        float single = this.Manager.CurrentTeamCost();
-        string str = single.ToString("0.0");
+        float cost = this.Manager.CurrentTeamCost();
+        string str = cost.ToString("0.0");
         // Cost is shown with one decimal, so 3.25 is displayed as "3.2" or "3.3" according to
         // ToString rounding.
         this._averageCostLabel.text = string.Concat("当前卡组平均消耗：", str);
@@ -413,17 +413,17 @@ public class LobbyCardBoard : UIBase
     /// </summary>
     private void RefreshPosition()
     {
-        Vector3 vector3 = this._battleCardAreaRoot.transform.localPosition;
-        vector3.y = vector3.y - this.GetBattleCardAreaHeight();
-        this._haveCardAreaRoot.transform.localPosition = vector3;
+        Vector3 pos = this._battleCardAreaRoot.transform.localPosition;
+        pos.y = pos.y - this.GetBattleCardAreaHeight();
+        this._haveCardAreaRoot.transform.localPosition = pos;
         float haveCardAreaHeight = this.GetHaveCardAreaHeight();
         this._haveCardAreaRoot.gameObject.SetActive(haveCardAreaHeight > 0f);
-        vector3.y = vector3.y - haveCardAreaHeight;
-        this._notHaveCardAreaRoot.transform.localPosition = vector3;
+        pos.y = pos.y - haveCardAreaHeight;
+        this._notHaveCardAreaRoot.transform.localPosition = pos;
         float notHaveCardAreaHeight = this.GetNotHaveCardAreaHeight();
         this._notHaveCardAreaRoot.gameObject.SetActive(notHaveCardAreaHeight > 0f);
-        vector3.y = vector3.y - notHaveCardAreaHeight;
-        this._safeFarmeWidget.height = (int)(Mathf.Abs(vector3.y) + this._safeframeHeight);
+        pos.y = pos.y - notHaveCardAreaHeight;
+        this._safeFarmeWidget.height = (int)(Mathf.Abs(pos.y) + this._safeframeHeight);
     }
 
     /// <summary>
@@ -440,13 +440,13 @@ public class LobbyCardBoard : UIBase
         // The previous scroll is stopped before the early return, so a click on an already visible
         // card also halts any scroll in progress.
         base.StopCoroutine("MoveScrollViewPosition");
-        Vector2 vector2 = Vector2.zero;
-        vector2.x = this._viewRoot.position.y;
-        float single = this._topAnchor.position.y;
+        Vector2 moveInfo = Vector2.zero;
+        moveInfo.x = this._viewRoot.position.y;
+        float topY = this._topAnchor.position.y;
         float y = this._bottomAnchor.position.y;
-        if (targetTran.position.y > single)
+        if (targetTran.position.y > topY)
         {
-            vector2.y = this._viewRoot.position.y - (targetTran.position.y - single);
+            moveInfo.y = this._viewRoot.position.y - (targetTran.position.y - topY);
         }
         else if (targetTran.position.y >= y)
         {
@@ -454,9 +454,9 @@ public class LobbyCardBoard : UIBase
         }
         else
         {
-            vector2.y = this._viewRoot.position.y - (targetTran.position.y - y);
+            moveInfo.y = this._viewRoot.position.y - (targetTran.position.y - y);
         }
-        base.StartCoroutine("MoveScrollViewPosition", vector2);
+        base.StartCoroutine("MoveScrollViewPosition", moveInfo);
     }
 
     private void RefreshScrollViewPositionToFirstEpicCard()
@@ -466,11 +466,11 @@ public class LobbyCardBoard : UIBase
         CardData firstPurpleCard = SingletonMonoBehaviour<GameMgr>.Instance.GetFirstPurpleCard();
         HasCardSlot hasCardSlot = null;
         int count = this.HasCardItemList.Count;
-        for (int num = 0; num < count; num++)
+        for (int i = 0; i < count; i++)
         {
-            if (this.HasCardItemList[num].ID == firstPurpleCard.ID)
+            if (this.HasCardItemList[i].ID == firstPurpleCard.ID)
             {
-                hasCardSlot = this.HasCardItemList[num];
+                hasCardSlot = this.HasCardItemList[i];
                 break;
             }
         }
@@ -489,14 +489,14 @@ public class LobbyCardBoard : UIBase
     /// </summary>
     private IEnumerator MoveScrollViewPosition(Vector2 moveInfo)
     {
-        float single = moveInfo.x;
+        float startY = moveInfo.x;
         float y = moveInfo.y;
         float time = 0f;
         while (time < this._viewMoveTime)
         {
             time += Time.deltaTime;
             Vector3 tempPos = this._viewRoot.position;
-            tempPos.y = Mathf.Lerp(single, y, time / this._viewMoveTime);
+            tempPos.y = Mathf.Lerp(startY, y, time / this._viewMoveTime);
             this._viewRoot.position = tempPos;
             yield return 0;
         }
@@ -520,33 +520,33 @@ public class LobbyCardBoard : UIBase
             return;
         }
         int childCount = this._battleCardSlotsRoot.childCount;
-        int num = 0;
-        while (num < childCount)
+        int i = 0;
+        while (i < childCount)
         {
-            HasCardSlot component = this._battleCardSlotsRoot.GetChild(num).GetComponent<HasCardSlot>();
-            if (null == component || currentSelectCardID != component.ID)
+            HasCardSlot slot = this._battleCardSlotsRoot.GetChild(i).GetComponent<HasCardSlot>();
+            if (null == slot || currentSelectCardID != slot.ID)
             {
-                num++;
+                i++;
             }
             else
             {
-                this._selectCardBtn.SetSelectBtnInfo(component.transform, component.ID, true);
+                this._selectCardBtn.SetSelectBtnInfo(slot.transform, slot.ID, true);
                 this._selectCardBtn.gameObject.SetActive(true);
                 return;
             }
         }
         childCount = this.HasCardItemList.Count;
-        int num1 = 0;
-        while (num1 < childCount)
+        int j = 0;
+        while (j < childCount)
         {
-            HasCardSlot item1 = this.HasCardItemList[num1];
-            if (currentSelectCardID != item1.ID)
+            HasCardSlot slot = this.HasCardItemList[j];
+            if (currentSelectCardID != slot.ID)
             {
-                num1++;
+                j++;
             }
             else
             {
-                this._selectCardBtn.SetSelectBtnInfo(item1.transform, item1.ID, false);
+                this._selectCardBtn.SetSelectBtnInfo(slot.transform, slot.ID, false);
                 this._selectCardBtn.gameObject.SetActive(true);
                 return;
             }
@@ -608,12 +608,12 @@ public class LobbyCardBoard : UIBase
             this.OnClickDownBtnEffect(true);
             this.ResetCardsViewPosition();
             int childCount = this._battleCardSlotsRoot.childCount;
-            for (int num = 0; num < childCount; num++)
+            for (int i = 0; i < childCount; i++)
             {
-                TweenRotation tweenRotation1 = this._battleCardSlotsRoot.GetChild(num).GetComponent<TweenRotation>();
-                if (null != tweenRotation1)
+                TweenRotation tweenRotation = this._battleCardSlotsRoot.GetChild(i).GetComponent<TweenRotation>();
+                if (null != tweenRotation)
                 {
-                    tweenRotation1.Play(true);
+                    tweenRotation.Play(true);
                 }
             }
         }
@@ -621,13 +621,13 @@ public class LobbyCardBoard : UIBase
 
     private void ResetCardsViewPosition()
     {
-        Vector2 vector2 = Vector2.zero;
-        vector2.x = this._viewRoot.position.y;
+        Vector2 moveInfo = Vector2.zero;
+        moveInfo.x = this._viewRoot.position.y;
         // Scrolls so the first deck slot lines up with _topAnchor. Requires at least one child
         // under _battleCardSlotsRoot.
-        vector2.y = this._viewRoot.position.y - (this._battleCardSlotsRoot.GetChild(0).position.y - this._topAnchor.position.y);
+        moveInfo.y = this._viewRoot.position.y - (this._battleCardSlotsRoot.GetChild(0).position.y - this._topAnchor.position.y);
         base.StopCoroutine("MoveScrollViewPosition");
-        base.StartCoroutine("MoveScrollViewPosition", vector2);
+        base.StartCoroutine("MoveScrollViewPosition", moveInfo);
     }
 
     private void SetBtnEvent()
@@ -723,36 +723,36 @@ public class LobbyCardBoard : UIBase
         for (int i = 0; i < childCount; i++)
         {
             int index = i;
-            HasCardSlot component = this._battleCardSlotsRoot.GetChild(i).GetComponent<HasCardSlot>();
+            HasCardSlot slot = this._battleCardSlotsRoot.GetChild(i).GetComponent<HasCardSlot>();
             CardData cData = null;
             int cardInstanceID = 0;
             if (index < count)
             {
                 cData = this.Manager.GetCardData(currentBattleCardIDs[index]);
             }
-            ObjectData objectDatum = new ObjectData();
+            ObjectData objectData = new ObjectData();
             if (cData != null)
             {
                 cardInstanceID = cData.ID;
-                Formatfactory.RefreshCardData(objectDatum, cData.TID, cData.Number, (!cData.IsNew ? 0 : 1));
-                component.SetInfo(objectDatum, index);
+                Formatfactory.RefreshCardData(objectData, cData.TID, cData.Number, (!cData.IsNew ? 0 : 1));
+                slot.SetInfo(objectData, index);
             }
             else
             {
-                component.SetInfo(null, index);
+                slot.SetInfo(null, index);
             }
-            UIEventListener.Get(component.gameObject).onClick = (GameObject go) => {
+            UIEventListener.Get(slot.gameObject).onClick = (GameObject go) => {
                 // The new-card mark is cleared only outside use mode, so a swap click does not
                 // also acknowledge the card.
                 if (this.Manager.SelectUseCardID <= 0)
                 {
-                    component.SetNewCheck(0);
+                    slot.SetNewCheck(0);
                 }
                 if (cData != null)
                 {
                     cData.CheckNew();
                 }
-                this.BattleCardOnClickEvent(cardInstanceID, component.transform, index);
+                this.BattleCardOnClickEvent(cardInstanceID, slot.transform, index);
             };
         }
         this.RefreshAverageCostInfo();
@@ -762,20 +762,20 @@ public class LobbyCardBoard : UIBase
     {
         this.RefreshHaveCardCount();
         this.HasCardItemList.SetInfo(this.Manager.CurrentHasCardIDs, (HasCardSlot slot, int data, int index) => {
-            int num = data;
-            CardData cardDatum = this.Manager.GetCardData(num);
-            ObjectData objectDatum = new ObjectData();
-            Formatfactory.RefreshCardData(objectDatum, cardDatum.TID, cardDatum.Number, (!cardDatum.IsNew ? 0 : 1));
-            slot.SetInfo(objectDatum, -1);
+            int cardID = data;
+            CardData cardData = this.Manager.GetCardData(cardID);
+            ObjectData objectData = new ObjectData();
+            Formatfactory.RefreshCardData(objectData, cardData.TID, cardData.Number, (!cardData.IsNew ? 0 : 1));
+            slot.SetInfo(objectData, -1);
             // Clicking an owned card cancels any pending swap by zeroing both item IDs after the
             // manager handles the click.
             UIEventListener.Get(slot.gameObject).onClick = (GameObject go) => {
                 this.RefreshScrollViewPosition(slot.transform);
                 slot.SetNewCheck(0);
-                this.Manager.OnClickCardSlot(num, -1);
+                this.Manager.OnClickCardSlot(cardID, -1);
                 this.Manager.DownItemID = 0;
                 this.Manager.UpItemID = 0;
-                cardDatum.CheckNew();
+                cardData.CheckNew();
             };
         });
     }
@@ -801,8 +801,7 @@ public class LobbyCardBoard : UIBase
     private void RefreshNotHaveCards()
     {
         this.NotFoundCardsItemList.SetInfo(this.Manager.NotHasCards, (NotHasCardsItem slot, CardData data, int index) => {
-            CardData _data = data;
-            slot.SetInfo(_data);
+            slot.SetInfo(data);
         });
     }
 
@@ -811,15 +810,15 @@ public class LobbyCardBoard : UIBase
         int childCount = this._teamTabBtnRoot.childCount;
         for (int i = 0; i < childCount; i++)
         {
-            int num = i + 1;
-            UITabBtn component = this._teamTabBtnRoot.GetChild(i).GetComponent<UITabBtn>();
-            component.SetBtnName(num.ToString());
-            UIEventListener.Get(component.gameObject).onClick = (GameObject go) => {
+            int teamID = i + 1;
+            UITabBtn tabBtn = this._teamTabBtnRoot.GetChild(i).GetComponent<UITabBtn>();
+            tabBtn.SetBtnName(teamID.ToString());
+            UIEventListener.Get(tabBtn.gameObject).onClick = (GameObject go) => {
                 // Switching decks is blocked while a swap is pending, so the pending card cannot
                 // be carried into another team.
                 if (this.Manager.DownItemID <= 0)
                 {
-                    this.Manager.CurrentTeamID = num;
+                    this.Manager.CurrentTeamID = teamID;
                     this.PlayCurrentToTop();
                 }
             };
