@@ -168,7 +168,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		}
 		// Card type 3 is a mirror. It is reported as true and stands in for the last played card
 		// when there is one.
-		if (cardData.CardType == 3)
+		if (cardData.CardType == (int)CardType.Mirroring)
 		{
 			cardData = ((this.LastCardData != null) ? this.LastCardData : cardData);
 			return true;
@@ -186,14 +186,14 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 			{
 				// With getRealData set, only the mirror type of the queue head is reported, with
 				// no substitution.
-				return cardData.CardType == 3;
+				return cardData.CardType == (int)CardType.Mirroring;
 			}
 		}
 		else
 		{
 			return false;
 		}
-		if (cardData.CardType == 3)
+		if (cardData.CardType == (int)CardType.Mirroring)
 		{
 			cardData = ((this.LastCardData != null) ? this.LastCardData : cardData);
 			return true;
@@ -211,7 +211,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		{
 			// When mirroring, a mirror card costs 0 and any other card costs one more. Example:
 			// cost 3 becomes 4.
-			return (cardData.CardType != 3) ? (cardData.Cost + 1) : 0;
+			return (cardData.CardType != (int)CardType.Mirroring) ? (cardData.Cost + 1) : 0;
 		}
 		return cardData.Cost;
 	}
@@ -468,7 +468,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 	private void SetLastCardData(int cardID)
 	{
 		TD_CardsData tD_CardsData = TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
-		if (tD_CardsData != null && tD_CardsData.CardType != 3)
+		if (tD_CardsData != null && tD_CardsData.CardType != (int)CardType.Mirroring)
 		{
 			this.LastCardData = tD_CardsData;
 			Messenger.Broadcast(GameTools.ToName(MsgName.BattleCardDataManager_LastCardChange));
@@ -614,7 +614,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		{
 			return null;
 		}
-		if (tD_CardsData.CardType == 3)
+		if (tD_CardsData.CardType == (int)CardType.Mirroring)
 		{
 			// A mirror resolves to the last played card, which is null before any card is played.
 			tD_CardsData = this.LastCardData;

@@ -186,7 +186,7 @@ public class CardInfoBoard : UIBase
         _iconSprite.spriteName  = cardData.TIcon;
         _qualitySprite.spriteName = "card_bg_" + cardData.TRarity;
         // Card type 3 shows "?" in place of its cost.
-        _costLabel.text         = cardData.TdCardData.CardType != 3 ? cardData.TdCardData.Cost.ToString() : "?";
+        _costLabel.text         = cardData.TdCardData.CardType != (int)CardType.Mirroring ? cardData.TdCardData.Cost.ToString() : "?";
 
         // An UpgradeNumger of 0 or less means max level: the bar is full and red, and the
         // max-level text is shown.
@@ -258,7 +258,7 @@ public class CardInfoBoard : UIBase
         _cardLevelLabel.text = string.Format(LocalizationManager.Text_LevelSpace, tCardData.Level);
         _iconSprite.spriteName = tCardData.Icon;
         _qualitySprite.spriteName = "card_bg_" + tCardData.Rarity;
-        _costLabel.text = tCardData.CardType != 3 ? tCardData.Cost.ToString() : "?";
+        _costLabel.text = tCardData.CardType != (int)CardType.Mirroring ? tCardData.Cost.ToString() : "?";
 
         SetCardTpyeInfo(uData);
     }

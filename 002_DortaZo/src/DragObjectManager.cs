@@ -89,7 +89,7 @@ public class DragObjectManager : SingletonMonoBehaviour<DragObjectManager> {
             int cardID = cardIDList[i];
             TD_CardsData cData = TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
             // 脚印卡牌不创建采集范围
-            if (cData != null && cData.CardType != 3) {
+            if (cData != null && cData.CardType != (int)CardType.Mirroring) {
                 GameObject dragObj = GetShowObject(cData);
                 DragObject dragObject = dragObj.AddComponent<DragObject>();
 

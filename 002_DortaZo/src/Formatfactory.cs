@@ -47,7 +47,7 @@ public static class Formatfactory
        
         data[GameTools.ToName(DisplayType.Cost_I)] = databaseInfo.Cost;//消耗
         // Cards of CardType 3 show "?" instead of their cost. Cost_I still holds the table value.
-        data[GameTools.ToName(DisplayType.CostStr_S)] = databaseInfo.CardType != 3? databaseInfo.Cost.ToString() : "?";
+        data[GameTools.ToName(DisplayType.CostStr_S)] = databaseInfo.CardType != (int)CardType.Mirroring? databaseInfo.Cost.ToString() : "?";
         data[GameTools.ToName(DisplayType.Level_I)] = databaseInfo.Level;//等级
         data[GameTools.ToName(DisplayType.Quality_I)] = databaseInfo.Rarity;//星级
 
