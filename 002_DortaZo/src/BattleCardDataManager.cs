@@ -151,12 +151,12 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		{
 			return null;
 		}
-		int tD_CardsID = this.SlotCardIDs[index];
-		if (tD_CardsID <= 0)
+		int cardID = this.SlotCardIDs[index];
+		if (cardID <= 0)
 		{
 			return null;
 		}
-		return TD_CardsDataManage.Instance.GetTD_CardsData(tD_CardsID);
+		return TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
 	}
 
 	public bool GetCardData(int slotIndex, out TD_CardsData cardData)
@@ -467,27 +467,27 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 
 	private void SetLastCardData(int cardID)
 	{
-		TD_CardsData tD_CardsData = TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
-		if (tD_CardsData != null && tD_CardsData.CardType != (int)CardType.Mirroring)
+		TD_CardsData tdCardsData = TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
+		if (tdCardsData != null && tdCardsData.CardType != (int)CardType.Mirroring)
 		{
-			this.LastCardData = tD_CardsData;
+			this.LastCardData = tdCardsData;
 			Messenger.Broadcast(GameTools.ToName(MsgName.BattleCardDataManager_LastCardChange));
 		}
 	}
 
 	private void SelectCostChange()
 	{
-		int num = 0;
+		int cost = 0;
 		using (List<int>.Enumerator enumerator = this._selectCardSlotIndex.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				int slotIndex = enumerator.Current;
-				num += this.GetCardCost(slotIndex);
+				cost += this.GetCardCost(slotIndex);
 			}
 		}
 		BattleMask.Instance.ShowMask(this.CanShowMask());
-		Messenger<int>.Broadcast(GameTools.ToName(MsgName.BattleCardDataManager_SlotCardChange), num);
+		Messenger<int>.Broadcast(GameTools.ToName(MsgName.BattleCardDataManager_SlotCardChange), cost);
 	}
 
 	private bool CanShowMask()
@@ -526,12 +526,12 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 	private int GetCardCost(int slotIndex)
 	{
 		int cardID = this.GetCardID(slotIndex);
-		TD_CardsData tD_CardsData = TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
-		if (tD_CardsData == null)
+		TD_CardsData tdCardsData = TD_CardsDataManage.Instance.GetTD_CardsData(cardID);
+		if (tdCardsData == null)
 		{
 			return 0;
 		}
-		CardType cardType = (CardType)tD_CardsData.CardType;
+		CardType cardType = (CardType)tdCardsData.CardType;
 		// A mirror costs one more than the last played card, or 0 if none was played. Other types
 		// not listed cost 0.
 		if (cardType == CardType.Mirroring && this.LastCardData != null)
@@ -540,7 +540,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		}
 		if (cardType == CardType.Card || cardType == CardType.Skill)
 		{
-			return tD_CardsData.Cost;
+			return tdCardsData.Cost;
 		}
 		return 0;
 	}
@@ -609,17 +609,17 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 
 	public TD_CardsData GetRealCardData(int index)
 	{
-		TD_CardsData tD_CardsData = TD_CardsDataManage.Instance.GetTD_CardsData(this.GetCardID(index));
-		if (tD_CardsData == null)
+		TD_CardsData tdCardsData = TD_CardsDataManage.Instance.GetTD_CardsData(this.GetCardID(index));
+		if (tdCardsData == null)
 		{
 			return null;
 		}
-		if (tD_CardsData.CardType == (int)CardType.Mirroring)
+		if (tdCardsData.CardType == (int)CardType.Mirroring)
 		{
 			// A mirror resolves to the last played card, which is null before any card is played.
-			tD_CardsData = this.LastCardData;
+			tdCardsData = this.LastCardData;
 		}
-		return tD_CardsData;
+		return tdCardsData;
 	}
 
 	public int GetCardID(int index)
@@ -657,32 +657,31 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 
 	private float GetDoubleTimer(float timer)
 	{
-		TD_CommonConfigData tD_CommonConfigData = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Battle_CountDown_Time");
-		if (tD_CommonConfigData == null)
+		TD_CommonConfigData configData = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Battle_CountDown_Time");
+		if (configData == null)
 		{
 			UnityEngine.Debug.LogError(string.Format("[Error]{0}::GetTimer(). Config is not exist!  ID = Battle_CountDown_Time", base.GetType()));
-			return (float)((int)timer);
+			return (int)timer;
 		}
 		// The config is colon-separated numbers, and the one closest to timer wins; a tie keeps
 		// the earlier one. An unparsable entry counts as 0. Example: "60:30" with timer 42 gives
 		// 30.
-		string[] array = tD_CommonConfigData.Value.Split(new char[]
+		string[] timers = configData.Value.Split(new char[]
 		{
 			':'
 		});
 		float result = timer;
-		float num = 3.40282347E+38f;
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		float minDistance = float.MaxValue;
+		for (int i = 0; i < timers.Length; i++)
 		{
-			string s = array2[i];
-			float num2;
-			float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num2);
-			float num3 = Math.Abs(num2 - timer);
-			if (num3 < num)
+			string s = timers[i];
+			float value;
+			float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
+			float distance = Math.Abs(value - timer);
+			if (distance < minDistance)
 			{
-				num = num3;
-				result = num2;
+				minDistance = distance;
+				result = value;
 			}
 		}
 		return result;
@@ -721,10 +720,10 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 	public string GetTimeStr()
 	{
 		string format = "{0}:{1}";
-		int num = (int)(this.Time / 60f);
+		int minutes = (int)(this.Time / 60f);
 		// Seconds are not zero-padded: 125.7 shows "2:5".
-		int num2 = (int)this.Time % 60;
-		return string.Format(format, num, num2);
+		int seconds = (int)this.Time % 60;
+		return string.Format(format, minutes, seconds);
 	}
 
 	public void UpdateTime()
