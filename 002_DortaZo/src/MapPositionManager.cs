@@ -196,22 +196,22 @@ public class MapPositionManager : SingletonMonoBehaviour<MapPositionManager> {
         if (strs.Length < 2) {
             return;
         }
-        float num;
-        float.TryParse(strs[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num);
-        float num2;
-        float.TryParse(strs[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num2);
-        if ((num <= 0) || (num2 <= 0)) {
+        float width;
+        float.TryParse(strs[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out width);
+        float height;
+        float.TryParse(strs[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out height);
+        if ((width <= 0) || (height <= 0)) {
             return;
         }
-        Rect item = new Rect();
+        Rect area = new Rect();
         // Moves the origin back by half the size measured in world units, not cells. For example
         // size 2 at world x 10 gives cell x 5 - 1 = 4.
-        item.x = (pos.x / ClientMapGridSize) - (num / ClientMapGridSize);
-        item.y = (pos.z / ClientMapGridSize) - (num2 / ClientMapGridSize);
-        item.width = num;
-        item.height = num2;
+        area.x = (pos.x / ClientMapGridSize) - (width / ClientMapGridSize);
+        area.y = (pos.z / ClientMapGridSize) - (height / ClientMapGridSize);
+        area.width = width;
+        area.height = height;
         // Dictionary.Add throws if the same instanceID is added twice before RemoveBuildingArea.
-        _buildingAreaMap.Add(instanceID, item);
+        _buildingAreaMap.Add(instanceID, area);
     }
 
     public void RemoveBuildingArea(int instanceID) {
@@ -229,32 +229,32 @@ public class MapPositionManager : SingletonMonoBehaviour<MapPositionManager> {
     /// 3 neither, and any other value both.
     /// </summary>
     List<Rect> GetTaArea(int tar) {
-        Rect item = new Rect(0f, 21f, MapWidthNum, 11f);
-        Rect rect2 = new Rect(0f, 15f, (int)(MapWidthNum / 2), 6f);
-        Rect rect3 = new Rect((int)(MapWidthNum / 2), 15f, (int)(MapWidthNum / 2), 6f);
+        Rect blockedRows = new Rect(0f, 21f, MapWidthNum, 11f);
+        Rect leftHalf = new Rect(0f, 15f, (int)(MapWidthNum / 2), 6f);
+        Rect rightHalf = new Rect((int)(MapWidthNum / 2), 15f, (int)(MapWidthNum / 2), 6f);
         List<Rect> list = new List<Rect>();
         switch (tar) {
             case 1: {
-                    list.Add(item);
-                    list.Add(rect3);
+                    list.Add(blockedRows);
+                    list.Add(rightHalf);
                     break;
 
                 }
             case 2: {
-                    list.Add(item);
-                    list.Add(rect2);
+                    list.Add(blockedRows);
+                    list.Add(leftHalf);
                     break;
 
                 }
             case 3: {
-                    list.Add(item);
+                    list.Add(blockedRows);
                     break;
 
                 }
             default: {
-                    list.Add(item);
-                    list.Add(rect2);
-                    list.Add(rect3);
+                    list.Add(blockedRows);
+                    list.Add(leftHalf);
+                    list.Add(rightHalf);
                     break;
                 }
         }
