@@ -51,14 +51,14 @@ public class ActivityLogBoard : UIBase
 	/// </summary>
 	private void RefreshTabUI(ActivityLogViewType type)
 	{
-		Vector3 v = new Vector3(15000f, 15000f, 0f);
-		bool flag = type == ActivityLogViewType.Battle;
-		_activityLogViewController.transform.localPosition = ((!flag) ? v : Vector3.zero);
+		Vector3 hiddenPos = new Vector3(15000f, 15000f, 0f);
+		bool isShown = type == ActivityLogViewType.Battle;
+		_activityLogViewController.transform.localPosition = ((!isShown) ? hiddenPos : Vector3.zero);
 		// Tab index 0 must be Battle and index 1 Card, matching the enum cast in SetBtnEvent.
-		_tabBtn[0].Value = flag;
-		flag = (type == ActivityLogViewType.Card);
-		_cardLogViewController.transform.localPosition = ((!flag) ? v : Vector3.zero);
-		_tabBtn[1].Value = flag;
+		_tabBtn[0].Value = isShown;
+		isShown = (type == ActivityLogViewType.Card);
+		_cardLogViewController.transform.localPosition = ((!isShown) ? hiddenPos : Vector3.zero);
+		_tabBtn[1].Value = isShown;
 	}
 
 	private void Init()

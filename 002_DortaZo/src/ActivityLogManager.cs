@@ -35,10 +35,10 @@ public class ActivityLogManager : Singleton<ActivityLogManager>
 	{
 		try
 		{
-			string[] array = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("BattleLogFont").Value.Split(';');
-			_winColor = array[0];
-			_drawColor = array[1];
-			_lostColor = array[2];
+			string[] colors = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("BattleLogFont").Value.Split(';');
+			_winColor = colors[0];
+			_drawColor = colors[1];
+			_lostColor = colors[2];
 		}
 		catch (Exception ex)
 		{

@@ -79,34 +79,34 @@ public class ActivityLogViewController : MonoBehaviour
 		}
 		// Finds the first item at or below the anchor, with a 5% tolerance of the anchor's height,
 		// as the item to keep in place. If none qualifies, item 0 is used.
-		Transform transform = _logItemRoot[0].transform;
+		Transform keptItem = _logItemRoot[0].transform;
 		int i = 0;
 		for (int count = _logItemRoot.Count; i < count; i++)
 		{
-			Transform transform2 = _logItemRoot[i].transform;
-            Vector3 outVector = transform2.position;
+			Transform itemTransform = _logItemRoot[i].transform;
+            Vector3 outVector = itemTransform.position;
             if (outVector.y <= _anchorTranform.position.y + Mathf.Abs(_anchorTranform.position.y * 0.05f))
 			{
-				transform = transform2;
+				keptItem = itemTransform;
 				break;
 			}
 		}
 		int j = 0;
-		for (int count2 = _logItemRoot.Count; j < count2; j++)
+		for (int count = _logItemRoot.Count; j < count; j++)
 		{
 			ActivityLogItem activityLogItem = _logItemRoot[j] as ActivityLogItem;
 			if (!(null == activityLogItem))
 			{
 				activityLogItem.SetItemHeight(isSimpleItem);
 				// Items are restacked from 0 downward; at a height of 300, item 2 sits at -600.
-				float num = (!isSimpleItem) ? ((float)_height) : ((float)_simpleHeight);
-				activityLogItem.transform.localPosition = new Vector3(activityLogItem.transform.localPosition.x, (float)j * -num, 0f);
+				float itemHeight = (!isSimpleItem) ? _height : _simpleHeight;
+				activityLogItem.transform.localPosition = new Vector3(activityLogItem.transform.localPosition.x, j * -itemHeight, 0f);
 			}
 		}
         Vector3 rootPosition = _logItemRoot.transform.position;       
         // Shifts the root so the chosen item returns to the anchor's height after restacking.
-        float num2 = rootPosition.y - (transform.position.y - _anchorTranform.position.y);
-		_logItemRoot.transform.position = new Vector3(_logItemRoot.transform.position.x, num2, _logItemRoot.transform.position.z);
+        float rootY = rootPosition.y - (keptItem.position.y - _anchorTranform.position.y);
+		_logItemRoot.transform.position = new Vector3(_logItemRoot.transform.position.x, rootY, _logItemRoot.transform.position.z);
 		if (!isSimpleItem)
 		{
 			// Only the full-height layout snaps the scroll view back into its bounds.
