@@ -3,17 +3,17 @@ public class Slot_Label_GuildType : Slot_Label
     public override void SetInfo(ObjectData data)
     {
         // 1 is open, 2 is invite-only, 3 is closed.
-        int t = data.QueryInt(DisplayType.GuildType.ToName());
+        DortaZo.GuildType guildType = (DortaZo.GuildType)data.QueryInt(DisplayType.GuildType.ToName());
 
-        switch (t)
+        switch (guildType)
         {
-            case 3:
+            case DortaZo.GuildType.CLOSE:
                 Value = LocalizationManager.GuildChat_GuildType_Close;
                 break;
-            case 2:
+            case DortaZo.GuildType.INVITE:
                 Value = LocalizationManager.GuildChat_GuildType_Invite;
                 break;
-            case 1:
+            case DortaZo.GuildType.OPEN:
                 Value = LocalizationManager.GuildChat_GuildType_Open;
                 break;
             // Other values leave the previous text untouched.

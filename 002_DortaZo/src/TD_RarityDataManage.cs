@@ -91,13 +91,13 @@ public class TD_RarityData
     {
       switch(this.Rarity)
       {
-        case 1:
+        case (int)RarityType.Normal:
           return TD_CommonConfigDataManage.Instance.ExchangeRateCardNormal;
-        case 2:
+        case (int)RarityType.Rare:
           return TD_CommonConfigDataManage.Instance.ExchangeRateCardRare;
-        case 3:
+        case (int)RarityType.Epic:
           return TD_CommonConfigDataManage.Instance.ExchangeRateCardEpic;
-        case 4:
+        case (int)RarityType.Legendary:
           return TD_CommonConfigDataManage.Instance.ExchangeRateCardLegendary;
         default:
           return 0;

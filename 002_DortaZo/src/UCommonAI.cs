@@ -45,7 +45,7 @@ public class UCommonAI : UBaseAI
     {
         // Only units with Mark 3 stay in Active and count down; every other unit falls through to
         // Idle on its first Active frame.
-        if (_data.Mark == 3)
+        if (_data.Mark == HeroStateMark.KingTower)
         {
             USkillManage.SetUnitSkill(SkillTriggerType.Cycle, true);
             _data.CurrentMainActiveTime -= Time.deltaTime;
@@ -609,7 +609,7 @@ public class UCommonAI : UBaseAI
             {
                 // Losing a Mark 1 or 2 unit wakes its side's main tower if that tower is still
                 // UnActive.
-                if (_data.Mark == 1 || _data.Mark == 2)
+                if (_data.Mark == HeroStateMark.Guard || _data.Mark == HeroStateMark.CommonTower)
                 {
                     var towerData = Singleton<UDataManage>.Instance.GetMainTowerData(_data.Player);
                     if (towerData != null && towerData.State == UnitState.UnActive)

@@ -728,7 +728,7 @@ public class UCommonDisplay : UBaseDisplay
             ActionManage.AddAction(new TAction.UnitShowModel(this, false, string.Empty));
         }
         // Mark 1 and 2 leave "ArenaTower_Remain" behind, and Mark 3 leaves "KingsTower_Remain".
-        if (Data.Mark == 1 || Data.Mark == 2)
+        if (Data.Mark == HeroStateMark.Guard || Data.Mark == HeroStateMark.CommonTower)
         {
             BattleManager.Instance.PlayEffect("ArenaTower_Remain", 
                 gameObject.transform.position, 
@@ -736,7 +736,7 @@ public class UCommonDisplay : UBaseDisplay
                 Scale.localScale, 
                 gameObject.layer);
         }
-        else if (Data.Mark == 3)
+        else if (Data.Mark == HeroStateMark.KingTower)
         {
             BattleManager.Instance.PlayEffect("KingsTower_Remain", gameObject.transform.position, gameObject.transform.localRotation, Scale.localScale, gameObject.layer);
         }
@@ -970,7 +970,7 @@ public class UCommonDisplay : UBaseDisplay
 
             UIUpdateHp();
             // A level text is made for enemy units with Mark 0 and for every unit with Mark 3.
-            if ((ifEnemy && Data.Mark == 0) || Data.Mark == 3)
+            if ((ifEnemy && Data.Mark == 0) || Data.Mark == HeroStateMark.KingTower)
             {
                 string nameOfLVText = "Player_LV_" + Enum.GetName(typeof(LevelBarIDName), Data.MData.LevelBarID);
                 ULevelText = UILevelText.GetUILevelText("Prefab/Battle/UI/LevelBar/" + nameOfLVText, nameOfLVText, ShowLevelObj.transform, ifEnemy);
@@ -1032,7 +1032,7 @@ public class UCommonDisplay : UBaseDisplay
     {
         bool ifEnemy = BattlePlayerManage.Instance.GetMyPlayerData().IsEnemy(Data.Player);
         // Enemy units with Mark 1 or 2 show their bars even at full health.
-        bool ShowFull = ifEnemy && (Data.Mark == 1 || Data.Mark == 2);
+        bool ShowFull = ifEnemy && (Data.Mark == HeroStateMark.Guard || Data.Mark == HeroStateMark.CommonTower);
 
         if (UShieldBar != null)
         {

@@ -12,7 +12,7 @@ public class UElectromagneticTowerAI : UCommonAI
     /// </summary>
     protected override void AttackState()
     {
-        if (BattleManager.BType != default(BattleType))
+        if (BattleManager.BType != BattleType.SINGLE)
         {
             return;
         }
@@ -26,7 +26,7 @@ public class UElectromagneticTowerAI : UCommonAI
     /// </summary>
     protected override void UnActiveState()
     {
-        if (BattleManager.BType != default(BattleType))
+        if (BattleManager.BType != BattleType.SINGLE)
         {
             return;
         }

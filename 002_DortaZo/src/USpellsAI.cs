@@ -38,7 +38,7 @@ public class USpellsAI : UBaseAI
     /// </summary>
     protected virtual void DieState()
     {
-        if (BattleManager.BType != default(BattleType))
+        if (BattleManager.BType != BattleType.SINGLE)
         {
             SetAIState(UnitState.Disappear, true);
         }
@@ -55,7 +55,7 @@ public class USpellsAI : UBaseAI
     /// </summary>
     protected virtual void DisappearState()
     {
-        if (BattleManager.BType != default(BattleType))
+        if (BattleManager.BType != BattleType.SINGLE)
         {
             _ifDel = true;
             _data.SetState(UnitState.None);
