@@ -15,7 +15,7 @@ public class HttpLoadingBoard : UIBase
 		{
 			// Negative Z axis turns the icon clockwise; _speed is in degrees per second, so 180
 			// gives half a turn each second.
-			_iconSpr.Rotate(new Vector3(0f, 0f, -1f) * Time.deltaTime * (float)_speed);
+			_iconSpr.Rotate(new Vector3(0f, 0f, -1f) * Time.deltaTime * _speed);
 		}
 	}
 

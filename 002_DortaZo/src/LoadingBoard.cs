@@ -54,7 +54,7 @@ public class LoadingBoard : UIBase
 	private void OnProgressChangeSpr(int progress)
 	{
 		_valueLabel.text = string.Format("{0}%", progress);
-		_valueSprite.fillAmount = (float)progress / 100f;
+		_valueSprite.fillAmount = progress / 100f;
 	}
 
 	private void RefreshTipData()

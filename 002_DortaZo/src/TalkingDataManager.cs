@@ -76,7 +76,7 @@ public class TalkingDataManager : SingletonMonoBehaviour<TalkingDataManager> {
 			// GetName returns null and the result is "_30".
 			string itemType = System.Enum.GetName (typeof(ItemDropType), moneyData.CostMoneyType) + "_" + moneyData.PriceCount;
 		
-			ChargeRequest(orderId, itemType, (double)moneyData.PriceCount, (double)moneyData.GetMoneyCount);
+			ChargeRequest(orderId, itemType, moneyData.PriceCount, moneyData.GetMoneyCount);
 		}
 
 	}
@@ -101,7 +101,7 @@ public class TalkingDataManager : SingletonMonoBehaviour<TalkingDataManager> {
 					gemsAcount = gemsAcount + changeItem.num;
 				}
 			}
-			ChargeRequest (orderId, itemType, (double)item.cost.num, gemsAcount);
+			ChargeRequest (orderId, itemType, item.cost.num, gemsAcount);
 		}
 
 	}

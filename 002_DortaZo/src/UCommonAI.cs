@@ -157,7 +157,7 @@ public class UCommonAI : UBaseAI
             // 10000 ms at rate 1.5 gives 15 s. DurationHurt is MaxHP spread evenly over that time,
             // e.g. MaxHP 300 over 15 s gives 20 per second. A rate of 0 would make
             // DataDurationTime zero before the division.
-            this.DataDurationTime = ((float)this._data.TDUnitData.Duration / 1000f) * num;
+            this.DataDurationTime = (this._data.TDUnitData.Duration / 1000f) * num;
             this._data.DurationHurt = (int)(this._data.MaxHP / this.DataDurationTime);
         }
     }

@@ -469,10 +469,9 @@ namespace CUIFrame
             if (!_curOpenBoards.TryGetValue(boardType, out b))
             {
                 string boardPath = string.Format("{0}/{1}", _path, uiResInfo.BoardResName);
-                // The cast runs on whatever LoadPrefab returns; if T is not on the prefab the
-                // result is null and the open is abandoned, but the instantiated object is left in
-                // the scene.
-                b = (UIBase)LoadPrefab<T>(boardPath, uiResInfo.BoardResName);
+                // If T is not on the prefab, LoadPrefab returns null and the open is abandoned, but
+                // the instantiated object is left in the scene.
+                b = LoadPrefab<T>(boardPath, uiResInfo.BoardResName);
                 if (null == b)
                 {
                     Debug.LogError(string.Format("[Error]{0}.Open<{1}>({2}, {3}). Not setting script!", typeof(UIManager).Name, typeof(T).Name, boardType, depth));                   
