@@ -510,8 +510,8 @@ public class GameMgr : SingletonMonoBehaviour<GameMgr> {
         // throws.
         List<int> teamInfo = GetTeamInfo(SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.CurTeamID_I));
         foreach (KeyValuePair<int, CardData> item in _cardDataMap) {
-            // Rarity 3 is compared straight from the card table.
-            if (item.Value.TdCardData.Rarity == 3) {
+            // Epic rarity is compared straight from the card table.
+            if (item.Value.TdCardData.Rarity == (int)RarityType.Epic) {
                 int index = 0;
                 int count = teamInfo.Count;
                 for (int i = 0; i < count; i++) {
@@ -1135,9 +1135,9 @@ public class GameMgr : SingletonMonoBehaviour<GameMgr> {
         foreach (KeyValuePair<int, CardData> item in _cardDataMap) {
             CardData cardData = item.Value;
 
-            // Only rarity 2 or lower cards that are not full are offered, and their template IDs
+            // Only common or rare cards that are not full are offered, and their template IDs
             // are returned.
-            if (cardData.TRarity <= 2 && !cardData.CardFull) {
+            if (cardData.TRarity <= (int)RarityType.Rare && !cardData.CardFull) {
                 choseCardIDList.Add(cardData.TID);
             }
         }

@@ -1363,8 +1363,8 @@ public static class GameTools
                 // The collider is added on click, so the slot must already have one for the first
                 // click to register.
                 NGUITools.AddWidgetCollider(cardSlot);
-                // Only objects whose Type_I equals 11 open the card info board.
-                if (cardData.QueryInt(DisplayType.Type_I.ToName()) == 11)
+                // Only card objects (Type_I ItemDropType.Card) open the card info board.
+                if (cardData.QueryInt(DisplayType.Type_I.ToName()) == (int)ItemDropType.Card)
                 {
                     CardInfoBoard.Show(cardData.QueryInt(DisplayType.TID.ToName()));
                 }

@@ -356,19 +356,19 @@ public class GuildChatBoard : CUIFrame.UIBase
             }
             else
             {
-                if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == 1)
+                if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == (int)ChatType.Chat)
                 {
                     AddChat(datas[i]);
                 }
-                else if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == 2)
+                else if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == (int)ChatType.Request)
                 {
                     RequestCard(datas[i], -1);
                 }
-                else if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == 4)
+                else if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == (int)ChatType.System)
                 {
                     PersonnelChange(datas[i]);
                 }
-                else if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == 3)
+                else if(datas[i].QueryInt(GameTools.ToName(DisplayType.Type_I)) == (int)ChatType.Video)
                 {
                     AddVideo(datas[i]);
                 }
@@ -791,7 +791,7 @@ public class GuildChatBoard : CUIFrame.UIBase
         {
             // GuildType 12 from this player opens the friendly-battle waiting mask and closes the
             // invite board.
-            if(od.QueryInt(GameTools.ToName(DisplayType.GuildType)) == 12 && od.QueryInt(GameTools.ToName(DisplayType.PID)) == SingletonMonoBehaviour<GameMgr>.Instance.PlayerID)
+            if(od.QueryInt(GameTools.ToName(DisplayType.GuildType)) == (int)DortaZo.GuildContentType.FIGHT_REQ && od.QueryInt(GameTools.ToName(DisplayType.PID)) == SingletonMonoBehaviour<GameMgr>.Instance.PlayerID)
             {
                 Guild_AskFriendliesBoard.Close();
                 SetFriendlyBattleMask();
@@ -833,7 +833,7 @@ public class GuildChatBoard : CUIFrame.UIBase
 
         // Only Type_I == 1 (chat) entries are shifted sideways, by myPosition for own messages or
         // otherwise by otherPosition.
-        if(od.QueryInt(GameTools.ToName(DisplayType.Type_I)) == 1)
+        if(od.QueryInt(GameTools.ToName(DisplayType.Type_I)) == (int)ChatType.Chat)
         {
             SetTalkPos(tc, od.QueryBool(GameTools.ToName(DisplayType.IsMine)));
         }
@@ -891,7 +891,7 @@ public class GuildChatBoard : CUIFrame.UIBase
 
         var currentTime = SingletonMonoBehaviour<GameMgr>.Instance.ServerTime;
 
-        var t = new DateTime(1970,1,1,8,0,0);
+        var t = AppConst.ChinaStandardTime;
 
         var ct = t.AddSeconds(currentTime);
 

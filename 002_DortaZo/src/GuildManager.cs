@@ -1250,7 +1250,7 @@ public class GuildManager : SingletonObserver<GuildManager>
         {
             cantDonateInfo = GameTools.ToLanguage("GuildChat_GuildArenaLimitOver");
 
-            if (t_rarityData.Rarity >= 2)               //普通的是只有限制，但是在告诉玩家，普通可以继续点，播放1级稀有动画进度
+            if (t_rarityData.Rarity >= (int)RarityType.Rare)               //普通的是只有限制，但是在告诉玩家，普通可以继续点，播放1级稀有动画进度
             {
                 int normalPoint = 0;
                 TD_RarityData td_NormalRare = TD_RarityDataManage.Instance.GetTD_RarityData(1, t_rarityData.Rarity - 1);
@@ -1302,11 +1302,11 @@ public class GuildManager : SingletonObserver<GuildManager>
         if (td_CompetitiveLevel != null && myCardData != null)
         {
             int maxDonation = 0;
-            if (myCardData.TRarity == 1)
+            if (myCardData.TRarity == (int)RarityType.Common)
             {
                 maxDonation = td_CompetitiveLevel.CommonDonation;
             }
-            else if (myCardData.TRarity == 2)
+            else if (myCardData.TRarity == (int)RarityType.Rare)
             {
                 maxDonation = td_CompetitiveLevel.RareDonation;
             }

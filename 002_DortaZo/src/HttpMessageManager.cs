@@ -135,9 +135,9 @@ public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>
                 // The reply starts with a message ID of HttpProtocol.MsgIDLength bytes; the
                 // payload follows it.
                 ushort serverMsgID = HttpProtocol.Bytes2Short(http.WWW.bytes);
-                // ID 24000 carries an S2CError instead of the expected reply, and the success
+                // HTTP_ERROR (24000) carries an S2CError instead of the expected reply, and the success
                 // callback is not run for it.
-                if (serverMsgID == 24000)
+                if (serverMsgID == DortaZo.MsgCmdDef.HTTP_ERROR.ToMsgID())
                 {
                     // For example, a 10-byte reply with a 2-byte ID gives 8 bytes of error data
                     // read from offset 2.

@@ -1588,13 +1588,13 @@ public static class LocalizationManager
 
         switch (i)
         {
-            case 1:
+            case (int)DortaZo.GuildMemberLv.LEADER:
                 return LocalizationManager.Guild_Member_Chief;
-            case 2:
+            case (int)DortaZo.GuildMemberLv.CO_LEADER:
                 return LocalizationManager.Guild_Member_Coleader;
-            case 3:
+            case (int)DortaZo.GuildMemberLv.ELDER:
                 return LocalizationManager.Guild_Member_Senior;
-            case 4:
+            case (int)DortaZo.GuildMemberLv.MEMNBER:
                 return LocalizationManager.Guild_Member_Junior;
         }
         return string.Empty;

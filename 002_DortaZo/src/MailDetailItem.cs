@@ -209,9 +209,9 @@ public class MailDetailItem : MonoBehaviour
         {
             slot.SetInfo(data);
 
-            // Only attachments whose Type_I is 11 get a click that opens the card info board by
+            // Only card attachments (Type_I ItemDropType.Card) get a click that opens the card info board by
             // TID; other slots keep whatever click handler they had.
-            if (data.QueryInt(DisplayType.Type_I.ToName()) == 11)
+            if (data.QueryInt(DisplayType.Type_I.ToName()) == (int)ItemDropType.Card)
             {
                 UIEventListener.Get(slot.gameObject).onClick = go =>
                 {

@@ -121,8 +121,8 @@ public partial class MailItem : MonoBehaviour
     public void SetMailState()
     {
         // The remaining time shows only while collapsed and for mail types whose numeric value is
-        // below 6.
-        _leftTimeLabel.gameObject.SetActive(!_toggle.value && ((int)_mailDetailData.MyMailType) < 6);
+        // below PVEBattleMail's.
+        _leftTimeLabel.gameObject.SetActive(!_toggle.value && ((int)_mailDetailData.MyMailType) < (int)DortaZo.MailType.PVEBattleMail);
     }
 
     void SetDetailItem()

@@ -32,8 +32,8 @@ public partial class NotHasCardsItem : MonoBehaviour
     {
         if (_playerArena < cardData.TAreaUnlock)
         {
-            // Locked cards of rarity 3 or higher show a placeholder icon instead of their own.
-            _iconSprite.spriteName = cardData.TRarity >= 3 ? "UI_card_no" : cardData.TIcon;
+            // Locked epic or legendary cards show a placeholder icon instead of their own.
+            _iconSprite.spriteName = cardData.TRarity >= (int)RarityType.Epic ? "UI_card_no" : cardData.TIcon;
             _arenaLabel.gameObject.SetActive(true);
             _arenaLabel.text = string.Format(GameTools.ToLanguage("GENERAL_ARENA_LV"), cardData.TAreaUnlock);
         }

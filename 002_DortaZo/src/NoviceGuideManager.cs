@@ -350,7 +350,7 @@ public class NoviceGuideManager : SingletonMonoBehaviour<NoviceGuideManager> {
             // int.Parse throws on a missing or bad number, so the events after it in the same step
             // are skipped.
             int battleType = int.Parse(eventInfo[1]);
-            HttpProtocol.SetKeyValue(148, battleType);
+            HttpProtocol.SetKeyValue((int)KeyType.BattleCount, battleType);
             SingletonMonoBehaviour<GameMgr>.Instance.CustomEvent("Tutorial_" + battleType);
             break;
         case "StartNoviceGuideBattle":

@@ -336,19 +336,19 @@ public class OpenChestBoard : UIBase
         _uiEffectOpen.SetActive(true);
     }
     /// <summary>
-    /// Only rarities 2 to 4 have a card effect; other values show none.
+    /// Only rare, epic and legendary cards have a card effect; other values show none.
     /// </summary>
     private void PlayCardRarityEffect(int rarity)
     {
         switch (rarity)
         {
-            case 2:
+            case (int)RarityType.Rare:
                 _uiCardRarityEffect[0].SetActive(true);
                 break;
-            case 3:
+            case (int)RarityType.Epic:
                 _uiCardRarityEffect[1].SetActive(true);
                 break;
-            case 4:
+            case (int)RarityType.Legendary:
                 _uiCardRarityEffect[2].SetActive(true);
                 break;
         }
