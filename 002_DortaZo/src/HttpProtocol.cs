@@ -498,9 +498,9 @@ public static class HttpProtocol
         pak.id = id;
 
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] CardUpgradePak = AddMsgID(data, MsgCmdDef.HTTP_CHANGE_NEW_CHECK.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_CHANGE_NEW_CHECK.ToMsgID());
         // No reply handler: the read/unread flag is set without processing a response.
-        HttpMessageManager.Push(MsgCmdDef.HTTP_CHANGE_NEW_CHECK, CardUpgradePak, null);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_CHANGE_NEW_CHECK, packagePak, null);
 
     }
     #endregion
@@ -1165,9 +1165,9 @@ public static class HttpProtocol
         pak.token = GameMgr.Instance.QueryString(DataType.Token_S);
 
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] c2s_req_view_tenmail_paket = AddMsgID(data, MsgCmdDef.HTTP_VIEW_PVELIST.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_VIEW_PVELIST.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_VIEW_PVELIST, c2s_req_view_tenmail_paket, Msg_S2CMailDetailPve);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_VIEW_PVELIST, packagePak, Msg_S2CMailDetailPve);
     }
 
     private static void Msg_S2CMailDetailPve(object data)
@@ -1230,9 +1230,9 @@ public static class HttpProtocol
         pak.token = GameMgr.Instance.QueryString(DataType.Token_S);
         DebugXL.Log("Send Invite Accept" + mailID);
         byte[] data = ProtobufHelper.Serialize<C2SOperMail>(pak);
-        byte[] c2s_Invite_Accept = AddMsgID(data, MsgCmdDef.HTTP_OPERATECTRL_PLAYER.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_OPERATECTRL_PLAYER.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_OPERATECTRL_PLAYER, c2s_Invite_Accept, S2C_MailOperand);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_OPERATECTRL_PLAYER, packagePak, S2C_MailOperand);
     }
 
     private static void S2C_MailOperand(object data)
@@ -1253,11 +1253,11 @@ public static class HttpProtocol
                 // stats and cards are requested again.
                 for (int i = 0, sum = pak.changeItemList.Count; i < sum; i++)
                 {
-                    var chage = pak.changeItemList[i];
-                    GameMgr.Instance.AddGameData(chage);
-                    if(chage.type == DortaZo.CHANGETYPE.GEMS)
+                    var change = pak.changeItemList[i];
+                    GameMgr.Instance.AddGameData(change);
+                    if(change.type == DortaZo.CHANGETYPE.GEMS)
                     {
-                        GameMgr.Instance.BroadcastRewardGEMS(chage.num, TalkingDataRewardGemsType.Mail);
+                        GameMgr.Instance.BroadcastRewardGEMS(change.num, TalkingDataRewardGemsType.Mail);
                     }
                 }
                 Send_C2SMailDetail();
@@ -1293,9 +1293,9 @@ public static class HttpProtocol
         pak.win = winState;
 
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] c2s_req_open_mail_paket = AddMsgID(data, MsgCmdDef.HTTP_PVE_END_FIGHT.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_PVE_END_FIGHT.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_PVE_END_FIGHT, c2s_req_open_mail_paket, Msg_S2CPveEndFight);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_PVE_END_FIGHT, packagePak, Msg_S2CPveEndFight);
     }
 
     /// <summary>
@@ -1315,9 +1315,9 @@ public static class HttpProtocol
         pak.hreoId = mailID;
 
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] c2s_req_open_mail_paket = AddMsgID(data, MsgCmdDef.HTTP_OPEN_PVEDATA.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_OPEN_PVEDATA.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_OPEN_PVEDATA, c2s_req_open_mail_paket, Msg_S2CMailPveOpen);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_OPEN_PVEDATA, packagePak, Msg_S2CMailPveOpen);
     }
 
     private static void Msg_S2CMailPveOpen(object data)
@@ -1332,9 +1332,9 @@ public static class HttpProtocol
         pak.isOk = isAccept ? 1 : 0;
         pak.token = GameMgr.Instance.QueryString(DataType.Token_S);
         byte[] data = ProtobufHelper.Serialize<C2SPveButton>(pak);
-        byte[] c2s_Invite_Accept = AddMsgID(data, MsgCmdDef.HTTP_OPERATECTRL_PVEDATA.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_OPERATECTRL_PVEDATA.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_OPERATECTRL_PVEDATA, c2s_Invite_Accept, S2C_MailPveOperand);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_OPERATECTRL_PVEDATA, packagePak, S2C_MailPveOperand);
     }
 
     private static void S2C_MailPveOperand(object data)
@@ -1354,8 +1354,8 @@ public static class HttpProtocol
                 GameMgr.Instance.ShowReward(pak.changeItemList);
                 for (int i = 0, sum = pak.changeItemList.Count; i < sum; i++)
                 {
-                    var chage = pak.changeItemList[i];
-                    GameMgr.Instance.AddGameData(chage);
+                    var change = pak.changeItemList[i];
+                    GameMgr.Instance.AddGameData(change);
                 }
                 Send_C2SMailDetailPve();
                 Send_C2SPlayerProperty();
@@ -1372,9 +1372,9 @@ public static class HttpProtocol
         pak.mailId = mailID;
 
         byte[] data = ProtobufHelper.Serialize<C2SPveStartFight>(pak);
-        byte[] c2s_req_open_mail_paket = AddMsgID(data, MsgCmdDef.HTTP_PVE_START_FIGHT.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_PVE_START_FIGHT.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_PVE_START_FIGHT, c2s_req_open_mail_paket, Msg_S2CPveStartFight);
+        HttpMessageManager.Push(MsgCmdDef.HTTP_PVE_START_FIGHT, packagePak, Msg_S2CPveStartFight);
     }
 
     private static void Msg_S2CPveStartFight(object data)
@@ -1490,8 +1490,8 @@ public static class HttpProtocol
         pak.type = type;
 
         byte[] data = ProtobufHelper.Serialize<C2SMallCardBuyMonthly>(pak);
-        byte[] shoppingdrawingPak = AddMsgID(data, MsgCmdDef.HTTP_ACTIVITY_MONTH_MALL_CARD_BUY.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_ACTIVITY_MONTH_MALL_CARD_BUY, shoppingdrawingPak, Msg_S2CMallCardBuyMonthly);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_ACTIVITY_MONTH_MALL_CARD_BUY.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_ACTIVITY_MONTH_MALL_CARD_BUY, packagePak, Msg_S2CMallCardBuyMonthly);
 
         GameLog.Log(GameLog.GameLogType.Init, "Send_C2SMonthlyMallCardBuy cardID = " + cardTID);
     }
@@ -1582,8 +1582,8 @@ public static class HttpProtocol
         pak.chestId = chestId;
 
         byte[] data = ProtobufHelper.Serialize<C2SMallChestBuy>(pak);
-        byte[] shoppingdrawingPak = AddMsgID(data, MsgCmdDef.HTTP_MALL_CHEST_BUY.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_MALL_CHEST_BUY, shoppingdrawingPak, Msg_S2CMallChestBuy);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_MALL_CHEST_BUY.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_MALL_CHEST_BUY, packagePak, Msg_S2CMallChestBuy);
         GameLog.Log(GameLog.GameLogType.Init, "Send Mall Chest Buy ItemID = " + chestId);
     }
 
@@ -1596,15 +1596,15 @@ public static class HttpProtocol
 
         for (int i = 0, sum = pak.changeItem.Count; i < sum; i++)
         {
-            var chage = pak.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
-            switch(chage.type)
+            var change = pak.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
+            switch(change.type)
             {
                 case CHANGETYPE.GEMS:
-                    GameMgr.Instance.BroadcastRewardGEMS(chage.num, TalkingDataRewardGemsType.ShopBox);
+                    GameMgr.Instance.BroadcastRewardGEMS(change.num, TalkingDataRewardGemsType.ShopBox);
                     break;
                 case CHANGETYPE.COST_GEMS:
-                    GameMgr.Instance.BroadcastGemsPurchase(chage.num, TalkingDataGemsPurchaseType.ShopBox);
+                    GameMgr.Instance.BroadcastGemsPurchase(change.num, TalkingDataGemsPurchaseType.ShopBox);
                     break;
             }
         }
@@ -1660,8 +1660,8 @@ public static class HttpProtocol
         pak.gewsId = gemsId;
 
         byte[] data = ProtobufHelper.Serialize<C2SMallGemsBuy>(pak);
-        byte[] shoppingdrawingPak = AddMsgID(data, MsgCmdDef.HTTP_MALL_GEWS_BUY.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_MALL_GEWS_BUY, shoppingdrawingPak, Msg_S2CMallGemsBuy);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_MALL_GEWS_BUY.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_MALL_GEWS_BUY, packagePak, Msg_S2CMallGemsBuy);
         GameLog.Log(GameLog.GameLogType.Init, "Send_C2SMallGemsBuy gemsId = " + gemsId);
 
         // The analytics event is sent at send time, not on confirmation.
@@ -1686,15 +1686,15 @@ public static class HttpProtocol
         MessageTips.Show(res.changeItem);
         for (int i = 0, sum = res.changeItem.Count; i < sum; i++)
         {
-            var chage = res.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
+            var change = res.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
 
             // On a first purchase, half of each granted amount is reported as a bonus reward.
             // Example: 200 gems granted gives 100 reported. Integer division drops an odd
             // remainder.
             if(res.isFirst)
             {
-                GameMgr.Instance.BroadcastRewardGEMS(chage.num / 2, TalkingDataRewardGemsType.ShopFristBuy);
+                GameMgr.Instance.BroadcastRewardGEMS(change.num / 2, TalkingDataRewardGemsType.ShopFristBuy);
             }
         }
 
@@ -1753,8 +1753,8 @@ public static class HttpProtocol
         pak.goldsId = goldsId;
 
         byte[] data = ProtobufHelper.Serialize<C2SMallGoldsBuy>(pak);
-        byte[] shoppingdrawingPak = AddMsgID(data, MsgCmdDef.HTTP_MALL_GOLD_BUY.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_MALL_GOLD_BUY, shoppingdrawingPak, Msg_S2CMallGoldsBuy);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_MALL_GOLD_BUY.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_MALL_GOLD_BUY, packagePak, Msg_S2CMallGoldsBuy);
         GameLog.Log(GameLog.GameLogType.Init, "Send_C2SMallGemsBuy goldsId = " + goldsId);
     }
 
@@ -1769,12 +1769,12 @@ public static class HttpProtocol
         MessageTips.Show(pak.changeItem);
         for (int i = 0, sum = pak.changeItem.Count; i < sum; i++)
         {
-            var chage = pak.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
-            switch(chage.type)
+            var change = pak.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
+            switch(change.type)
             {
                 case CHANGETYPE.COST_GEMS:
-                    GameMgr.Instance.BroadcastGemsPurchase(chage.num, TalkingDataGemsPurchaseType.ShopCoin);
+                    GameMgr.Instance.BroadcastGemsPurchase(change.num, TalkingDataGemsPurchaseType.ShopCoin);
                     break;
             }
         }
@@ -1808,31 +1808,31 @@ public static class HttpProtocol
         // created. The slot index is the position in the reply.
         for (int i = 0, max = pak.battleChest.Count; i < max; i++)
         {
-            var have = GameMgr.Instance.BattleChestDataList.GetData<BattleChestData>(i);
-            if (have != null)
+            var chest = GameMgr.Instance.BattleChestDataList.GetData<BattleChestData>(i);
+            if (chest != null)
             {
-                have.RefreshData(i, BattleChestType.BattleChest, pak.battleChest[i]);
-                GameMgr.Instance.BattleChestDataList.TestNotfy(have);
+                chest.RefreshData(i, BattleChestType.BattleChest, pak.battleChest[i]);
+                GameMgr.Instance.BattleChestDataList.TestNotfy(chest);
             }
             else
             {
-                have = BattleChestData.GetData(i, BattleChestType.BattleChest, pak.battleChest[i]);
-                GameMgr.Instance.BattleChestDataList.SetData(have);
+                chest = BattleChestData.GetData(i, BattleChestType.BattleChest, pak.battleChest[i]);
+                GameMgr.Instance.BattleChestDataList.SetData(chest);
             }
 
-            info = "chestId = " + have.ChestID + "\nopenTime = " + have.OpenTime;
+            info = "chestId = " + chest.ChestID + "\nopenTime = " + chest.OpenTime;
             GameLog.Log(GameLog.GameLogType.Init, info);
         }
 
         for (int i = 0, sum = pak.changeItem.Count; i < sum; i++)
         {
-            var chage = pak.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
-            if(chage.type == CHANGETYPE.GEMS)
+            var change = pak.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
+            if(change.type == CHANGETYPE.GEMS)
             {
-                GameMgr.Instance.BroadcastRewardGEMS(chage.num, TalkingDataRewardGemsType.BattleBox);
+                GameMgr.Instance.BroadcastRewardGEMS(change.num, TalkingDataRewardGemsType.BattleBox);
             }
-            info = "type = " + chage.type + "\nitemId = " + chage.id + "\ncount = " + chage.num;
+            info = "type = " + change.type + "\nitemId = " + change.id + "\ncount = " + change.num;
             GameLog.Log(GameLog.GameLogType.Init, info);
         }
         GameMgr.Instance.GameDataChange(DataType.BattleChestOpenNowCount_I, pak.battleChest_openCurr);
@@ -1869,23 +1869,23 @@ public static class HttpProtocol
         var pak = ProtobufHelper.Deserialize<DortaZo.S2COpenBattleChestGems>(bytes, dataLenth, MsgIDLength);
         for (int i = 0, sum = pak.changeItem.Count; i < sum; i++)
         {
-            var chage = pak.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
-            switch(chage.type)
+            var change = pak.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
+            switch(change.type)
             {
                 case CHANGETYPE.COST_GEMS:
-                    GameMgr.Instance.BroadcastGemsPurchase(chage.num, TalkingDataGemsPurchaseType.BattleBox);
+                    GameMgr.Instance.BroadcastGemsPurchase(change.num, TalkingDataGemsPurchaseType.BattleBox);
                     break;
             }
         }
 
         for (int i = 0, max = pak.battleChest.Count; i < max; i++)
         {
-            var have = GameMgr.Instance.BattleChestDataList.GetData<BattleChestData>(i);
-            if (have != null)
+            var chest = GameMgr.Instance.BattleChestDataList.GetData<BattleChestData>(i);
+            if (chest != null)
             {
-                have.RefreshData(i, BattleChestType.BattleChest, pak.battleChest[i]);
-                GameMgr.Instance.BattleChestDataList.TestNotfy(have);
+                chest.RefreshData(i, BattleChestType.BattleChest, pak.battleChest[i]);
+                GameMgr.Instance.BattleChestDataList.TestNotfy(chest);
             }
             else
             {
@@ -1942,9 +1942,9 @@ public static class HttpProtocol
 
         for (int i = 0, sum = pak.changeItem.Count; i < sum; i++)
         {
-            var chage = pak.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
-            string info = "type = " + chage.type + "\nitemId = " + chage.id + "\ncount = " + chage.num;
+            var change = pak.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
+            string info = "type = " + change.type + "\nitemId = " + change.id + "\ncount = " + change.num;
             GameLog.Log(GameLog.GameLogType.Init, info);
         }
 
@@ -1971,22 +1971,22 @@ public static class HttpProtocol
 
         for (int i = 0, max = pak.freeChest.Count; i < max; i++)
         {
-            var have = pak.freeChest[i];
-            GameMgr.Instance.FreeChestDataList.SetData(BattleChestData.GetData(i, BattleChestType.FreeChest, have));
-            string info = "chestId = " + have.chestId + "\nopenTime = " + have.openTime;
+            var chest = pak.freeChest[i];
+            GameMgr.Instance.FreeChestDataList.SetData(BattleChestData.GetData(i, BattleChestType.FreeChest, chest));
+            string info = "chestId = " + chest.chestId + "\nopenTime = " + chest.openTime;
             GameLog.Log(GameLog.GameLogType.Init, info);
         }
 
         for (int i = 0, sum = pak.changeItem.Count; i < sum; i++)
         {
-            var chage = pak.changeItem[i];
-            GameMgr.Instance.AddGameData(chage);
-            if(chage.type == CHANGETYPE.GEMS)
+            var change = pak.changeItem[i];
+            GameMgr.Instance.AddGameData(change);
+            if(change.type == CHANGETYPE.GEMS)
             {
-                GameMgr.Instance.BroadcastRewardGEMS(chage.num, TalkingDataRewardGemsType.FreeBox);
+                GameMgr.Instance.BroadcastRewardGEMS(change.num, TalkingDataRewardGemsType.FreeBox);
             }
 
-            string info = "type = " + chage.type + "\nitemId = " + chage.id + "\ncount = " + chage.num;
+            string info = "type = " + change.type + "\nitemId = " + change.id + "\ncount = " + change.num;
             GameLog.Log(GameLog.GameLogType.Init, info);
         }
         GameMgr.Instance.ShowOpenChest(pak.changeItem);
@@ -2060,8 +2060,8 @@ public static class HttpProtocol
         var pak = new C2SISNEWICON();
         pak.token = GameMgr.Instance.QueryString(DataType.Token_S);
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] c2s_req_closeTitle_paket = AddMsgID(data, MsgCmdDef.HTTP_PLAYERICON_ISNEW.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_PLAYERICON_ISNEW, c2s_req_closeTitle_paket, Msg_S2CPlayerHeadPortraitNew);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_PLAYERICON_ISNEW.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_PLAYERICON_ISNEW, packagePak, Msg_S2CPlayerHeadPortraitNew);
     }
 
     /// <summary>
@@ -2093,8 +2093,8 @@ public static class HttpProtocol
         pak.id = id;
 
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] c2s_req_closeTitle_paket = AddMsgID(data, MsgCmdDef.HTTP_PLAYERICON_SELECT.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_PLAYERICON_SELECT, c2s_req_closeTitle_paket, Msg_S2CPlayerHeadPortraitSelect);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_PLAYERICON_SELECT.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_PLAYERICON_SELECT, packagePak, Msg_S2CPlayerHeadPortraitSelect);
     }
 
     /// <summary>
@@ -2227,12 +2227,12 @@ public static class HttpProtocol
         }
 
         GameManager.Instance.QuestContext.SetQusetList(pak.questInfos);
-        foreach (var chage in pak.itemList)
+        foreach (var change in pak.itemList)
         {
-            GameMgr.Instance.AddGameData(chage);
-            if(chage.type == CHANGETYPE.GEMS)
+            GameMgr.Instance.AddGameData(change);
+            if(change.type == CHANGETYPE.GEMS)
             {
-                GameMgr.Instance.BroadcastRewardGEMS(chage.num, TalkingDataRewardGemsType.Quest);
+                GameMgr.Instance.BroadcastRewardGEMS(change.num, TalkingDataRewardGemsType.Quest);
             }
         }
     }
@@ -2527,8 +2527,8 @@ public static class HttpProtocol
         var pak = new DortaZo.C2SGuildReqCard();
         pak.cardTId = cardID;
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] useCardPak = AddMsgID(data, MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD, useCardPak, Msg_S2C_RequestCard);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.MSGID_C2S_GUILD_REQ_CARD, packagePak, Msg_S2C_RequestCard);
     }
 
     private static void Msg_S2C_RequestCard(object data)
@@ -2885,8 +2885,8 @@ public static class HttpProtocol
         pak.heroId = heroID;
 
         byte[] data = ProtobufHelper.Serialize(pak);
-        byte[] useCardPak = AddMsgID(data, MsgCmdDef.HTTP_HERO_USE.ToMsgID());
-        HttpMessageManager.Push(MsgCmdDef.HTTP_HERO_USE, useCardPak, Msg_S2CHeroUse);
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.HTTP_HERO_USE.ToMsgID());
+        HttpMessageManager.Push(MsgCmdDef.HTTP_HERO_USE, packagePak, Msg_S2CHeroUse);
     }
 
     private static void Msg_S2CHeroUse(object data)
