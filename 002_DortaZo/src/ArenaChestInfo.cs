@@ -53,9 +53,9 @@ public class ArenaChestInfo : MonoBehaviour
             SetCardDrop((ItemDropType)cd.Key, cd.Value);
         }
 
-        // Key 12 makes the panel grow by the rare area's own bg height once, however many rare
+        // Key Rare_Card makes the panel grow by the rare area's own bg height once, however many rare
         // cards were added.
-        if (dropItems.ContainsKey(12))
+        if (dropItems.ContainsKey((int)ItemDropType.Rare_Card))
         {
             bg.height += rareArea.transform.FindChild("bg").GetComponent<UISprite>().height;
             rareGrid.repositionNow = true;
@@ -125,7 +125,7 @@ public class ArenaChestInfo : MonoBehaviour
 
                     // The first argument is the card rarity tier passed to the card view: 2 rare,
                     // 3 epic, 4 per the Tale_Card branch.
-                    go.SetInfo(2, info);
+                    go.SetInfo((int)RarityType.Rare, info);
                 }
                 break;
             case ItemDropType.Epic_Card:
@@ -136,7 +136,7 @@ public class ArenaChestInfo : MonoBehaviour
                     go.gameObject.SetActive(true);
                     go.transform.localPosition = Vector3.zero;
                     go.transform.localScale = Vector3.one;
-                    go.SetInfo(3, info);
+                    go.SetInfo((int)RarityType.Epic, info);
                 }
                 break;
             case ItemDropType.Tale_Card:
@@ -147,7 +147,7 @@ public class ArenaChestInfo : MonoBehaviour
                     go.gameObject.SetActive(true);
                     go.transform.localPosition = Vector3.zero;
                     go.transform.localScale = Vector3.one;
-                    go.SetInfo(4, info);
+                    go.SetInfo((int)RarityType.Legendary, info);
                 }
                 break;
         }

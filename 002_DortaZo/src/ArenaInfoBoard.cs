@@ -165,8 +165,8 @@ public class ArenaInfoBoard : UIBase
 
         if(data != null)
         {
-            // Drop key 11 must exist and hold an integer, or this throws.
-            FreeChest.Setup(int.Parse(data.GetDropInfo()[11]));
+            // Drop key ItemDropType.Card must exist and hold an integer, or this throws.
+            FreeChest.Setup(int.Parse(data.GetDropInfo()[(int)ItemDropType.Card]));
             SetInfoBtn(FreeChest, data);
         }
         
@@ -178,7 +178,7 @@ public class ArenaInfoBoard : UIBase
 
         if (data != null)
         {
-            CommonChest.Setup(int.Parse(data.GetDropInfo()[11]));
+            CommonChest.Setup(int.Parse(data.GetDropInfo()[(int)ItemDropType.Card]));
 
             SetInfoBtn(CommonChest, data);
         }
@@ -190,7 +190,7 @@ public class ArenaInfoBoard : UIBase
         var data = TD_ItemDataManage.Instance.GetTD_ItemData(this.data.GoldChest);
         if (data != null)
         {
-            GoldenChest.Setup(int.Parse(data.GetDropInfo()[11]));
+            GoldenChest.Setup(int.Parse(data.GetDropInfo()[(int)ItemDropType.Card]));
             SetInfoBtn(GoldenChest, data);
         }
     }
@@ -201,7 +201,7 @@ public class ArenaInfoBoard : UIBase
 
         if (data != null)
         {
-            RareChest.Setup(int.Parse(data.GetDropInfo()[11]));
+            RareChest.Setup(int.Parse(data.GetDropInfo()[(int)ItemDropType.Card]));
             SetInfoBtn(RareChest, data);
         }
     }
@@ -212,7 +212,7 @@ public class ArenaInfoBoard : UIBase
 
         if (data != null)
         {
-            EpicChest.Setup(int.Parse(data.GetDropInfo()[11]));
+            EpicChest.Setup(int.Parse(data.GetDropInfo()[(int)ItemDropType.Card]));
             SetInfoBtn(EpicChest, data);
         }
     }
@@ -223,7 +223,7 @@ public class ArenaInfoBoard : UIBase
 
         if (data != null)
         {
-            SilverChest.Setup(int.Parse(data.GetDropInfo()[11]));
+            SilverChest.Setup(int.Parse(data.GetDropInfo()[(int)ItemDropType.Card]));
             SetInfoBtn(SilverChest, data);
         }
     }

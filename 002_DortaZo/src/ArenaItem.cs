@@ -257,9 +257,9 @@ public class SimpleCardInfo : MonoBehaviour {
     {
         switch (rarity)
         {
-            case 2:
+            case (int)RarityType.Rare:
                 return "ui_get_2";
-            case 3:
+            case (int)RarityType.Epic:
                 return "ui_get_1";
         }
         return string.Empty;
@@ -272,13 +272,13 @@ public class SimpleCardInfo : MonoBehaviour {
     {
         switch(rarity)
         {
-            case 1:
+            case (int)RarityType.Common:
                 return LocalizationManager.Shop_Chest_of_Common;
-            case 2:
+            case (int)RarityType.Rare:
                 return LocalizationManager.Shop_Chest_of_Rare;
-            case 3:
+            case (int)RarityType.Epic:
                 return LocalizationManager.Shop_Chest_of_Epic;
-            case 4:
+            case (int)RarityType.Legendary:
                 return LocalizationManager.Shop_Chest_of_Legendary;
         }
         return string.Empty;
@@ -382,9 +382,9 @@ public class GUild_MemberManagerBtnPanel : MonoBehaviour
 
         UIEventListener.Get(_promoteBtn.gameObject).onClick = delegate(GameObject go)
         {
-            // A member at guild level 2 gets the leader-change prompt instead of the normal
+            // A co-leader gets the leader-change prompt instead of the normal
             // promote prompt. Both prompts send the same promote request.
-            string messageContext = GameTools.ToLanguage((_memberGuildLv == 2) ? "LeaderChangeConfirm" : "PromoteConfirm");
+            string messageContext = GameTools.ToLanguage((_memberGuildLv == (int)DortaZo.GuildMemberLv.CO_LEADER) ? "LeaderChangeConfirm" : "PromoteConfirm");
             Action okBtnAction = delegate
             {
                 SocketClient.Instance.Send_C2S_GuildPromote(_memberID);

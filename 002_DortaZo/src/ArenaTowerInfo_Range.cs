@@ -67,7 +67,7 @@ public class ArenaTowerInfo_Range : ICardInfo
         hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Range);
         hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Range);
         // Range is in thousandths, shown with one decimal; 7500 gives "7.5".
-        hpInfo.Value = (heroUData.Range / 1000f).ToString("0.0");
+        hpInfo.Value = (heroUData.Range / AppConst.RangeValue).ToString("0.0");
         return hpInfo;
     }
 }

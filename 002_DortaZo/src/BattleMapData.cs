@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class BattleMapData {
 
-    public static float ClientMapGridSize { get { return 2; } }
+    public static float ClientMapGridSize { get { return AppConst.ClientMapGridSize; } }
 
     /// <summary>
     ///  格子的主键

@@ -367,7 +367,7 @@ public class BattlePlayerManage : Singleton<BattlePlayerManage>
             BattlePlayerData mData = Singleton<BattlePlayerManage>.Instance.GetPlayerData(playerType);
             if (mData != null)
             {
-                SingletonMonoBehaviour<BattleManager>.Instance.AddInitUnitData(++UnitID, 3, playerType, mainTowerID,
+                SingletonMonoBehaviour<BattleManager>.Instance.AddInitUnitData(++UnitID, HeroStateMark.KingTower, playerType, mainTowerID,
                     kingst_pos, Vector3.one, Quaternion.identity, kingstData.HP + kingstData.ShieldHP, kingstData.HP,
                     kingstData.ShieldHP, kingstData.Borntime, (!mData.ActiveMainTower) ? UnitState.None : UnitState.Runing);
             }
@@ -690,10 +690,10 @@ public class BattlePlayerManage : Singleton<BattlePlayerManage>
     /// </summary>
     private Vector3 GetKingstowerPos(PlayerTypeName playerType)
     {
-        float gridLen = 2f;
+        float gridLen = AppConst.ClientMapGridSize;
         float edge = 2 * 1.5f;
         float xPos = 9;
-        float zPos = ((int)playerType - 1) * (32f - edge * 2) + edge;
+        float zPos = ((int)playerType - 1) * (AppConst.MapHeightNum - edge * 2) + edge;
         xPos *= gridLen;
         zPos *= gridLen;
         return new Vector3(xPos, 0, zPos);
@@ -705,10 +705,10 @@ public class BattlePlayerManage : Singleton<BattlePlayerManage>
     /// </summary>
     private Vector3 GetArenatowerPos(PlayerTypeName playerType, int index)
     {
-        float gridLen = 2f;
+        float gridLen = AppConst.ClientMapGridSize;
         float edge = 3.5f;
-        float xPos = (index - 1) * (18f - edge * 2) + edge;
-        float zPos = ((int)playerType - 1) * (32f - 6.5f * 2) + 6.5f;
+        float xPos = (index - 1) * (AppConst.MapWidthNum - edge * 2) + edge;
+        float zPos = ((int)playerType - 1) * (AppConst.MapHeightNum - 6.5f * 2) + 6.5f;
         xPos *= gridLen;
         zPos *= gridLen;
         return new Vector3(xPos, 0, zPos);

@@ -17,7 +17,7 @@ public class BattleProtocolAPI
         S2CGameFinish data = (S2CGameFinish)objData;
         // A draw is counted only by the Player_A client, so each match reports a draw once and not
         // once per player.
-        if (data.win==0 && Singleton<BattlePlayerManage>.Instance.SelfPlayerType == PlayerTypeName.Player_A){
+        if (data.win == (int)BattlePK.WinType.DRAW && Singleton<BattlePlayerManage>.Instance.SelfPlayerType == PlayerTypeName.Player_A){
 			Summoner.Messenger<string, Dictionary<string,object>>.Broadcast(GameTools.ToName(MsgName.TalkingData_CustomEvent), "PVP_BattleDrawNum", null);
         }
 

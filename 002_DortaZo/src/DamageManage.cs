@@ -173,7 +173,7 @@ public class DamageManage
             }
 
             // A hit wakes an inactive unit marked 3.
-            if (targetAI.Data.Mark == 3 && targetAI.Data.State == UnitState.UnActive)
+            if (targetAI.Data.Mark == HeroStateMark.KingTower && targetAI.Data.State == UnitState.UnActive)
             {
                 targetAI.SetAIState(UnitState.Active, true);
             }

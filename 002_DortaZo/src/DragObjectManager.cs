@@ -138,8 +138,8 @@ public class DragObjectManager : SingletonMonoBehaviour<DragObjectManager> {
         if (unitData.Type == 1) {
             // The config stores a radius in thousandths, so the result is a diameter in world
             // units. Example: MinRange 500 gives 1.
-            radiu.x = unitData.MinRange / 1000f * 2f;
-            radiu.y = unitData.Range / 1000f * 2f;
+            radiu.x = unitData.MinRange / AppConst.RangeValue * 2f;
+            radiu.y = unitData.Range / AppConst.RangeValue * 2f;
             return radiu;
         }
 
@@ -148,7 +148,7 @@ public class DragObjectManager : SingletonMonoBehaviour<DragObjectManager> {
             return Vector2.zero;
         }
         radiu.x = 0;
-        radiu.y = sData.HarmRadius / 1000f * 2f;
+        radiu.y = sData.HarmRadius / AppConst.RangeValue * 2f;
         return radiu;
 
     }
