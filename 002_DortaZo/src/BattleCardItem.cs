@@ -495,7 +495,7 @@ public class BattleCardItem : UIMonoBehaviour {
             int value = eventStrList.QueryInt(i);
             if (System.Enum.IsDefined(typeof(EventObjCastTypeName), value)) {
                 // Values that are not defined in the enum are skipped rather than cast.
-                typeList.Add((EventObjCastTypeName)(int)System.Enum.ToObject(typeof(EventObjCastTypeName), value));
+                typeList.Add((EventObjCastTypeName)value);
             }
 
         }

@@ -176,7 +176,7 @@ public class BattleChestData : IWithID
 
         // Cost scales linearly with time; with cost 1 per 600 seconds, 1500 seconds left gives
         // 2.5, rounded up to 3 gems.
-        float allCost = ((float)ItemData.OpenTime / time) * cost;
+        float allCost = (ItemData.OpenTime / time) * cost;
         if (ChestTimer.TimeRemaining > 0)
         {
             gems = ((float)ChestTimer.TimeRemaining / time) * cost;

@@ -120,7 +120,7 @@ public class BattleManagerDisplay : Display {
                     }
                 }
                 else {
-                    GameLog.LogError(GameLog.GameLogType.Battle, "BattleManagerDisplay PlaySound() unitSoundId=" + unitSoundId + " type=" + (UnitSoundTypeName)type + " typeName=" + typeName);
+                    GameLog.LogError(GameLog.GameLogType.Battle, "BattleManagerDisplay PlaySound() unitSoundId=" + unitSoundId + " type=" + type + " typeName=" + typeName);
                 }
             }
         }

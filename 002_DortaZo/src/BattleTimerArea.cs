@@ -148,7 +148,7 @@ public class BattleTimerArea : MonoBehaviour
         if (timer > 0)
         {
             _timeTenLabel.transform.localScale = Vector3.one;
-            _timeTenLabel.text = ((int)SingletonMonoBehaviour<BattleCardDataManager>.Instance.Time).ToString();
+            _timeTenLabel.text = timer.ToString();
             float playTime = 0.6f;
             float time = 0;
             while (time < playTime)

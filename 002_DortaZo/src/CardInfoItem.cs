@@ -89,15 +89,14 @@ public class CardInfoItem : MonoBehaviour
 			{
 				current=targetValue;
 			}
-			float num=(float)current;
-			if(num!=lastnum)
+			if(current!=lastnum)
 			{
-				lastnum=num;
+				lastnum=current;
 				PlaySound ps=GetComponentInChildren<PlaySound>();
 				ps.Play(ps.soundID);
 				// Truncates to two decimals before formatting; 12.349 becomes 12.34, which shows
 				// as "12.3" with "0.0".
-				_infoValue.text=((int)(num*100)/100f).ToString(_disPlayType);
+				_infoValue.text=((int)(current*100)/100f).ToString(_disPlayType);
 			}
 			yield return new WaitForSeconds(0.01f);
 		}

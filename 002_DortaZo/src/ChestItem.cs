@@ -304,7 +304,7 @@ public class ChestItem : MonoBehaviour
     {
         if(allSec < 60)
             return allSec + LocalizationManager.GENERAL_BTN_SEC;
-        return ((long)allSec / (long)3600) + LocalizationManager.GENERAL_TIME_HOUR;
+        return (allSec / 3600) + LocalizationManager.GENERAL_TIME_HOUR;
     }
 
     private void SetAllEffectDisEnable()
