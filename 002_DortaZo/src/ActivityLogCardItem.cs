@@ -49,14 +49,14 @@ public class ActivityLogCardItem : MonoBehaviour
             { 
                 if (cardData.TRarity >= 3 && arenaLimit == true)
                 {
-                    UIEventListener.Get(gameObject).onClick = ((GameObject xx) =>
+                    UIEventListener.Get(gameObject).onClick = ((GameObject go) =>
                         {
                             MessageTips.Show(string.Format(GameTools.ToLanguage("Tips_CardNotFound"),cardData.TdCardData.AreaUnlock));
                         });
                 }
                 else
                 {
-                    UIEventListener.Get(gameObject).onClick = ((GameObject xx) =>
+                    UIEventListener.Get(gameObject).onClick = ((GameObject go) =>
                         {
                             CardInfoBoard.Show(cd.TID);
                         });

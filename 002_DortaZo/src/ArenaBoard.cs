@@ -71,7 +71,7 @@ public class ArenaBoard : UIBase
         itemlist = new List<ArenaItem>();
         arenaData = ArenaBoardMgr.Instance.GetDatas();
 
-        UIEventListener.Get(btn_close).onClick = (xx) =>
+        UIEventListener.Get(btn_close).onClick = (go) =>
         {
             ArenaBoardMgr.Instance.Close();
         };

@@ -82,7 +82,7 @@ public class ArenaChestInfo : MonoBehaviour
 
         rareArea.gameObject.SetActive(false);
 
-        UIEventListener.Get(mask).onClick = (xx) =>
+        UIEventListener.Get(mask).onClick = (go) =>
         {
             ts.PlayReverse();
         };

@@ -96,12 +96,12 @@ public class ArenaInfoBoard : UIBase
         lb_rewardTimes.text = string.Format(LocalizationManager.VictoryRewardTimes, vTimes.Value);
 
 
-        UIEventListener.Get(btn_mask).onClick = (xx) =>
+        UIEventListener.Get(btn_mask).onClick = (go) =>
         {
             ArenaBoardMgr.Instance.CloseInfoBoard();
         };
 
-        UIEventListener.Get(btn_close).onClick = (xx) =>
+        UIEventListener.Get(btn_close).onClick = (go) =>
         {
             ArenaBoardMgr.Instance.CloseInfoBoard();
         };
@@ -148,7 +148,7 @@ public class ArenaInfoBoard : UIBase
     /// <param name="idata"></param>
     private void SetInfoBtn(SimpleChestItem sci, TD_ItemData idata)
     {
-        UIEventListener.Get(sci.gameObject).onClick = (xx) =>
+        UIEventListener.Get(sci.gameObject).onClick = (go) =>
         {
             // The shared info panel moves to the tapped chest's anchor and is refilled each time.
             chestInfo.transform.position = sci.GetInfoPoint().position;

@@ -61,12 +61,12 @@ public class ArenaTowerInfo_AttackSpeed : ICardInfo
             return null;
         }
 
-        var hpInfo = new ArenaTowerInfo_AttackSpeed();
-        hpInfo.Type = CardInfoType.AttackSpeed;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AttackSpeed);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AttackSpeed);
+        var info = new ArenaTowerInfo_AttackSpeed();
+        info.Type = CardInfoType.AttackSpeed;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AttackSpeed);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AttackSpeed);
         // SkillCd1 is in milliseconds and shown in seconds with one decimal; 800 gives "0.8".
-        hpInfo.Value = (heroUData.SkillCd1 / 1000f).ToString("0.0");
-        return hpInfo;
+        info.Value = (heroUData.SkillCd1 / 1000f).ToString("0.0");
+        return info;
     }
 }

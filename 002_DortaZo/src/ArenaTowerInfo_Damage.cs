@@ -61,12 +61,12 @@ public class ArenaTowerInfo_Damage : ICardInfo
             return null;
         }
 
-        var hpInfo = new ArenaTowerInfo_Damage();
-        hpInfo.Type = CardInfoType.Harm;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Harm);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Harm);
+        var info = new ArenaTowerInfo_Damage();
+        info.Type = CardInfoType.Harm;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Harm);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Harm);
         // Damage is shown raw, without the thousandths scaling used for range.
-        hpInfo.Value = heroUData.Damage.ToString();
-        return hpInfo;
+        info.Value = heroUData.Damage.ToString();
+        return info;
     }
 }

@@ -62,12 +62,12 @@ public class ArenaTowerInfo_Range : ICardInfo
             return null;
         }
 
-        var hpInfo = new ArenaTowerInfo_Range();
-        hpInfo.Type = CardInfoType.Range;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Range);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Range);
+        var info = new ArenaTowerInfo_Range();
+        info.Type = CardInfoType.Range;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Range);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Range);
         // Range is in thousandths, shown with one decimal; 7500 gives "7.5".
-        hpInfo.Value = (heroUData.Range / AppConst.RangeValue).ToString("0.0");
-        return hpInfo;
+        info.Value = (heroUData.Range / AppConst.RangeValue).ToString("0.0");
+        return info;
     }
 }

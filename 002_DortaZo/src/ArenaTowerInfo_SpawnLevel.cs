@@ -46,12 +46,12 @@ public class ArenaTowerInfo_SpawnLevel : ICardInfo
     /// </summary>
     public static ArenaTowerInfo_SpawnLevel GetData()
     {
-        var hpInfo = new ArenaTowerInfo_SpawnLevel();
-        hpInfo.Type = CardInfoType.Spawn_Level;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Spawn_Level);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Spawn_Level);
+        var info = new ArenaTowerInfo_SpawnLevel();
+        info.Type = CardInfoType.Spawn_Level;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Spawn_Level);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Spawn_Level);
         // Always "1", whatever the player level or hero.
-        hpInfo.Value = "1";
-        return hpInfo;
+        info.Value = "1";
+        return info;
     }
 }

@@ -75,7 +75,7 @@ public class CardUpgradeBoard : CUIFrame.UIBase
 		//名称
 		lb_name.text=data.TCardName;
 		//关闭
-		UIEventListener.Get(btn_close).onClick=delegate(GameObject xx) { 
+		UIEventListener.Get(btn_close).onClick=delegate(GameObject btn) { 
 			if(isCompleted)
 			{
 				CardUpgradeManager.Instance.Close();

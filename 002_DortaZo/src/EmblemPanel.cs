@@ -28,12 +28,12 @@ public class EmblemPanel : MonoBehaviour
     }
     private void SetBtns()
     {
-        UIEventListener.Get(btn_mask).onClick = (xx) => 
+        UIEventListener.Get(btn_mask).onClick = (go) => 
         {
             gameObject.SetActive(false);
         };
         
-        UIEventListener.Get(btn_close).onClick = (xx) => 
+        UIEventListener.Get(btn_close).onClick = (go) => 
         {
             gameObject.SetActive(false);
         };
@@ -55,7 +55,7 @@ public class EmblemPanel : MonoBehaviour
             // Each click handler captures its own copy of the sprite name.
             var pic_temp = item;
             emblem.GetComponent<UISprite>().spriteName = item;
-            UIEventListener.Get(emblem).onClick = (xx) => 
+            UIEventListener.Get(emblem).onClick = (go) => 
             {
                 // The choice is stored in the shared guild manager before the panel hides and the
                 // callback runs.

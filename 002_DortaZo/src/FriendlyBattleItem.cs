@@ -68,7 +68,7 @@ public class FriendlyBattleItem : MonoBehaviour {
 
     private void SetBtn() 
     {
-        UIEventListener.Get(btn_battle).onClick = (xx) => 
+        UIEventListener.Get(btn_battle).onClick = (go) => 
         {
             // A player who already has an open friendly-battle request cannot accept another one.
             if (SingletonObserver<GuildManager>.Instance.CheckAlreadyApplyFriendlyBattle())
@@ -78,7 +78,7 @@ public class FriendlyBattleItem : MonoBehaviour {
             }
             SingletonMonoBehaviour<SocketClient>.Instance.Send_C2S_FriendlyBattleAccept(od.QueryInt(GameTools.ToName(DisplayType.Index)));
         };
-        UIEventListener.Get(btn_disable).onClick = (xx) => 
+        UIEventListener.Get(btn_disable).onClick = (go) => 
         {
             MessageTips.Show("您无法向自己发起挑战");
         };

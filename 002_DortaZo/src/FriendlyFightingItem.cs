@@ -36,12 +36,12 @@ public class FriendlyFightingItem : MonoBehaviour {
         owner.SetInfo(ownerdata);
         guest.SetInfo(guestdata);
 
-        UIEventListener.Get(btn_owner).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_owner).onClick = (GameObject go) =>
         {
             InfoMenuBoard.Open(btn_owner.transform.position, ownerdata, false, false);
         };
 
-        UIEventListener.Get(btn_guest).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_guest).onClick = (GameObject go) =>
         {
             InfoMenuBoard.Open(btn_guest.transform.position, guestdata, true, false);
         };

@@ -45,16 +45,16 @@ public class FriendlyResultItem : MonoBehaviour {
         lb_owner.text = ownerdata.QueryInt(GameTools.ToName(DisplayType.WinStart_I)) + string.Empty;
         lb_guest.text = guestdata.QueryInt(GameTools.ToName(DisplayType.WinStart_I)) + string.Empty;
 
-        UIEventListener.Get(btn_info).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_info).onClick = (GameObject go) =>
         {
             VersusResultBoard.Show(data, true);
         };
-        UIEventListener.Get(btn_owner).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_owner).onClick = (GameObject go) =>
         {
             InfoMenuBoard.Open(btn_owner.transform.position, ownerdata, false, false);
         };
 
-        UIEventListener.Get(btn_guest).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_guest).onClick = (GameObject go) =>
         {
             InfoMenuBoard.Open(btn_guest.transform.position, guestdata, true, false);
         };

@@ -568,7 +568,7 @@ public class GuildChatBoard : CUIFrame.UIBase
         if(setupOver)
             return;
 
-        UIEventListener.Get(input_speak.gameObject).onClick = delegate(GameObject xx)
+        UIEventListener.Get(input_speak.gameObject).onClick = delegate(GameObject go)
         {
             StopCoroutine("MoveToTarget");
 
@@ -579,49 +579,49 @@ public class GuildChatBoard : CUIFrame.UIBase
 
         EventDelegate.Add(input_speak.onSubmit, Speak);
 
-        UIEventListener.Get(btn_requestCard).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_requestCard).onClick = delegate(GameObject go)
         {
             Guild_RequestCardBoard.Open();
         };
 
-        UIEventListener.Get(btn_friendlyBattle).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_friendlyBattle).onClick = delegate(GameObject go)
         {
             Guild_AskFriendliesBoard.Show();
         };
 
-        UIEventListener.Get(btn_guildInfo).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_guildInfo).onClick = delegate(GameObject go)
         {
             HttpProtocol.C2SGuildIDSearch(SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.GuildID_I));
         };
 
         tab_requestCard.Value = true;
 
-        UIEventListener.Get(btn_DisableRequest).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_DisableRequest).onClick = delegate(GameObject go)
         {
             MessageTips.Show(LocalizationManager.GuildChat_CantRequest);
         };
 
-        UIEventListener.Get(btn_CancelFriendlyBattle).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_CancelFriendlyBattle).onClick = delegate(GameObject go)
         {
             SingletonMonoBehaviour<SocketClient>.Instance.Send_C2S_FriendlyBattleCancel(SingletonObserver<GuildManager>.Instance.myBattleIndex);
         };
 
-        UIEventListener.Get(btn_CancelFriendlyBattle2).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_CancelFriendlyBattle2).onClick = delegate(GameObject go)
         {
             SingletonMonoBehaviour<SocketClient>.Instance.Send_C2S_FriendlyBattleCancel(SingletonObserver<GuildManager>.Instance.myBattleIndex);
         };
 
-        UIEventListener.Get(btn_Tabs).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_Tabs).onClick = delegate(GameObject go)
         {
             tabstab.Value = true;
         };
 
-        UIEventListener.Get(btn_search).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_search).onClick = delegate(GameObject go)
         {
             Guild_SearchBoard.Open();
         };
 
-        UIEventListener.Get(btn_close).onClick = delegate(GameObject xx)
+        UIEventListener.Get(btn_close).onClick = delegate(GameObject go)
         {
             SingletonObserver<GuildManager>.Instance.Close();
         };
@@ -646,7 +646,7 @@ public class GuildChatBoard : CUIFrame.UIBase
                 // delegates.
                 if(null == UIEventListener.Get(tabs[j].gameObject).onClick)
                 {
-                    UIEventListener.Get(tabs[j].gameObject).onClick = delegate(GameObject xx)
+                    UIEventListener.Get(tabs[j].gameObject).onClick = delegate(GameObject go)
                     {
                         SingletonObserver<GuildManager>.Instance.currentType = type;
                         lb_currentTab.text = LocalizationManager.GetTabName(type);

@@ -50,7 +50,7 @@ public class GuildDonationInfoPanel : MonoBehaviour {
 
         // Assigning onClick, not adding to it, keeps a single close handler across repeated
         // enables.
-        UIEventListener.Get(mask).onClick = (GameObject xx)=>{gameObject.SetActive(false);};
+        UIEventListener.Get(mask).onClick = (GameObject go)=>{gameObject.SetActive(false);};
 
     }
 

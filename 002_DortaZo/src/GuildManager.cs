@@ -87,28 +87,28 @@ public class GuildManager : SingletonObserver<GuildManager>
         int gapLeaveTime = 0;
         int fianlRemainTime = 0;
 
-        int leaderDonaTime = daily.leavelTime;
+        int leaveTime = daily.leavelTime;
         int donaResTime = daily.donatedResetTime;
 
         try
         {
             TD_CommonConfigData commonData = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_DonPoints_CD");
             gapTime = int.Parse(commonData.Value);
-            TD_CommonConfigData commonData2 = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Don_CD_AfterLeave");
-            gapLeaveTime = int.Parse(commonData2.Value);
+            TD_CommonConfigData afterLeaveConfig = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Don_CD_AfterLeave");
+            gapLeaveTime = int.Parse(afterLeaveConfig.Value);
         }
         catch (System.Exception ex)
         {
             Debug.LogError("[Error]GuildManager :: GetDonateResetTime Data Error " + ex.ToString());
         }
         // 捐献次数上限time < 离会时间time，以捐献次数time为准。只要有一个满足了CD，即时间已经超过，即解除。
-        if ((donaResTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapTime) > (leaderDonaTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapLeaveTime))
+        if ((donaResTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapTime) > (leaveTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapLeaveTime))
         {
             fianlRemainTime = donaResTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapTime;
         }
         else
         {
-            fianlRemainTime = leaderDonaTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapLeaveTime;
+            fianlRemainTime = leaveTime - (int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime + gapLeaveTime;
         }
         return fianlRemainTime;
     }
@@ -1041,7 +1041,7 @@ public class GuildManager : SingletonObserver<GuildManager>
         int tID = data.QueryInt(DisplayType.TID.ToName());
         CardData myCardData = SingletonMonoBehaviour<GameMgr>.Instance.GetCardData(cardID, tID);
 
-        int leaderDonaTime = daily.leavelTime;
+        int leaveTime = daily.leavelTime;
         int remainTime = 0;
         int donaResTime = daily.donatedResetTime;
         int max = 0;
@@ -1067,8 +1067,8 @@ public class GuildManager : SingletonObserver<GuildManager>
             max = td_CompetitiveLevel.DailyDonationCapacityLimit;
             TD_CommonConfigData commonData = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_DonPoints_CD");
             gapTime = int.Parse(commonData.Value);
-            TD_CommonConfigData commonData2 = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Don_CD_AfterLeave");
-            gapLeaveTime = int.Parse(commonData2.Value);
+            TD_CommonConfigData afterLeaveConfig = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Don_CD_AfterLeave");
+            gapLeaveTime = int.Parse(afterLeaveConfig.Value);
         }
         catch (System.Exception ex)
         {
@@ -1078,7 +1078,7 @@ public class GuildManager : SingletonObserver<GuildManager>
         // When only one limit applies, its own remainder is used. When both apply, the same
         // cap-versus-leave-time comparison as GetDonateResetTime decides.
         bool reachMax = donated >= max;
-        bool inLeaveCD = leaderDonaTime + gapLeaveTime > SingletonMonoBehaviour<GameMgr>.Instance.ServerTime;
+        bool inLeaveCD = leaveTime + gapLeaveTime > SingletonMonoBehaviour<GameMgr>.Instance.ServerTime;
         //星级donation 上限  CompetitveLv中的上限加和不能超过max
         if (reachMax || inLeaveCD)
         {
@@ -1089,16 +1089,16 @@ public class GuildManager : SingletonObserver<GuildManager>
             }
             else if (!reachMax && inLeaveCD)
             {
-                remainTime = leaderDonaTime - serverTime + gapLeaveTime;
+                remainTime = leaveTime - serverTime + gapLeaveTime;
             }
             // 捐献次数上限time < 离会时间time，以捐献次数time为准。只要有一个满足了CD，即时间已经超过，即解除。
-            else if (donaResTime - serverTime + gapTime > leaderDonaTime - serverTime + gapLeaveTime)
+            else if (donaResTime - serverTime + gapTime > leaveTime - serverTime + gapLeaveTime)
             {
                 remainTime = donaResTime - serverTime + gapTime;
             }
             else
             {
-                remainTime = leaderDonaTime - serverTime + gapLeaveTime;
+                remainTime = leaveTime - serverTime + gapLeaveTime;
             }
             Messenger<int, bool>.Broadcast(MsgName.GuildMgr_DonateBeLimited.ToName(), remainTime, true);
             return true;

@@ -219,22 +219,22 @@ public class Guild_SearchBoard : MonoBehaviour {
 
     private void SetSelectInfo() {
 
-        List<string> attackSelect = GetSelectList(
+        List<string> memberCountOptions = GetSelectList(
                                                     TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Search_Mbrs_Min").Value,
                                                     TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Search_Mbrs_Max").Value,
                                                     TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Search_Mbrs_Scale").Value
                                                  );
 
-        _minMembersSelect.SetInfo(attackSelect,0);
-        _maxMembersSelect.SetInfo(attackSelect, attackSelect.Count - 1);
+        _minMembersSelect.SetInfo(memberCountOptions,0);
+        _maxMembersSelect.SetInfo(memberCountOptions, memberCountOptions.Count - 1);
 
-        List<string> allTrophySelect = GetSelectList(
+        List<string> trophyOptions = GetSelectList(
                                                         TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Search_GuildPts_Min").Value,
                                                         TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Search_GuildPts_Max").Value,
                                                         TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Search_GuildPts_Scale").Value
                                                     );
 
-        _minTotalTrophySelect.SetInfo(allTrophySelect, 0);
+        _minTotalTrophySelect.SetInfo(trophyOptions, 0);
     }
 
     /// <summary>

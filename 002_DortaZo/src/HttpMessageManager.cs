@@ -74,11 +74,11 @@ public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>
             if (Application.internetReachability == NetworkReachability.NotReachable)
             {
                 bool isShow = true;
-                Action ac = delegate ()
+                Action onConfirm = delegate ()
                 {
                     isShow = false;
                 };
-                MessageBoard.Push(GameTools.ToLanguage("InternetNotReachability"), string.Empty, string.Empty, string.Empty, ac, (Action)null, false);
+                MessageBoard.Push(GameTools.ToLanguage("InternetNotReachability"), string.Empty, string.Empty, string.Empty, onConfirm, (Action)null, false);
                 while (isShow)
                 {
                     yield return new WaitForSeconds(1f);
@@ -108,7 +108,7 @@ public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>
                     }
                     else {
                         bool isShow = true;
-                        Action ac1 = delegate ()
+                        Action onConfirm = delegate ()
                         {
                             // Confirming the dialog drops every pending request and their
                             // callbacks, then moves the game state machine to its end-game input.
@@ -118,7 +118,7 @@ public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>
                             HttpLoadingBoard.Hidden();
                             Messenger<GameInputType>.Broadcast(GameTools.ToName(MsgName.GameFSMInputEvent), GameInputType.ToEndGame);
                         };
-                        MessageBoard.Push(GameTools.ToLanguage("InternetNotReachability"), string.Empty, string.Empty, string.Empty, ac1, (Action)null, false);
+                        MessageBoard.Push(GameTools.ToLanguage("InternetNotReachability"), string.Empty, string.Empty, string.Empty, onConfirm, (Action)null, false);
                         while (isShow)
                         {
                             yield return new WaitForSeconds(1f);
@@ -142,11 +142,11 @@ public class HttpMessageManager : SingletonMonoBehaviour<HttpMessageManager>
                     // For example, a 10-byte reply with a 2-byte ID gives 8 bytes of error data
                     // read from offset 2.
                     int errDataLen = http.WWW.bytes.Length - HttpProtocol.MsgIDLength;
-                    DortaZo.S2CError engErr = ProtobufHelper.Deserialize<DortaZo.S2CError>(http.WWW.bytes, errDataLen, HttpProtocol.MsgIDLength);
+                    DortaZo.S2CError error = ProtobufHelper.Deserialize<DortaZo.S2CError>(http.WWW.bytes, errDataLen, HttpProtocol.MsgIDLength);
 
-                    Action ac = HttpProtocol.GetS2CErrorEvent(engErr.code);
-                    MessageBoard.Push(GetErrorCodeInfo(engErr.code), string.Empty, string.Empty, string.Empty, ac, (Action)null, false);
-                    Debug.Log("[HTTP]Function Tips!  MsgName = " + http.Name + "\nError code = " + engErr.code + "\nServerMsgID = " + serverMsgID);
+                    Action onConfirm = HttpProtocol.GetS2CErrorEvent(error.code);
+                    MessageBoard.Push(GetErrorCodeInfo(error.code), string.Empty, string.Empty, string.Empty, onConfirm, (Action)null, false);
+                    Debug.Log("[HTTP]Function Tips!  MsgName = " + http.Name + "\nError code = " + error.code + "\nServerMsgID = " + serverMsgID);
                 }
                 else if (http.OnFinish != null)
                 {

@@ -98,7 +98,7 @@ public class InfoMenuBoard : CUIFrame.UIBase
             PlayerProfileBoard.Show(playerID);
             CloseEvent();
         };
-        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject xx) =>
+        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject go) =>
         {
             HttpProtocol.C2SGuildIDSearch(guildID);
             CloseEvent();
@@ -114,7 +114,7 @@ public class InfoMenuBoard : CUIFrame.UIBase
             PlayerProfileBoard.Show(Formatfactory.GetNpcInfo(ruData));
             CloseEvent();
         };
-        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject xx) =>
+        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject go) =>
         {
             HttpProtocol.C2SGuildIDSearch(ruData.guildid);
             CloseEvent();
@@ -179,7 +179,7 @@ public class InfoMenuBoard : CUIFrame.UIBase
                 PlayerProfileBoard.Show(playerID);
             CloseEvent();
         };
-        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject xx) =>
+        UIEventListener.Get(_guildInfoBtn.gameObject).onClick = (GameObject go) =>
         {
             HttpProtocol.C2SGuildIDSearch(guildID);
             DebugXL.Log("Click guildINFO");

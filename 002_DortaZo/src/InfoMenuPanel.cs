@@ -23,13 +23,13 @@ public class InfoMenuPanel : MonoBehaviour {
     {
         lb_name.text = name;
         DebugXL.Log("Setup "+name);
-        UIEventListener.Get(btn_playerInfo).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_playerInfo).onClick = (GameObject go) =>
         {
             SingletonObserver<GuildManager>.Instance.selectedPlayerID = playerID;
             PlayerProfileBoard.Show(SingletonObserver<GuildManager>.Instance.selectedPlayerID);
             DebugXL.Log("Click playerINFO");
         };
-        UIEventListener.Get(btn_guildInfo).onClick = (GameObject xx) =>
+        UIEventListener.Get(btn_guildInfo).onClick = (GameObject go) =>
         {
             SingletonObserver<GuildManager>.Instance.selectedGuildID = guildID;
             HttpProtocol.C2SGuildIDSearch(guildID);
@@ -37,7 +37,7 @@ public class InfoMenuPanel : MonoBehaviour {
         };
         if(null != mask)
         {
-            UIEventListener.Get(mask).onClick = (GameObject xx) =>
+            UIEventListener.Get(mask).onClick = (GameObject go) =>
             {
                 gameObject.SetActive(false);
             };

@@ -63,11 +63,10 @@ public class InputBoxBoard : UIBase
 	{
 		// ALLBtn shows both buttons; ConfirmBtn shows confirm alone and centres it; any other type
 		// hides both.
-		BoxType boxType = _boxType;
-		bool flag = boxType == BoxType.ALLBtn;
-		bool active = boxType == BoxType.ConfirmBtn || flag;
-		_confirmBtn.gameObject.SetActive(active);
-		_cancelBtn.gameObject.SetActive(flag);
+		bool showCancel = _boxType == BoxType.ALLBtn;
+		bool showConfirm = _boxType == BoxType.ConfirmBtn || showCancel;
+		_confirmBtn.gameObject.SetActive(showConfirm);
+		_cancelBtn.gameObject.SetActive(showCancel);
 		if (_boxType == BoxType.ConfirmBtn)
 		{
 			_confirmBtn.transform.localPosition = new Vector3(0f, _confirmBtn.transform.localPosition.y, 0f);
@@ -85,12 +84,12 @@ public class InputBoxBoard : UIBase
 	/// </summary>
 	public void OnConfirmEvent()
 	{
-		bool flag = true;
+		bool shouldClose = true;
 		if (_confirmEvent != null)
 		{
-			flag = _confirmEvent(_input.value);
+			shouldClose = _confirmEvent(_input.value);
 		}
-		if (flag)
+		if (shouldClose)
 		{
 			UIMgr.Close(UIBoardType.InputBoxBoard);
 		}
@@ -109,9 +108,9 @@ public class InputBoxBoard : UIBase
 			}
 			// Length limits come from config, falling back to 2 and 15; both bounds are inclusive
 			// and count the trimmed text.
-			int @int = TD_CommonConfigDataManage.Instance.GetIntValue("Player_NameMin", 2);
-			int int2 = TD_CommonConfigDataManage.Instance.GetIntValue("Player_NameMax", 15);
-			if (text.Length < @int || text.Length > int2)
+			int minLength = TD_CommonConfigDataManage.Instance.GetIntValue("Player_NameMin", 2);
+			int maxLength = TD_CommonConfigDataManage.Instance.GetIntValue("Player_NameMax", 15);
+			if (text.Length < minLength || text.Length > maxLength)
 			{
 				MessageTips.Show(GameTools.ToLanguage("PLAYER_NAME_LENGTH"));
 				return false;

@@ -60,12 +60,12 @@ public class KingTowerInfo_AreaDamage : ICardInfo
             return null;
         }
 
-        var hpInfo = new KingTowerInfo_AreaDamage();
-        hpInfo.Type = CardInfoType.AreaHarm;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AreaHarm);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AreaHarm);
+        var info = new KingTowerInfo_AreaDamage();
+        info.Type = CardInfoType.AreaHarm;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AreaHarm);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AreaHarm);
         // Same number as the damage line, listed under the area-damage icon and label.
-        hpInfo.Value = heroUData.Damage.ToString();
-        return hpInfo;
+        info.Value = heroUData.Damage.ToString();
+        return info;
     }
 }

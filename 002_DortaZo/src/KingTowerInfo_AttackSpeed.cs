@@ -60,12 +60,12 @@ public class KingTowerInfo_AttackSpeed : ICardInfo
             return null;
         }
 
-        var hpInfo = new KingTowerInfo_AttackSpeed();
-        hpInfo.Type = CardInfoType.AttackSpeed;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AttackSpeed);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AttackSpeed);
+        var info = new KingTowerInfo_AttackSpeed();
+        info.Type = CardInfoType.AttackSpeed;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.AttackSpeed);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.AttackSpeed);
         // SkillCd1 is in milliseconds and shown in seconds with one decimal; 1000 gives "1.0".
-        hpInfo.Value = (heroUData.SkillCd1 / 1000f).ToString("0.0");
-        return hpInfo;
+        info.Value = (heroUData.SkillCd1 / 1000f).ToString("0.0");
+        return info;
     }
 }

@@ -61,12 +61,12 @@ public class KingTowerInfo_Damage : ICardInfo
             return null;
         }
 
-        var hpInfo = new KingTowerInfo_Damage();
-        hpInfo.Type = CardInfoType.Harm;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Harm);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Harm);
+        var info = new KingTowerInfo_Damage();
+        info.Type = CardInfoType.Harm;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Harm);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Harm);
         // Damage is shown raw, without the thousandths scaling used for range.
-        hpInfo.Value = heroUData.Damage.ToString();
-        return hpInfo;
+        info.Value = heroUData.Damage.ToString();
+        return info;
     }
 }

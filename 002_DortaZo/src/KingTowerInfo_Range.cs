@@ -61,13 +61,13 @@ public class KingTowerInfo_Range : ICardInfo
             return null;
         }
 
-        var hpInfo = new KingTowerInfo_Range();
-        hpInfo.Type = CardInfoType.Range;
-        hpInfo.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Range);
-        hpInfo.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Range);
+        var info = new KingTowerInfo_Range();
+        info.Type = CardInfoType.Range;
+        info.Icon = LocalizationManager.GetCardPropIconName(CardInfoType.Range);
+        info.Info = LocalizationManager.GetCardPropInfo(CardInfoType.Range);
         // Range is in thousandths, shown with one decimal; 7000 gives "7.0", 6250 gives "6.3"
         // after rounding.
-        hpInfo.Value = (heroUData.Range / 1000f).ToString("0.0");
-        return hpInfo;
+        info.Value = (heroUData.Range / 1000f).ToString("0.0");
+        return info;
     }
 }

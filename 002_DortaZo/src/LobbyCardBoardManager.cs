@@ -309,40 +309,40 @@ public class LobbyCardBoardManager : Singleton<LobbyCardBoardManager>
         float cost = 0f;
 
         // 血条
-        List<CardData> hpList = new List<CardData>();
+        List<CardData> mirrorCards = new List<CardData>();
         // 其余卡片
         List<CardData> otherList = new List<CardData>();
 
         // IDs with no CardData are skipped, so they count toward neither the numerator nor the
         // divisor.
-        List<int> d = SingletonMonoBehaviour<GameMgr>.Instance.GetTeamInfo(CurrentTeamID);
-        for (int i = 0, size = d.Count; i < size; i++)
+        List<int> teamCardIDs = SingletonMonoBehaviour<GameMgr>.Instance.GetTeamInfo(CurrentTeamID);
+        for (int i = 0, size = teamCardIDs.Count; i < size; i++)
         {
-            CardData cardData = SingletonMonoBehaviour<GameMgr>.Instance.GetCardData(d[i]);
+            CardData cardData = SingletonMonoBehaviour<GameMgr>.Instance.GetCardData(teamCardIDs[i]);
             if (cardData == null)
                 continue;
 
             // Cards are split this way because HP cards have no cost of their own; each HP card is
             // priced at the average of the other cards plus 1.
             if ((CardType)cardData.TdCardData.CardType == CardType.Mirroring)
-                hpList.Add(cardData);
+                mirrorCards.Add(cardData);
             else
                 otherList.Add(cardData);
         }
 
         // 存在血条
-        if (hpList.Count > 0)
+        if (mirrorCards.Count > 0)
         {
             float averageCost = GetAverageCost(otherList);
             float gridCost = averageCost;
             // Example: others cost 3 and 5 (average 4) with 2 HP cards gives (4+1)*2 = 10, so the
             // total is (8+10)/4 = 4.5.
-            gridCost = (gridCost + 1f) * hpList.Count;
+            gridCost = (gridCost + 1f) * mirrorCards.Count;
 
             cost = GetAllCost(otherList);
             cost += gridCost;
-            // The divisor is never 0 here because hpList is non-empty.
-            cost /= (hpList.Count + otherList.Count);
+            // The divisor is never 0 here because mirrorCards is non-empty.
+            cost /= (mirrorCards.Count + otherList.Count);
         }
         // 不存在血条
         else 

@@ -152,8 +152,8 @@ public class NoviceGuideManager : SingletonMonoBehaviour<NoviceGuideManager> {
             return true;
         }
         foreach (string condition in conditions) {
-            bool isF = conditionIsFavourable(condition);
-            if (!isF) {
+            bool isMet = conditionIsFavourable(condition);
+            if (!isMet) {
                 return false;
             }
         }
@@ -349,9 +349,9 @@ public class NoviceGuideManager : SingletonMonoBehaviour<NoviceGuideManager> {
         case "AddBattleCount":
             // int.Parse throws on a missing or bad number, so the events after it in the same step
             // are skipped.
-            int battleType = int.Parse(eventInfo[1]);
-            HttpProtocol.SetKeyValue((int)KeyType.BattleCount, battleType);
-            SingletonMonoBehaviour<GameMgr>.Instance.CustomEvent("Tutorial_" + battleType);
+            int battleNumber = int.Parse(eventInfo[1]);
+            HttpProtocol.SetKeyValue((int)KeyType.BattleCount, battleNumber);
+            SingletonMonoBehaviour<GameMgr>.Instance.CustomEvent("Tutorial_" + battleNumber);
             break;
         case "StartNoviceGuideBattle":
             GameManager.Instance.NoviceGuideBattleBtnContext.OnClickNoviceGuideBattleBtnEvent();

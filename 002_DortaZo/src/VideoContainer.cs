@@ -119,12 +119,12 @@ public class VideoContainer : ChatContainer
 
     private void SetBtnEvent(ObjectData _ownerData, ObjectData _guestData)
     {
-        UIEventListener.Get(_bg_owner).onClick = (xx) =>
+        UIEventListener.Get(_bg_owner).onClick = (go) =>
         {
 
             InfoMenuBoard.Open(_bg_owner.transform.position, _ownerData);
         };
-        UIEventListener.Get(_bg_guest).onClick = (xx) =>
+        UIEventListener.Get(_bg_guest).onClick = (go) =>
         {
             ObjectData mobOD = _guestData.GetProperty(GameTools.ToName(DisplayType.HeroData_ObjectData)) as ObjectData;
             if (mobOD == null)
@@ -136,17 +136,17 @@ public class VideoContainer : ChatContainer
                 InfoMenuBoard.Open(_bg_guest.transform.position, mobOD, true, true);
             }
         };
-        UIEventListener.Get(btn_info).onClick = (xx) =>
+        UIEventListener.Get(btn_info).onClick = (go) =>
         {
             // Passes the whole chat entry, so VersusResultBoard reads both fighters and the start
             // time from it.
             VersusResultBoard.Show(data);
         };
-        UIEventListener.Get(btn_watch).onClick = (xx) =>
+        UIEventListener.Get(btn_watch).onClick = (go) =>
         {
             MessageTips.Show("功能暂未开放");
         };
-        UIEventListener.Get(btn_cantWatch).onClick = (xx) =>
+        UIEventListener.Get(btn_cantWatch).onClick = (go) =>
         {
             MessageTips.Show(GameTools.ToLanguage("VideoCantWatch"));
         };

@@ -44,7 +44,7 @@ public class VideoShareBoard : CUIFrame.UIBase
 
     private void SetBtn(RecordTitleData data)
     {
-        UIEventListener.Get(btn_share).onClick = (xx) =>
+        UIEventListener.Get(btn_share).onClick = (go) =>
         {
             MessageTips.Show("分享成功");
             // The board closes before the message is sent; the input value is read afterwards, so
@@ -55,7 +55,7 @@ public class VideoShareBoard : CUIFrame.UIBase
             string content = GameTools.g_TrieFilter.Replace(input_content.value.Trim(), '*');
             SingletonMonoBehaviour<SocketClient>.Instance.Send_C2S_RecordShare(data, content);
         };
-        UIEventListener.Get(mask).onClick = (xx) =>
+        UIEventListener.Get(mask).onClick = (go) =>
         {
             UIMgr.Close(UIBoardType.VideoShareBoard);
         };
