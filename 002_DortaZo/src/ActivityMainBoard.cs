@@ -66,7 +66,6 @@ public class ActivityMainBoard : MonoBehaviour
 
     private void InitObject()
     {
-        var transform = base.transform;
         _mask = transform.FindChild("Mask").gameObject;
         _closeBtn = transform.FindChild("Root/CloseBtn").gameObject;
         _activityList = GameTools.FindChildComponent<UIItemCollection_GameObject>(transform, "Root/ActivityList");

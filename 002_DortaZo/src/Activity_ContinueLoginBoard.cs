@@ -68,7 +68,6 @@ public class Activity_ContinueLoginBoard : MonoBehaviour
 
     private void InitObject()
     {
-        var transform = base.transform;
         _dateLabel = GameTools.FindChildComponent<UILabel>(transform, "Root/DateLabel");
         _continueDayLabel = GameTools.FindChildComponent<UILabel>(transform, "Root/ContinueDayLabel");
         _titleSprite = GameTools.FindChildComponent<UISprite>(transform, "Root/TitleSprite");

@@ -84,7 +84,6 @@ public class Activity_FirstBuyDoubleBoard : MonoBehaviour
 
     private void InitObject()
     {
-        var transform = base.transform;
         _dateLabel = GameTools.FindChildComponent<UILabel>(transform, "Root/DateLabel");
         _gotoBtn = GameTools.FindChildComponent<GrayButton>(transform, "Root/GotoBtn");
         _titleSprite = GameTools.FindChildComponent<UISprite>(transform, "Root/TitleSprite");

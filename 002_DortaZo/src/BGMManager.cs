@@ -109,8 +109,8 @@ public class BGMManager : SingletonMonoBehaviour<BGMManager>
 			return;
 		}
 		
-		TD_SoundData tdsGiveUp = TD_SoundDataManage.Instance.GetTD_SoundData(bgmSoundID);
-		if (null == tdsGiveUp) {
+		TD_SoundData soundData = TD_SoundDataManage.Instance.GetTD_SoundData(bgmSoundID);
+		if (null == soundData) {
 			return;
 		}
 		
@@ -118,12 +118,12 @@ public class BGMManager : SingletonMonoBehaviour<BGMManager>
 			aSource = gameObject.AddComponent<AudioSource>();
 		}
 		
-		aSource.clip = SingletonMonoBehaviour<ResourceManager>.Instance.LoadAsset<AudioClip>("Sound/" + tdsGiveUp.FileName, tdsGiveUp.FileName);
+		aSource.clip = SingletonMonoBehaviour<ResourceManager>.Instance.LoadAsset<AudioClip>("Sound/" + soundData.FileName, soundData.FileName);
 		// Configured volume is a percentage, e.g. 80 gives 0.8, multiplied by the global BGM
 		// volume and the caller's factor.
-		aSource.volume = volume * GameTools.BGMSoundVolume * Mathf.Clamp01(tdsGiveUp.Volume * 0.01f);
+		aSource.volume = volume * GameTools.BGMSoundVolume * Mathf.Clamp01(soundData.Volume * 0.01f);
 		aSource.loop = loop;
-		aSource.priority = tdsGiveUp.Priority;
+		aSource.priority = soundData.Priority;
 		aSource.pitch = pitch;
 	}
 	

@@ -31,8 +31,8 @@ public class Battle : MonoBehaviour {
         }
         else
         {
-            ThinksquirrelSoftware.Utilities.CameraShake battlecamera = gameObject.AddComponent<ThinksquirrelSoftware.Utilities.CameraShake>();
-            battlecamera.cameras.Add(BattleCam);
+            ThinksquirrelSoftware.Utilities.CameraShake cameraShake = gameObject.AddComponent<ThinksquirrelSoftware.Utilities.CameraShake>();
+            cameraShake.cameras.Add(BattleCam);
         }
 
         InitAnimator();

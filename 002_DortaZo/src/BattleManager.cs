@@ -302,7 +302,7 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
                     // The winner value maps to the losing side's player type: a win for me yields
                     // the enemy's PlayerType, a loss yields mine, and a tie yields None. This
                     // value is passed to SetBattleEndAIState.
-                    PlayerTypeName winType = winner == 1 ? Singleton<BattlePlayerManage>.Instance.GetEnemyPlayerData().PlayerType : winner == 0 ? PlayerTypeName.None : Singleton<BattlePlayerManage>.Instance.GetMyPlayerData().PlayerType;
+                    PlayerTypeName loserType = winner == 1 ? Singleton<BattlePlayerManage>.Instance.GetEnemyPlayerData().PlayerType : winner == 0 ? PlayerTypeName.None : Singleton<BattlePlayerManage>.Instance.GetMyPlayerData().PlayerType;
                     // The flag is set when either side's egg count is exactly 3.
                     bool additional = mainCount == 3 || enemyCount == 3;
 
@@ -320,7 +320,7 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
                         int chestId = winner == 1 ? SingletonMonoBehaviour<BattleManager>.Instance.PveGetChestID : 0;
                         Singleton<BattleEndMgr>.Instance.SetInfo(Singleton<BattlePlayerManage>.Instance.GetMyPlayerData(), Singleton<BattlePlayerManage>.Instance.GetEnemyPlayerData(), winner, mainCount, enemyCount, 0, chestId);
                     }
-                    Singleton<UAIManage>.Instance.SetBattleEndAIState(additional, winType);
+                    Singleton<UAIManage>.Instance.SetBattleEndAIState(additional, loserType);
                     SingletonMonoBehaviour<SoundManage>.Instance.DelInstance();
                     // The reconnect flag lasts only one match. Both End and Stop reset it before
                     // going back to None.
@@ -687,8 +687,8 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
         PlayerTypeName playerType = pData.PlayerType;
         int count = 3;
         bool hasMain = false;
-        MarkType no1 = MarkType.Left;
-        MarkType no2 = MarkType.Right;
+        MarkType leftMark = MarkType.Left;
+        MarkType rightMark = MarkType.Right;
         foreach (UCommonData item in InitUnitData)
         {
             // Mark 0 is unmarked, so it never counts toward eggs. Only units in InitUnitData are
@@ -704,11 +704,11 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
                         {
                             case MarkType.Left:
                                 count--;
-                                no1 = MarkType.None;
+                                leftMark = MarkType.None;
                                 break;
                             case MarkType.Right:
                                 count--;
-                                no2 = MarkType.None;
+                                rightMark = MarkType.None;
                                 break;
                             case MarkType.Main:
                                 count--;
@@ -721,7 +721,7 @@ public class BattleManager : SingletonMonoBehaviour<BattleManager>
         }
         // Each side tower that is still alive clears its flag to None. The mask then keeps only
         // the Left and Right flags of towers that are gone or were never placed.
-        pData.Mask = no1 | no2;
+        pData.Mask = leftMark | rightMark;
         // Without a living enemy Main-marked unit the count is forced to 3. Otherwise it starts at
         // 3 and drops by one for each living enemy Left, Right or Main unit. For example, Main and
         // Left alive gives 3 - 2 = 1.

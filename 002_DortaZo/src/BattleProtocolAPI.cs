@@ -93,25 +93,25 @@ public class BattleProtocolAPI
 	public void GameAddItem(object objData)
 	{
 		S2CGameCreateNewItem data = (S2CGameCreateNewItem)objData;
-		foreach (GameMonstData box in data.monsts) {
+		foreach (GameMonstData monst in data.monsts) {
 			// 使用过牌后 获得新卡牌
-			Singleton<BattlePlayerManage>.Instance.CreatePVPPlayerUnit(box);
+			Singleton<BattlePlayerManage>.Instance.CreatePVPPlayerUnit(monst);
 		}
-		foreach (GameTowerData box in data.towers) {
-			Singleton<BattlePlayerManage>.Instance.CreatePVPTowerUnit(box);
+		foreach (GameTowerData tower in data.towers) {
+			Singleton<BattlePlayerManage>.Instance.CreatePVPTowerUnit(tower);
 		}
-		foreach (GameMagicSkillData box in data.magics) {
-			Singleton<BattlePlayerManage>.Instance.CreatePVPSkill(box);
+		foreach (GameMagicSkillData magic in data.magics) {
+			Singleton<BattlePlayerManage>.Instance.CreatePVPSkill(magic);
 		}
-		foreach (GameWeatherData box in data.weathers)
+		foreach (GameWeatherData weather in data.weathers)
 		{
 			// A weather entry is registered only as a timed event and gets no unit, while a trap
 			// is also given a unit below.
-			Singleton<EventsDataManage>.Instance.AddEvents(box.id, box.tbid, box.lasttime);
+			Singleton<EventsDataManage>.Instance.AddEvents(weather.id, weather.tbid, weather.lasttime);
 		}
-		foreach (GameTrapData box in data.traps) {
-			Singleton<EventsDataManage>.Instance.AddEvents(box.id, box.tbid, box.lasttime);
-            Singleton<BattlePlayerManage>.Instance.CreatePVPTrap(box);
+		foreach (GameTrapData trap in data.traps) {
+			Singleton<EventsDataManage>.Instance.AddEvents(trap.id, trap.tbid, trap.lasttime);
+            Singleton<BattlePlayerManage>.Instance.CreatePVPTrap(trap);
 		}
 	}
 

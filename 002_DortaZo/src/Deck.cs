@@ -39,13 +39,13 @@ public class Deck : MonoBehaviour
 		grid.maxPerLine = count;
 		for (int i = 0; i < datas.Count; i++)
 		{
-			GameObject gameObject = Object.Instantiate(sampleCardItem.gameObject);
-			grid.AddChild(gameObject.transform);
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.GetComponent<ActivityLogCardItem>().SetInfo(datas[i], beArenaLimit);
+			GameObject cardItemObject = Object.Instantiate(sampleCardItem.gameObject);
+			grid.AddChild(cardItemObject.transform);
+			cardItemObject.transform.localPosition = Vector3.zero;
+			cardItemObject.transform.localScale = Vector3.one;
+			cardItemObject.GetComponent<ActivityLogCardItem>().SetInfo(datas[i], beArenaLimit);
 			// The clone is activated last, so the sample can stay inactive in the scene.
-			gameObject.SetActive(true);
+			cardItemObject.SetActive(true);
 		}
 		grid.Reposition();
 	}

@@ -70,11 +70,11 @@ public class RankingBoard : UIBase
     {
         // Any remaining time shows the countdown labels and allows the top strip; zero or -1 hides
         // them.
-        var giveUp = timeRemaining > 0;
-        _isShowTopItem = giveUp;
+        var hasTimeLeft = timeRemaining > 0;
+        _isShowTopItem = hasTimeLeft;
         for (int i = 0, length = _timeLabels.Length; i < length; i++)
         {
-            _timeLabels[i].gameObject.SetActive(giveUp);
+            _timeLabels[i].gameObject.SetActive(hasTimeLeft);
         }
         // Limits label updates to about once per second: ticks above the target are skipped, then
         // the target drops by one second.

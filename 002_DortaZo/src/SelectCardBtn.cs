@@ -33,10 +33,10 @@ public partial class SelectCardBtn : MonoBehaviour
         }
 
         SetPropItemList(cardData.TdCardData);
-        var CardData = new ObjectData();
+        var slotData = new ObjectData();
         var isNew = cardData.IsNew ? 1 : 0;
-        Formatfactory.RefreshCardData(CardData, cardData.TID, cardData.Number, isNew);
-        _slot.SetInfo(CardData);
+        Formatfactory.RefreshCardData(slotData, cardData.TID, cardData.Number, isNew);
+        _slot.SetInfo(slotData);
         _downBtn.gameObject.SetActive(!isUp);
         string infoStr;
         string moneyStr;

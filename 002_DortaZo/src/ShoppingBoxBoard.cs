@@ -150,16 +150,16 @@ public class ShoppingBoxBoard : UIBase
     /// </summary>
     private bool CheckMoneyFull(MallMoneyData mdata)
     {
-        bool enough = false;
+        bool isFull = false;
         switch (mdata.GetMoneyType)
         {
             case ItemDropType.Gold:
-                enough = GameMgr.Instance.IsMoneyFull(DataType.Gold_I);
+                isFull = GameMgr.Instance.IsMoneyFull(DataType.Gold_I);
                 break;
             default:
                 break;
         }
-        return enough;
+        return isFull;
     }
     private void CloseEvent()
     {

@@ -84,14 +84,14 @@ public class SocketWrite : SocketBase {
             //判断SOCKET是否连接
             if (IsConnected(sData.ClientSocket))
             {
-                int num = sData.ClientSocket.EndSend(iar);
+                int bytesSent = sData.ClientSocket.EndSend(iar);
                 //如果直接发布服务器断开连接后，这里应该catch到异常。
-                if (num <= 0)
+                if (bytesSent <= 0)
                 {
                     return;
                 }
                 //写成功后累加字节数，判断是否已经写满
-                sData.totalWriteBytes += num;
+                sData.totalWriteBytes += bytesSent;
                 // For example, with writeMsgLen 100 and a first send of 60, totalWriteBytes
                 // becomes 60 and the next call sends the remaining 40 from offset 60.
                 if (sData.totalWriteBytes != sData.writeMsgLen)

@@ -31,10 +31,10 @@ public class TowerInfoItem : MonoBehaviour
         }
         else
         {
-            float tmpValue = float.Parse(info.AddValue, System.Globalization.CultureInfo.InvariantCulture);
-            bool flag = tmpValue > 0f;
-            this._addValueLabel.text = !flag ? info.AddValue : ("+" + info.AddValue);
-            this._addValueLabel.color = !flag ? Color.red : Color.green;
+            float addValue = float.Parse(info.AddValue, System.Globalization.CultureInfo.InvariantCulture);
+            bool isIncrease = addValue > 0f;
+            this._addValueLabel.text = !isIncrease ? info.AddValue : ("+" + info.AddValue);
+            this._addValueLabel.color = !isIncrease ? Color.red : Color.green;
         }
     }
 }

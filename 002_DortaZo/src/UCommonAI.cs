@@ -148,16 +148,16 @@ public class UCommonAI : UBaseAI
         if (_data.TDUnitData.Duration > 0)
         {
             this.StartDurationTime = true;
-            float num = 1f;
+            float livingTimeRate = 1f;
             if (this._data.PlayerData != null)
             {
-                num = this._data.PlayerData.ChangeLivingTimeRate;
+                livingTimeRate = this._data.PlayerData.ChangeLivingTimeRate;
             }
             // Duration is in milliseconds and is scaled by the owner's living-time rate; e.g.
             // 10000 ms at rate 1.5 gives 15 s. DurationHurt is MaxHP spread evenly over that time,
             // e.g. MaxHP 300 over 15 s gives 20 per second. A rate of 0 would make
             // DataDurationTime zero before the division.
-            this.DataDurationTime = (this._data.TDUnitData.Duration / 1000f) * num;
+            this.DataDurationTime = (this._data.TDUnitData.Duration / 1000f) * livingTimeRate;
             this._data.DurationHurt = (int)(this._data.MaxHP / this.DataDurationTime);
         }
     }
@@ -343,8 +343,8 @@ public class UCommonAI : UBaseAI
                         UBaseData enemyData3 = sightData3[0];
                         _data.TargetID = enemyData3.ID;
                         _data.AddNewTargetPostion(enemyData3.Position);
-                        float num = Vector3.Distance(_data.Position, enemyData3.Position);
-                        float dis = num - enemyData3.BodyRadiu;
+                        float distance = Vector3.Distance(_data.Position, enemyData3.Position);
+                        float dis = distance - enemyData3.BodyRadiu;
                         // Overlapping the target's body counts as in range, so a unit already
                         // touching its target attacks even when inside MinRange.
                         if (dis <= 0 || (dis <= Singleton<BattleMapDataManage>.Instance.ServerDistanceToMapDistance(_data.TDUnitData.Range) &&

@@ -29,8 +29,8 @@ public class VersionsFCAnalysis : Singleton<VersionsFCAnalysis>
 
     public void SetVersionStr(string versionInfo)
     {
-        string[] array = versionInfo.Split('\n');
-        foreach (string line in array)
+        string[] lines = versionInfo.Split('\n');
+        foreach (string line in lines)
         {
             string[] keyValue = line.Split('|');
 

@@ -162,9 +162,9 @@ public class VideoContainer : ChatContainer
         if (oneSec >= 1.0f && data != null)
         {
             TimeSpan now = TimeSpan.FromSeconds((int)SingletonMonoBehaviour<GameMgr>.Instance.ServerTime);
-            TimeSpan end = TimeSpan.FromSeconds(data.QueryInt(GameTools.ToName(DisplayType.StartTime)));
+            TimeSpan start = TimeSpan.FromSeconds(data.QueryInt(GameTools.ToName(DisplayType.StartTime)));
             // Duration keeps the value positive even if the start time is ahead of server time.
-            t = (now - end).Duration();
+            t = (now - start).Duration();
             // The "ago" suffix is added only from 60 seconds on; at 45 seconds only the time text
             // shows.
             lb_time.text = GameTools.GetTimeBySec((int)t.TotalSeconds, true) + (t.TotalSeconds >= 60 ? LocalizationManager.GENERAL_TIME_AGO : string.Empty);

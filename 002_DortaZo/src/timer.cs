@@ -78,11 +78,11 @@ public class Timer: SingletonMonoBehaviour<Timer>
             {
                 // Elapsed time since the last fire. For example, with interval 1, last fire at 5.0
                 // and now 6.2, it fires with 1.2 and the next fire is measured from 6.2.
-                float nextTime = nowTime - item.lastTime;
-                if (nextTime >= item.interval)
+                float deltaTime = nowTime - item.lastTime;
+                if (deltaTime >= item.interval)
                 {
                     item.lastTime = nowTime;
-                    item.OnTimer(nextTime);
+                    item.OnTimer(deltaTime);
                     //次数计算
                     if (item.count > 0)
                     {
