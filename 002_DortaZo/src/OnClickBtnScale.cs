@@ -7,7 +7,7 @@ public class OnClickBtnScale : MonoBehaviour
     bool _pressPlay;
     [SerializeField]
     Transform _mTran;
-    Vector3 _form = Vector3.one;
+    Vector3 _from = Vector3.one;
     [SerializeField]
     Vector3 _to = Vector3.one * 0.85f;
     [SerializeField]
@@ -28,7 +28,7 @@ public class OnClickBtnScale : MonoBehaviour
             _mTran = transform;
         }
         // Each enable resets the scale, so a button disabled mid-press is not left shrunk.
-        _mTran.localScale = _form;
+        _mTran.localScale = _from;
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public class OnClickBtnScale : MonoBehaviour
     {
         _isDrag = true;
         StopAllCoroutines();
-        _mTran.localScale = _form;
+        _mTran.localScale = _from;
     }
 
     IEnumerator Play()
@@ -79,9 +79,9 @@ public class OnClickBtnScale : MonoBehaviour
             // Fixed 0.02 step per frame, not deltaTime: the default 0.1 s takes 5 frames at any
             // frame rate.
             time += 0.02f;
-            _mTran.localScale = Vector3.Lerp(_to, _form, time / _playTime);
+            _mTran.localScale = Vector3.Lerp(_to, _from, time / _playTime);
             yield return 0;
         }
-        _mTran.localScale = _form;
+        _mTran.localScale = _from;
     }
 }

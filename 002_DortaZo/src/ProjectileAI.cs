@@ -20,7 +20,7 @@ public class ProjectileAI
 	private DamagerInfo DamageInfo;
 	private UBaseData TargetData;
 	private Vector3 TargetBeHitPos = Vector3.zero;
-	private float RemainTime;
+	private float _elapsedTime;
 	private int _skillID;
 	private TD_SkillData _mTDSkillData;
 	private ProjectileState State;
@@ -219,9 +219,9 @@ public class ProjectileAI
 
 		// Elapsed time builds up only while YVelocity is above 0, because this is called only
 		// then.
-		RemainTime += Time.deltaTime;
+		_elapsedTime += Time.deltaTime;
 
-		result = InitMyPosition.y + (YVelocity * RemainTime - (YVelocity * flyTime - (targetHight - InitMyPosition.y)) / (flyTime * flyTime) * RemainTime * RemainTime);
+		result = InitMyPosition.y + (YVelocity * _elapsedTime - (YVelocity * flyTime - (targetHight - InitMyPosition.y)) / (flyTime * flyTime) * _elapsedTime * _elapsedTime);
 
 		return result;
 	}

@@ -77,7 +77,7 @@ namespace CUIFrame
         }
 
         private static readonly object _instanceLock = new object();
-        private Action<System.Enum, bool> ls;
+        private Action<System.Enum, bool> _uiChangeEvent;
 
         /// <summary>
         /// UI变更事件
@@ -89,13 +89,13 @@ namespace CUIFrame
             add {
                 lock (_instanceLock)
                 {
-                    ls += value;
+                    _uiChangeEvent += value;
                 }
             }
             remove {
                 lock (_instanceLock)
                 {
-                    ls -= value;
+                    _uiChangeEvent -= value;
                 }
             }
         }
@@ -299,9 +299,9 @@ namespace CUIFrame
             // bookkeeping, but listeners after it in the delegate list are skipped.
             try
             {
-                if (null != ls)
+                if (null != _uiChangeEvent)
                 {
-                    ls(uiBoardType, openOrClose);
+                    _uiChangeEvent(uiBoardType, openOrClose);
                 }
             }
             catch (Exception e)
@@ -465,51 +465,50 @@ namespace CUIFrame
                 return null;
             }
 
-            UIBase b = null;
-            if (!_curOpenBoards.TryGetValue(boardType, out b))
+            UIBase board = null;
+            if (!_curOpenBoards.TryGetValue(boardType, out board))
             {
                 string boardPath = string.Format("{0}/{1}", _path, uiResInfo.BoardResName);
                 // If T is not on the prefab, LoadPrefab returns null and the open is abandoned, but
                 // the instantiated object is left in the scene.
-                b = LoadPrefab<T>(boardPath, uiResInfo.BoardResName);
-                if (null == b)
+                board = LoadPrefab<T>(boardPath, uiResInfo.BoardResName);
+                if (null == board)
                 {
                     Debug.LogError(string.Format("[Error]{0}.Open<{1}>({2}, {3}). Not setting script!", typeof(UIManager).Name, typeof(T).Name, boardType, depth));                   
                     return null;
                 }
                 else
                 {
-                    b.transform.SetParent(_root);
-                    b.transform.localScale = Vector3.one;
-                    b.transform.localPosition = uiResInfo.Position;
-                    _curOpenBoards[boardType] = b;
+                    board.transform.SetParent(_root);
+                    board.transform.localScale = Vector3.one;
+                    board.transform.localPosition = uiResInfo.Position;
+                    _curOpenBoards[boardType] = board;
                 }
             }
             // Depth is the stack slot times UISPACE plus the layer's enum hash; for an int-backed
             // enum that hash is its value, e.g. layer 100 at slot 2 gives 120.
-            b.Depth = depth + uiResInfo.LayerType.GetHashCode();
+            board.Depth = depth + uiResInfo.LayerType.GetHashCode();
 
-            b.StartOpenEvent();
+            board.StartOpenEvent();
             OnUIChange(boardType, true);
 
             GameLog.Log(GameLog.GameLogType.System, "Open UIBoardType:" + boardType);
             Summoner.Messenger<TriggerType, string>.Broadcast(GameTools.ToName(MsgName.NoviceGuide_Trigger), TriggerType.OpenBoard, boardType.ToString());
 
 
-            return b as T;
+            return board as T;
            
         }
 
-        public static T LoadPrefab<T>(string _path, string boardName) where T : UnityEngine.Component
+        public static T LoadPrefab<T>(string path, string boardName) where T : UnityEngine.Component
         {
-            GameObject prefabResource = SingletonMonoBehaviour<ResourceManager>.Instance.LoadAsset<GameObject>(_path, boardName);
+            GameObject prefabResource = SingletonMonoBehaviour<ResourceManager>.Instance.LoadAsset<GameObject>(path, boardName);
             if (null == prefabResource)
             {
                 return null;
             }
             GameObject prefab = UnityEngine.Object.Instantiate(prefabResource) as GameObject;
-            T t = prefab.GetComponent<T>();
-            return t;
+            return prefab.GetComponent<T>();
         }
         /// <summary>
         /// 添加布局信息
