@@ -44,7 +44,7 @@ public class DamageManage
 
     public static bool Damage(DamagerInfo damageInfo, UBaseData targetData, Vector3 targetRangePos,  int currentSkillTimes = 1)
     {
-        bool flag = false;
+        bool hit = false;
         // Damage applies only in Pk battles; otherwise this returns false and does nothing.
         if (damageInfo != null && BattleManager.BType == BattleType.Pk)
         {
@@ -72,7 +72,7 @@ public class DamageManage
                             // With ignore flag 1, hits stop once DamageCount reaches HarmTotalNum.
                             if (tdSkillData.HarmTarIgnoreFlag != 1 || (tdSkillData.HarmTarIgnoreFlag == 1 && damageInfo.DamageCount < tdSkillData.HarmTotalNum))
                             {
-                                flag = TargetDamage(targetAI, Singleton<UAIManage>.Instance.GetUAI(damageInfo.ID), damageInfo.Damage, damageInfo.Type, damageInfo.SkillID, tdSkillData.HarmRate, tdSkillData.SkillTimesFunc, currentSkillTimes, tdSkillData.HarmTarIgnoreFlag, tdSkillData.AddBuff);
+                                hit = TargetDamage(targetAI, Singleton<UAIManage>.Instance.GetUAI(damageInfo.ID), damageInfo.Damage, damageInfo.Type, damageInfo.SkillID, tdSkillData.HarmRate, tdSkillData.SkillTimesFunc, currentSkillTimes, tdSkillData.HarmTarIgnoreFlag, tdSkillData.AddBuff);
                             }
                         }
                         break;
@@ -111,10 +111,10 @@ public class DamageManage
                                 targetAI = Singleton<UAIManage>.Instance.GetUAI(uData.ID);
                                 if (targetAI != null)
                                 {
-                                    flag = TargetDamage(targetAI, forAI, damageInfo.Damage, damageInfo.Type, damageInfo.SkillID, tdSkillData.HarmRate, tdSkillData.SkillTimesFunc, currentSkillTimes, tdSkillData.HarmTarIgnoreFlag, tdSkillData.AddBuff);
+                                    hit = TargetDamage(targetAI, forAI, damageInfo.Damage, damageInfo.Type, damageInfo.SkillID, tdSkillData.HarmRate, tdSkillData.SkillTimesFunc, currentSkillTimes, tdSkillData.HarmTarIgnoreFlag, tdSkillData.AddBuff);
                                 }
                                 // With ignore flag 1, only the first successful hit lands.
-                                if (tdSkillData.HarmTarIgnoreFlag == 1 && flag)
+                                if (tdSkillData.HarmTarIgnoreFlag == 1 && hit)
                                 {
                                     break;
                                 }
@@ -123,19 +123,19 @@ public class DamageManage
                             // TargetDamage applied.
                             if (dataList.Count > 0)
                             {
-                                flag = true;
+                                hit = true;
                             }
                         }
                         break;
                 }
             }
         }
-        return flag;
+        return hit;
     }
 
     private static bool TargetDamage(UBaseAI targetAI, UBaseAI damageAI, int damage, int damageType, int skillID, int harmRate, int skillTimesFunc, int currentSkillTimes, int harmTarIgnoreFlag, int addBuff)
     {
-        bool flag = false;
+        bool applied = false;
         if (!targetAI.Data.IsDie())
         {
             int factDamage = 0;
@@ -163,7 +163,7 @@ public class DamageManage
                 factDamage = factDamage * targetAI.Data.TDUnitData.MagicDamageRate / 100;
             }
 
-            flag = true;
+            applied = true;
 
             if (damageAI != null && damageAI.Data.Charge)
             {
@@ -202,6 +202,6 @@ public class DamageManage
             targetAI.BuffMgr.AddUnitBuffData(addBuff);
         }
 
-        return flag;
+        return applied;
     }
 }

@@ -10,13 +10,13 @@ public class DisplayManage : Singleton<DisplayManage>
 
     public bool AddDisplay(Display dis)
     {
-        bool flag = false;
+        bool added = false;
         if (dis != null && !DisplayDictionary.ContainsKey(dis.ID))
         {
             DisplayDictionary.Add(dis.ID, dis);
-            flag = true;
+            added = true;
         }
-        return flag;
+        return added;
     }
 
     public Display GetDisplay(int id)

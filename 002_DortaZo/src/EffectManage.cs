@@ -139,7 +139,7 @@ public class EffectManage
     public bool IsEffectStop(EffectData eData)
     {
         // No object, or no active particle still playing, counts as stopped.
-        bool flag = true;
+        bool isStopped = true;
         if (eData.Obj != null)
         {
             ParticleSystem[] ps = eData.Obj.GetComponentsInChildren<ParticleSystem>();
@@ -153,14 +153,14 @@ public class EffectManage
                     {
                         if (tempPs.isPlaying)
                         {
-                            flag = false;
+                            isStopped = false;
                             break;
                         }
                     }
                 }
             }
         }
-        return flag;
+        return isStopped;
     }
 
     public void DelEffect(EffectData eData)

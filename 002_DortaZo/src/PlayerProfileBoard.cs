@@ -205,13 +205,13 @@ public class PlayerProfileBoard : UIBase
             // sprite is cleared. This covers a missing entry or a value that is not an int.
             try
             {
-                TD_CommonConfigData th1 = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Badge_NoGuild");
-                TD_HeadPortraitData th2 = TD_HeadPortraitDataManage.Instance.GetTD_HeadPortraitData(int.Parse(th1.Value));
-                this._unionIconSprite.spriteName = th2.IconName;
+                TD_CommonConfigData noGuildBadgeConfig = TD_CommonConfigDataManage.Instance.GetTD_CommonConfigData("Guild_Badge_NoGuild");
+                TD_HeadPortraitData badgePortrait = TD_HeadPortraitDataManage.Instance.GetTD_HeadPortraitData(int.Parse(noGuildBadgeConfig.Value));
+                this._unionIconSprite.spriteName = badgePortrait.IconName;
             }
-            catch (System.Exception th)
+            catch (System.Exception e)
             {
-                Debug.LogError("NO Data !" + th.ToString());
+                Debug.LogError("NO Data !" + e.ToString());
                 this._unionIconSprite.spriteName = null;
             }
             this._unionStatusLabel.text = LocalizationManager.No_Position;

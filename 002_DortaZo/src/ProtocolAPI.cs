@@ -394,15 +394,15 @@ public class ProtocolAPI
     {
         var mData = ProtobufHelper.Deserialize<S2CGuildLeave>(bytes, len, start);
         // The first system entry is always the member who left.
-        ObjectData mObj = Formatfactory.GetPersonnelInfo(mData.sysInfo[0]);
+        ObjectData leaverInfo = Formatfactory.GetPersonnelInfo(mData.sysInfo[0]);
 
         //如果数量大于1那么会有转移宗主的消息
         if (mData.sysInfo.Count > 1)
         {
-            ObjectData mObj2 = Formatfactory.GetPersonnelInfo(mData.sysInfo[1]);
-            SingletonObserver<GuildManager>.Instance.PersonnelChangeSuccess(mObj2);
+            ObjectData newLeaderInfo = Formatfactory.GetPersonnelInfo(mData.sysInfo[1]);
+            SingletonObserver<GuildManager>.Instance.PersonnelChangeSuccess(newLeaderInfo);
         }
-        SingletonObserver<GuildManager>.Instance.QuitSuccess(mObj, mData.leaderPId);
+        SingletonObserver<GuildManager>.Instance.QuitSuccess(leaverInfo, mData.leaderPId);
     }
 
     [APIMethodAttribute(FunctionName = MsgCmdDef.MSGID_S2C_GUILD_DAILY)]
