@@ -178,17 +178,7 @@ public class DataProduce : DataManageBase
 			writer.WriteLine("\t\t}");
 			writer.WriteLine("\t}");
 			writer.WriteLine(string.Empty);
-			writer.WriteLine("\tpublic List<" + DataClassName + "> List");
-			writer.WriteLine("\t{");
-			writer.WriteLine("\t\tget");
-			writer.WriteLine("\t\t{");
-			writer.WriteLine("\t\t\treturn " + DataClassName + "List;");
-			writer.WriteLine("\t\t}");
-			writer.WriteLine("\t\tset");
-			writer.WriteLine("\t\t{");
-			writer.WriteLine("\t\t\t" + DataClassName + "List = value;");
-			writer.WriteLine("\t\t}");
-			writer.WriteLine("\t}");
+			WriteListProperty(writer);
 			writer.WriteLine(string.Empty);
 			writer.WriteLine("\tpublic " + DataClassName + " Get" + DataClassName + "(" + key.TypeStr + " id)");
 			writer.WriteLine("\t{");
@@ -220,20 +210,25 @@ public class DataProduce : DataManageBase
 		}
 		else
 		{
-			writer.WriteLine("\tpublic List<" + DataClassName + "> List");
-			writer.WriteLine("\t{");
-			writer.WriteLine("\t\tget");
-			writer.WriteLine("\t\t{");
-			writer.WriteLine("\t\t\treturn " + DataClassName + "List;");
-			writer.WriteLine("\t\t}");
-			writer.WriteLine("\t\tset");
-			writer.WriteLine("\t\t{");
-			writer.WriteLine("\t\t\t" + DataClassName + "List = value;");
-			writer.WriteLine("\t\t}");
-			writer.WriteLine("\t}");
+			WriteListProperty(writer);
 		}
 		writer.WriteLine("}");
 		writer.Close();
+	}
+
+	private void WriteListProperty(StreamWriter writer)
+	{
+		writer.WriteLine("\tpublic List<" + DataClassName + "> List");
+		writer.WriteLine("\t{");
+		writer.WriteLine("\t\tget");
+		writer.WriteLine("\t\t{");
+		writer.WriteLine("\t\t\treturn " + DataClassName + "List;");
+		writer.WriteLine("\t\t}");
+		writer.WriteLine("\t\tset");
+		writer.WriteLine("\t\t{");
+		writer.WriteLine("\t\t\t" + DataClassName + "List = value;");
+		writer.WriteLine("\t\t}");
+		writer.WriteLine("\t}");
 	}
 
 	private void CreateDataManageFileExport()
