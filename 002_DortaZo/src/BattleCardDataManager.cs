@@ -676,7 +676,7 @@ public class BattleCardDataManager : SingletonMonoBehaviour<BattleCardDataManage
 		{
 			string s = timers[i];
 			float value;
-			float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
+			value = s.AsFloat();
 			float distance = Math.Abs(value - timer);
 			if (distance < minDistance)
 			{

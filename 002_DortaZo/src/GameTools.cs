@@ -663,9 +663,9 @@ public static class GameTools
             float sin;
             // A failed parse leaves the value at 0, so a bad entry becomes a point on an axis
             // instead of being skipped.
-            float.TryParse(sinCos[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out sin);
+            sin = sinCos[0].AsFloat();
             float cos;
-            float.TryParse(sinCos[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out cos);
+            cos = sinCos[1].AsFloat();
 
             // Mirrors every point through the origin for the side that is not Player_A, so both
             // players get their formation facing each other.

@@ -197,9 +197,9 @@ public class MapPositionManager : SingletonMonoBehaviour<MapPositionManager> {
             return;
         }
         float width;
-        float.TryParse(strs[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out width);
+        width = strs[0].AsFloat();
         float height;
-        float.TryParse(strs[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out height);
+        height = strs[1].AsFloat();
         if ((width <= 0) || (height <= 0)) {
             return;
         }

@@ -57,10 +57,10 @@ public class NoviceGuideBoard : CUIFrame.UIBase {
         if (!string.IsNullOrEmpty(posStrInfo)) {
             string[] xyArray = posStrInfo.Split(':');
             if (xyArray.Length > 0) {
-                float.TryParse(xyArray[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pos.x);
+                pos.x = xyArray[0].AsFloat();
             }
             if (xyArray.Length > 1) {
-                float.TryParse(xyArray[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pos.y);
+                pos.y = xyArray[1].AsFloat();
             }
         }
         return pos;
@@ -234,19 +234,19 @@ public class NoviceGuideBoard : CUIFrame.UIBase {
                 break;
             case "2":
                 float posX, posY;
-                float.TryParse(ii[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out posX);
-                float.TryParse(ii[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out posY);
+                posX = ii[1].AsFloat();
+                posY = ii[2].AsFloat();
                 pos.x = posX; pos.y = posY;
                 break;
             case "3":
                 float rz = 0;
-                float.TryParse(ii[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rz);
+                rz = ii[1].AsFloat();
                 rotate.z = rz;
                 break;
             case "4":
                 float width, height;
-                float.TryParse(ii[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out width);
-                float.TryParse(ii[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out height);
+                width = ii[1].AsFloat();
+                height = ii[2].AsFloat();
                 size.x = width; size.y = height;
                 break;
             }

@@ -66,7 +66,7 @@ public class StringParseTools
         if (!CheckIndex(index))
             return 0;
 
-        float.TryParse(str[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float result);
+        float result = str[index].AsFloat();
 
         return result;
     }

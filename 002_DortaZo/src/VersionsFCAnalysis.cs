@@ -65,7 +65,7 @@ public class VersionsFCAnalysis : Singleton<VersionsFCAnalysis>
         get
         {
             float versionNumber = 0;
-            float.TryParse(GetValue(MINI_VERSIONS), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out versionNumber);
+            versionNumber = GetValue(MINI_VERSIONS).AsFloat();
 
             return versionNumber;
         }
@@ -76,7 +76,7 @@ public class VersionsFCAnalysis : Singleton<VersionsFCAnalysis>
         get
         {
             float versionNumber = 0;
-            float.TryParse(GetValue(MAX_VERSIONS), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out versionNumber);
+            versionNumber = GetValue(MAX_VERSIONS).AsFloat();
 
             return versionNumber;
         }
@@ -87,7 +87,7 @@ public class VersionsFCAnalysis : Singleton<VersionsFCAnalysis>
         get
         {
             float versionNumber = 0;
-            float.TryParse(GetValue(RES_VERSIONS), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out versionNumber);
+            versionNumber = GetValue(RES_VERSIONS).AsFloat();
 
             return versionNumber;
         }
