@@ -29,8 +29,8 @@ public class ChangeNameBoard : CUIFrame.UIBase {
     
     private bool isSecondStep = false;
     /// <summary>
-    /// Set while a rename request is in flight, so further confirm clicks are ignored until
-    /// success.
+    /// Set while a rename request is in flight, so further confirm clicks are ignored until its
+    /// reply.
     /// </summary>
     private bool isRename=false;
 
@@ -272,10 +272,10 @@ public class ChangeNameBoard : CUIFrame.UIBase {
         }
         if (SingletonMonoBehaviour<GameMgr>.Instance.QueryInt(DataType.SetNameCount_I) <= 0 || CheckMoney())
         {
-            // isRename stays true until the success message arrives, so a failed request leaves
-            // the confirm button inert.
+            // isRename stays true until the reply (or the server's refusal) is handled.
             isRename = true;
             HttpProtocol.Send_C2S_Rename(_nameInput.value);
+            SingletonMonoBehaviour<HttpMessageManager>.Instance.MessageSendOverEvent += () => isRename = false;
         }
         else
         {

@@ -38,9 +38,17 @@ public class ProfileTests
             Program.Run("input _nameInput A");
             Session.Do("click ChangeNameBoard(Clone)/_confirmBtn", () => Session.Text("_tipsLabel") == "名字太短了");
             Rename("Renamed", 100);
-            // The next rename shows its price and takes the gems.
-            Session.Do("click _renameBtn", () => Session.Text("_firInputExplainLabel_2") == "50即可改名");
-            Rename("Again", 50);
+            // The next rename shows its price; the server, whose gems were spent meanwhile, refuses it,
+            // and the confirm sends it again once they are back, taking the gems.
+            Session.Do("click _renameBtn", () => HttpMessageManager.IsHttpMsgEmpty() && Session.Text("_firInputExplainLabel_2") == "50即可改名");
+            player.Gems = 0;
+            Program.Run("input _nameInput Again");
+            Session.Do("click ChangeNameBoard(Clone)/_confirmBtn", () => Session.Text("ChangeNameBoard(Clone)/_nameLabel") == "Again");
+            Program.Run("click ChangeNameBoard(Clone)/_confirmBtn");
+            Assert.Equal(new List<string> { GameTools.ToLanguage("GEMS_LACK") }, ChestsTests.Dismiss());
+            player.Gems = 100;
+            Session.Do("click ChangeNameBoard(Clone)/_confirmBtn", () => Program.FindActive("ChangeNameBoard(Clone)") == null
+                && Session.Text("_nameLabel") == "Again" && Session.Text("_gemsLabel") == "50");
             Assert.Equal(2, player.SetNameNum);
         }
         finally
