@@ -21,8 +21,16 @@ public class PlayerProfileBattleTeamArea : MonoBehaviour
     /// </summary>
     public void SetInfo(List<ObjectData> battleTeam)
     {
+        // The shown team's cost: each HP card (血条) counts as the other cards' average plus 1, as
+        // LobbyCardBoardManager.CurrentTeamCost counts the own team.
+        float allCost = 0f;
+        int mirrorCount = 0;
         for (int i = 0, count = _battleTeamCards.Length; i < count; i++)
         {
+            if (TD_CardsDataManage.Instance.GetTD_CardsData(battleTeam[i].QueryInt(GameTools.ToName(DisplayType.TID))).CardType == (int)CardType.Mirroring)
+                mirrorCount++;
+            else
+                allCost += battleTeam[i].QueryInt(GameTools.ToName(DisplayType.Cost_I));
             // The loop index is copied so that each click handler opens the card of its own slot
             // rather than the last index.
             int index = i;
@@ -31,7 +39,8 @@ public class PlayerProfileBattleTeamArea : MonoBehaviour
                 CardInfoBoard.Show(battleTeam[index].QueryInt(GameTools.ToName(DisplayType.TID)));
             };
         }
-        float averageCost = LobbyCardBoardManager.Instance.CurrentTeamCost();
+        int otherCount = _battleTeamCards.Length - mirrorCount;
+        float averageCost = (allCost + ((otherCount == 0 ? 0f : allCost / otherCount) + 1f) * mirrorCount) / _battleTeamCards.Length;
         string cost = averageCost.ToString("0.0");
         this._averageCostLabel.text = cost;
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 public class RankingTests
@@ -22,12 +23,20 @@ public class RankingTests
     {
         Session.EnsureLobby();
         GameServer.Player rival = Session.Server.GetPlayer("token-ranking-rival");
+        DortaZo.CardInfo card;
         lock (Session.Server)
         {
             rival.Name = "rival";
             rival.Trophy = Session.Player.Trophy + 10;
             rival.Gold = 1000;
             GameServer.Guild.Create(Session.Server, rival, new DortaZo.C2SGuildCreate { name = "Rivals" });
+            // The rival's deck: one card, eight times, whose cost is not the tester's team average.
+            card = rival.Cards.Find(c => TD_CardsDataManage.Instance.GetTD_CardsData(c.cardTId).Cost.ToString("0.0") != LobbyCardBoardManager.Instance.CurrentTeamCost().ToString("0.0"));
+            List<int> deck = rival.Decks[rival.Deck - 1];
+            for (int i = 0; i < deck.Count; i++)
+            {
+                deck[i] = card.cardId;
+            }
         }
         Session.Do("click _subMenuBtn", () => Program.FindActive("_rankingBtn") != null);
         Session.Do("click _rankingBtn", () => Row(Session.Account) > Row("rival") && Row("rival") > 0);
@@ -36,6 +45,11 @@ public class RankingTests
         Assert.Equal("Rivals", rivalRow.Find("_unionNameLabel").GetComponent<UILabel>().text);
         Assert.False(rivalRow.Find("_mySprite").gameObject.activeSelf);
         Assert.NotNull(Program.FindActive("_playerListRoot/Row" + Row(Session.Account) + "/_mySprite"));
+
+        // The rival's profile shows his deck's average cost.
+        Session.Do("click _playerListRoot/Row" + Row("rival"), () => HttpMessageManager.IsHttpMsgEmpty() && Session.Text("PlayerProfileBoard(Clone)/_playerNameLabel") == "rival");
+        Assert.Equal(TD_CardsDataManage.Instance.GetTD_CardsData(card.cardTId).Cost.ToString("0.0"), Session.Text("_playerProfileBattleTeamArea/_averageCostLabel"));
+        Session.Do("click PlayerProfileBoard(Clone)/_closeBtn", () => Program.FindActive("PlayerProfileBoard(Clone)") == null);
 
         // A guild without a last-season rank shows no change.
         Session.Do("click GuildTab", () => Row("Rivals", "_guildListRoot", "_familyNameLabel") > 0);
