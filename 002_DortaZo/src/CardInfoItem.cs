@@ -26,7 +26,7 @@ public class CardInfoItem : MonoBehaviour
 	/// </summary>
 	private string _disPlayType="0";
 
-	public void SetInfo(ICardInfo info,bool canUpgrade, System.Action suddenlyComplete=null)
+	public void SetInfo(ICardInfo info,bool canUpgrade, System.Action<System.Action> suddenlyComplete=null)
 	{
 		this.info=info;
 		_iconSprite.spriteName=info.Icon;
@@ -57,10 +57,9 @@ public class CardInfoItem : MonoBehaviour
 			_infoAddValue.gameObject.SetActive(false);
 		}
 
-		// The handler is added to a local copy of the delegate, so the caller's delegate never
-		// gets SetAnimeOver.
+		// The caller gets SetAnimeOver, to call when it skips the count-up.
 		if(suddenlyComplete!=null)
-			suddenlyComplete+=SetAnimeOver;
+			suddenlyComplete(SetAnimeOver);
 		else
 			UnityEngine.Debug.LogWarning("null!");
 	}
