@@ -53,8 +53,8 @@ public class UCommonData : UBaseData
                         switch (tarType)
                         {
                                // tarType 0 hits anything. MovType 1 and 4 are ground, 2 is air,
-                               // and 3 counts as both, so it can be hit by ground, air and
-                               // both-only attackers.
+                               // and 3 counts as both, so it can be hit by ground and by air
+                               // attackers; tarType 3 hits ground and air alike.
                                case 0:
                                        bCanAttack = true;
                                        break;
@@ -65,7 +65,7 @@ public class UCommonData : UBaseData
                                        bCanAttack = this.TDUnitData.MovType == 2 || this.TDUnitData.MovType == 3;
                                        break;
                                case 3:
-                                       bCanAttack = this.TDUnitData.MovType == 3;
+                                       bCanAttack = this.TDUnitData.MovType == 1 || this.TDUnitData.MovType == 2 || this.TDUnitData.MovType == 3 || this.TDUnitData.MovType == 4;
                                        break;
                         }
                 }
