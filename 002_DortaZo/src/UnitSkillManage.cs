@@ -516,16 +516,16 @@ public class UnitSkillManage
                                }
                                break;
                        case (int)UnitType.Building:
-                               // Building projectiles are launched from a king's tower. It is the
-                               // enemy tower when the target's player is an enemy of the local
-                               // player, otherwise the local tower.
+                               // Building projectiles are launched from the caster's king tower:
+                               // the local tower when the target's player is an enemy of the local
+                               // player, otherwise the enemy tower.
                                if (BattlePlayerManage.Instance.GetMyPlayerData().IsEnemy(targetData.Player))
                                {
-                                       sourceData = UDataManage.Instance.EnemyKingsTowerData;
+                                       sourceData = UDataManage.Instance.MyKingsTowerData;
                                }
                                else
                                {
-                                       sourceData = UDataManage.Instance.MyKingsTowerData;
+                                       sourceData = UDataManage.Instance.EnemyKingsTowerData;
                                }
                                if (sourceData != null && !sourceData.IsDie() && targetDataNew != null && !targetDataNew.IsDie())
                                {
