@@ -59,6 +59,7 @@ public class GameLogic : NguiDataContext
         CreateState_Battle();
         CreateState_BattleEnd();
         CreateState_PVEBattle();
+        CreateState_PlayRecord();
         CreateState_LoadingLobby();
         CreateState_LoadingBattle();
         CreateState_ReconnectionLoadingBattle();
