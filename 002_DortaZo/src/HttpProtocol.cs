@@ -541,9 +541,9 @@ public static class HttpProtocol
         pak.index = index;
 
         byte[] data = ProtobufHelper.Serialize<C2SGuildDonateCard>(pak);
-        byte[] c2s_req_guild_name_paket = AddMsgID(data, MsgCmdDef.HTTP_SET_NAME.ToMsgID());
+        byte[] packagePak = AddMsgID(data, MsgCmdDef.MSGID_C2S_GUILD_DONATE_CARD.ToMsgID());
 
-        HttpMessageManager.Push(MsgCmdDef.HTTP_SET_NAME, c2s_req_guild_name_paket, S2C_DonateCard);
+        HttpMessageManager.Push(MsgCmdDef.MSGID_C2S_GUILD_DONATE_CARD, packagePak, S2C_DonateCard);
     }
 
     private static void S2C_DonateCard(object data)
